@@ -1,3 +1,4 @@
+using System.Drawing;
 using BrightIdeasSoftware;
 
 using System.Runtime.CompilerServices;
@@ -159,33 +160,27 @@ namespace CalraZo.WinFormUI.Controls
         }
 
         /// <summary>
-        /// Removes the rows whose names are in files and collects the rest. The array is sized on
-        /// the rule that each given name matches exactly one listed file.
+        /// Collects the rows whose names are in files, for RemoveFiles to remove.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private FileListViewItemExt[] GetRemainItems(string[] files)
         {
-            var remainItems = new FileListViewItemExt[Files.Count - files.Length];
-            int j = 0;
+            var listed = Files;
+            var remainItems = new List<FileListViewItemExt>();
             if (files.Length > 0)
             {
-                for (int i = 0; i < Files.Count; i++)
+                for (int i = 0; i < listed.Count; i++)
                 {
-                    var file = Files[i];
+                    var file = listed[i];
                     if (files.Contains(file))
                     {
-                        var r = this.Items[i];
+                        var r = (OLVListItem)this.Items[i];
 
-                        this.RemoveObject(r.RowObject);
-                    }
-                    else
-                    {
-                        var item = Items[i];
-                        remainItems[j++] = item.Tag as FileListViewItemExt;
+                        remainItems.Add(r.RowObject as FileListViewItemExt);
                     }
                 }
             }
-            return remainItems;
+            return remainItems.ToArray();
         }
 
         #endregion

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 

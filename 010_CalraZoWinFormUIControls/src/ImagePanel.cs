@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+using System.Drawing;
 using System.Runtime.CompilerServices;
 
 namespace CalraZo.WinFormUI.Controls

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+using System.Drawing;
 using System.Runtime.CompilerServices;
 
 using CalraZo.WinFormUI.Controls.Enums;
@@ -15,6 +17,7 @@ namespace CalraZo.WinFormUI.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LogListBox()
         {
+            DrawMode = DrawMode.OwnerDrawFixed;
         }
 
         #endregion

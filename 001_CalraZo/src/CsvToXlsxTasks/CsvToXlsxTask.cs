@@ -3,9 +3,7 @@ using CalraZo.Base.Attributes;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
-using CalraZo.Core.Writers;
 using CalraZo.Utils;
-using CalraZo.Utils.ExcelKit;
 
 // ReSharper disable StringLiteralTypo
 
@@ -16,6 +14,10 @@ namespace CsvToXlsxTasks;
 /// </summary>
 internal class CsvToXlsxTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
 {
+    public CsvToXlsxTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     private CsvConvertXlsxParam ConvertParam
     {
         // The "as" cast yields null whenever Param is not a CsvConvertXlsxParam.

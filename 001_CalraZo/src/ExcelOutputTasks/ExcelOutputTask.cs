@@ -6,7 +6,6 @@ using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
-using CalraZo.Utils.ExcelKit;
 
 namespace ExcelOutputTasks;
 
@@ -15,6 +14,10 @@ namespace ExcelOutputTasks;
 /// </summary>
 internal class ExcelOutputTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
 {
+    public ExcelOutputTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     /// <summary>
     /// This always returns true and never calls reportProgressEvent.
     /// </summary>

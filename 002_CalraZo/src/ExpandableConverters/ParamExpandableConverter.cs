@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using CalraZo.Base.Attributes;
 
 namespace ExpandableConverters
 {
@@ -17,7 +18,10 @@ namespace ExpandableConverters
         /// </summary>
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
         {
-            return null;
+            var properties = TypeDescriptor.GetProperties(value, attributes, false).Cast<PropertyDescriptor>()
+                .OrderBy(p => (p.Attributes[typeof(PropertyOrderAttribute)] as PropertyOrderAttribute)?.Order ?? int.MaxValue)
+                .ToArray();
+            return new PropertyDescriptorCollection(properties, true);
         }
     }
 }

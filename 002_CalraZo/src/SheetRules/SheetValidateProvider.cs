@@ -10,6 +10,10 @@ namespace SheetRules;
 internal abstract class SheetValidateProvider<T> : ContentValidateProvider<T>
     where T : SheetValidateRule, new()
 {
+    protected SheetValidateProvider(T rule) : base(rule)
+    {
+    }
+
     /// <summary>
     /// The only check here is that the sheet exists.
     /// </summary>

@@ -6,7 +6,6 @@ using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
-using CalraZo.DataValidate.Task;
 using CalraZo.Utils;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
-using CalraZo.Utils.Util;
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

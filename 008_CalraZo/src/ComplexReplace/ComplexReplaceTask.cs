@@ -5,7 +5,6 @@ using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Utils.IO;
-using CalraZo.Base.Helper;
 using CalraZo.Utils;
 
 namespace ComplexReplace

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using CalraZo.Base;
-using CalraZo.Base.Helper;
 using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;

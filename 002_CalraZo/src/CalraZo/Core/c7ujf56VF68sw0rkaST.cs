@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using NPOI.SS.UserModel;
 using NPOI.XWPF.UserModel;
+using ICell = NPOI.SS.UserModel.ICell;
 using CalraZo.Base;
 using CalraZo.Core.ParamInterface;
 using CalraZo.Core.RuleInterface;
@@ -149,7 +150,19 @@ namespace CalraZo.Core
         /// 提取路径
         /// </summary>
         [EnumMember]
-        PathName
+        PathName,
+
+        /// <summary>
+        /// 提取路径/目录
+        /// </summary>
+        [EnumMember]
+        FilePath,
+
+        /// <summary>
+        /// 提取文件名
+        /// </summary>
+        [EnumMember]
+        FileName
     }
     [DataContract]
     public enum FilePathMode
@@ -214,7 +227,19 @@ namespace CalraZo.Core
         /// 自定义
         /// </summary>
         [EnumMember]
-        Custom
+        Custom,
+
+        /// <summary>
+        /// 数字
+        /// </summary>
+        [EnumMember]
+        Digital,
+
+        /// <summary>
+        /// 非数字字符
+        /// </summary>
+        [EnumMember]
+        Char
     }
     [DataContract]
     public enum MatchRuleLogic
@@ -359,7 +384,17 @@ namespace CalraZo.Core
         [EnumMember]
         Chinese,
         [EnumMember]
-        Letter
+        Letter,
+        [EnumMember]
+        Alpha,
+        [EnumMember]
+        Ordinal,
+        [EnumMember]
+        RomanLower,
+        [EnumMember]
+        RomanCapital,
+        [EnumMember]
+        Asian
     }
 
     [DataContract]
@@ -608,6 +643,10 @@ namespace CalraZo.Core.Tasks
 {
     public abstract class ConditionExcelTask<T> : ExcelOutSingFileTask<T> where T : IQueryParam, new()
     {
+        protected ConditionExcelTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// Mirrors IQueryParam.SheetIndex and StartRow so a task carries the sheet position and
         /// first row it reads from.
@@ -626,14 +665,32 @@ namespace CalraZo.Core.Providers
 {
     public abstract class ContentReplaceParentProvider<T> : ContentReplaceProvider<T>, IContentReplaceParentProvider where T : ReplaceRule
     {
+        protected ContentReplaceParentProvider(T rule) : base(rule)
+        {
+        }
+
+        public abstract bool ReplaceContent(IRow row, ICell cell, ConditionReplaceRule parentRule);
     }
     public abstract class DataColumnOutputProvider<T> : ExcelDataReadProvider<T>, IExcelDataInputProvider where T : OutputColumnBaseRule
     {
+        protected DataColumnOutputProvider(T rule) : base(rule)
+        {
+        }
 
+        public abstract object ExtractValue(IRow row, int index);
     }
 
     public abstract class DataExtractProvider<T> : ExcelDataReadProvider<T>, IExcelDataExtractProvider where T : OutputColumnBaseRule, new()
     {
+        protected DataExtractProvider(T rule) : base(rule)
+        {
+        }
+
+        /// <summary>
+        /// Reads the value for the indexed item; by default the workbook-level value.
+        /// </summary>
+        public virtual object ExtractValue(IWorkbook workbook, int index) => ExtractValue(workbook);
+
         /// <summary>
         /// NoInlining keeps this virtual body as a real call, so the method stays a distinct frame
         /// in stack traces and is never folded into the caller.
@@ -651,6 +708,10 @@ namespace Ledger.Reports.Fill
 {
     internal class TableLocationFillProvider : WordFillProviders.WordDataFillProvider<TableLocationFillRule>
     {
+        public TableLocationFillProvider(TableLocationFillRule rule) : base(rule)
+        {
+        }
+
         /// <summary>
         /// Always reports success; no table data is written to the sheet.
         /// </summary>
@@ -673,6 +734,10 @@ namespace Ledger.Reports.Replace
 {
     internal class TemplateReplaceFillProvider : WordFillProviders.WordDataFillProvider<TemplateReplaceFillRule>
     {
+        public TemplateReplaceFillProvider(TemplateReplaceFillRule rule) : base(rule)
+        {
+        }
+
         public override bool FillData(ISheet sheet, int rowIndex, XWPFDocument document)
         {
             return true;
@@ -683,6 +748,10 @@ namespace Ledger.Extract.Tables
 {
     internal class TableDigitValueProvider : Ledger.Extract.Base.TableReadProviderBase<TableDigitValueRule>
     {
+        public TableDigitValueProvider(TableDigitValueRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(XWPFDocument document)
         {
             return null;
@@ -693,12 +762,20 @@ namespace Ledger.Extract.Digits
 {
     internal class TableDigitValueRuleProvider : Ledger.Extract.Tables.TableDigitValueProvider
     {
+        public TableDigitValueRuleProvider(TableDigitValueRule rule) : base(rule)
+        {
+        }
+
     }
 }
 namespace Ledger.Extract.MultiValues
 {
     internal class TableMultiValueProvider : WordDataExtractProvider<TableMultiValueDataRule>
     {
+        public TableMultiValueProvider(TableMultiValueDataRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(XWPFDocument document)
         {
             return null;
@@ -709,6 +786,10 @@ namespace Ledger.Extract.Base
 {
     internal abstract class TableReadProviderBase<T> : WordDataExtractProvider<T> where T : TableReadValueRule, new()
     {
+        protected TableReadProviderBase(T rule) : base(rule)
+        {
+        }
+
         /// <summary>
         /// Returns null, so derived providers must not enumerate the result without checking it
         /// first.
@@ -723,6 +804,10 @@ namespace Ledger.Extract.Texts
 {
     internal class TableTextValueProvider : Ledger.Extract.Base.TableReadProviderBase<TableTextValueRule>
     {
+        public TableTextValueProvider(TableTextValueRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(XWPFDocument document)
         {
             return null;
@@ -733,6 +818,10 @@ namespace Ledger.Merge.Columns
 {
     internal class ColumnFieldMergeProvider : Ledger.Merge.Base.ColumnMergeReadProviderBase<ColumnFieldReadRule>
     {
+        public ColumnFieldMergeProvider(ColumnFieldReadRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(IRow row, int index)
         {
             return null;
@@ -743,6 +832,10 @@ namespace Ledger.Merge.Locations
 {
     internal class ColumnLocationMergeProvider : Ledger.Merge.Base.ColumnMergeReadProviderBase<ColumnLocationReadRule>
     {
+        public ColumnLocationMergeProvider(ColumnLocationReadRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(IRow row, int index)
         {
             return null;
@@ -753,6 +846,10 @@ namespace Ledger.Merge.Base
 {
     internal abstract class ColumnMergeReadProviderBase<T> : DataColumnOutputProvider<T> where T : ColumnReadRule
     {
+        protected ColumnMergeReadProviderBase(T rule) : base(rule)
+        {
+        }
+
         /// <summary>
         /// Overload that takes an explicit sheet and coordinates. It is protected, so only merge
         /// providers in this hierarchy can reach it.
@@ -767,6 +864,10 @@ namespace Ledger.Merge.Inputs
 {
     internal class InputColumnMergeProvider : MergeDataInputProviders.MergeDataInputBase<InputColumnReadRule>, IExcelMergeDataInputProvider
     {
+        public InputColumnMergeProvider(InputColumnReadRule rule) : base(rule)
+        {
+        }
+
         /// <summary>
         /// Always returns true without copying anything from oldRow.
         /// </summary>
@@ -780,6 +881,10 @@ namespace Ledger.Merge.MultiInputs
 {
     internal class InputMultiColumnMergeProvider : MergeDataInputProviders.MergeDataInputBase<InputMultiColumnReadRule>, IExcelMergeDataInputProvider
     {
+        public InputMultiColumnMergeProvider(InputMultiColumnReadRule rule) : base(rule)
+        {
+        }
+
         public override bool InputValue(IRow newRow, IRow oldRow)
         {
             return true;
@@ -790,6 +895,10 @@ namespace Ledger.Merge.Rows
 {
     internal class RowColumnMergeProvider : DataColumnOutputProvider<RowColumnReadRule>
     {
+        public RowColumnMergeProvider(RowColumnReadRule rule) : base(rule)
+        {
+        }
+
         public override object ExtractValue(IRow row, int index)
         {
             return null;
@@ -800,6 +909,10 @@ namespace Ledger.Validate.Fields
 {
     internal class FieldTableRelationValidator : SheetRules.SheetValidateProvider<FieldTableRelationValidateRule>
     {
+        public FieldTableRelationValidator(FieldTableRelationValidateRule rule) : base(rule)
+        {
+        }
+
         /// <summary>
         /// Always passes, so Results gains no entries from this validator.
         /// </summary>

@@ -1,11 +1,9 @@
-using CalraZo.Public;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using CalraZo;
 using CalraZo.Mdgat;
-using CalraZo.Protocol;
 using CalraZo.Public.Export;
 
 namespace CalraZo.Editor

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+using System.Drawing;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;

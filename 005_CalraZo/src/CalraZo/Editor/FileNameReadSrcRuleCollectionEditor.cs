@@ -1,8 +1,4 @@
-using CalraZo.Base.Dom;
-using CalraZo.Base.Dom.DomObjectExtRules;
-using CalraZo.Base.Dom.DomObjectExtRules.DocExtRules.FileNameExtRules;
 using CalraZo.Editor.ExtendCollectionEditors;
-using CalraZo.WinFormUI.TypeEditors.ReadRuleEditors;
 using System.Drawing;
 
 namespace CalraZo.Editor

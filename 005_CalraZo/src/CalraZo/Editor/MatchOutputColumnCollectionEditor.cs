@@ -1,5 +1,3 @@
-using CalraZo.Base.CommonModels.ExtendCollections;
-using CalraZo.Base.Dom.DomObjectExtRules.DocExtRules.DocMatchRules.ExtractOutRules;
 using CalraZo.Editor.ExtendCollectionEditors;
 using System.Drawing;
 

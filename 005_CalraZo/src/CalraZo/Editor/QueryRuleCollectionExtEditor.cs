@@ -1,7 +1,3 @@
-using CalraZo.Base.Dom;
-using CalraZo.Base.Dom.DomObjectExtRules;
-using CalraZo.Base.Dom.DomObjectExtRules.DocExtRules.DocDataRules.QueryDataRules;
-using CalraZo.WinFormUI.TypeEditors.ReadRuleEditors;
 
 namespace CalraZo.Editor
 {

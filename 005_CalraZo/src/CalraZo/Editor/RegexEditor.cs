@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using CalraZo;
-using CalraZo.Public.Filtration;
 
 namespace CalraZo.Editor
 {

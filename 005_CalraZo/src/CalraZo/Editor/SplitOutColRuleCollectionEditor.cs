@@ -1,7 +1,4 @@
-using CalraZo.Base.CommonModels.ExtendCollections;
-using CalraZo.Base.Dom.DomObjectExtRules.DocExtRules.DocMatchRules.ExtractOutRules;
 using CalraZo.Editor.ExtendCollectionEditors;
-using CalraZo.WinFormUI.TypeEditors.ReadRuleEditors;
 using System.Drawing;
 
 namespace CalraZo.Editor

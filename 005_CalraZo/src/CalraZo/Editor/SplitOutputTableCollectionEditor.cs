@@ -1,6 +1,3 @@
-using CalraZo.Base.Dom;
-using CalraZo.Base.Dom.DomObjectExtRules;
-using CalraZo.Base.Dom.DomObjectExtRules.DocExtRules.DocOutputRules.SplitOutputRules;
 using CalraZo.Editor.ExtendCollectionEditors;
 using System.Drawing;
 

@@ -35,9 +35,7 @@ public class CsvConvertDocument : MultiFileRuleParamDocument<CsvConvertXlsxParam
     /// <summary>创建任务</summary>
     public override IDataAnalysisTask CreateTask(string[] lstFile)
     {
-        var task = new ExcelOutputTask();
-        // Paths are appended in the order given. An empty array yields a task with no inputs.
-        task.InPaths.AddRange(lstFile);
+        var task = new CsvToXlsxTask(this, lstFile);
         // The task takes a clone of Param rather than the document's own instance.
         task.Param = Param.Clone();
         return task;

@@ -1,6 +1,6 @@
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CsvToXlsxTasks;
+using ExcelOutputTasks;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
 using CalraZo.WinFormUI;
@@ -31,9 +31,7 @@ public class FileConvertDocument : MultiFileRuleParamDocument<FileConvertParam>
     /// <summary>创建任务</summary>
     public override IDataAnalysisTask CreateTask(string[] lstFile)
     {
-        var task = new CsvToXlsxTask();
-        // Paths are appended in the order given. An empty array yields a task with no inputs.
-        task.InPaths.AddRange(lstFile);
+        var task = new ExcelOutputTask(this, lstFile);
         // The task takes a clone of Param rather than the document's own instance.
         task.Param = this.Param.Clone();
         return task;

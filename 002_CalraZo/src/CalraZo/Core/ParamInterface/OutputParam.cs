@@ -28,6 +28,13 @@ namespace CalraZo.Core.ParamInterface
         /// Each concrete parameter supplies its own summary text.
         /// </summary>
         public abstract string GetDescription();
+
+        /// <summary>
+        /// 当前处理的文件路径。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public string FilePath { get; set; }
         /// <summary>
         /// Validation reports problems through the callback. The return value tells the caller
         /// whether the settings are usable.
@@ -66,13 +73,12 @@ namespace ParamConverters
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            // Accepts conversion from every source type without checking it.
-            return true;
+            return sourceType == typeof(string) || sourceType == typeof(bool);
         }
 
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            return null;
+            return _standardValues ??= new StandardValuesCollection(new[] { true, false });
         }
 
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
@@ -86,11 +92,11 @@ namespace ParamConverters
 
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
-            return null;
+            return destinationType == typeof(string) && value is bool flag ? (flag ? "是" : "否") : base.ConvertTo(context, culture, value, destinationType);
         }
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
-            return null;
+            return value is string text ? text.Trim() is "是" || bool.TryParse(text, out var flag) && flag : value;
         }
     }
 }

@@ -49,6 +49,13 @@ public partial class ContentSheetSplitParam : MultiFileOutputQueryParam
 public partial class ContentSimpleReplaceRule : MultiFileOutputQueryParam
 {
     /// <summary>
+    /// 替换的生效条件说明。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public string EnableText { get; set; }
+
+    /// <summary>
     /// 替换规则。
     /// </summary>
     [Category("操作参数")]

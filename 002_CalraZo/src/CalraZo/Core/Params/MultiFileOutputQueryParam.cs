@@ -6,7 +6,6 @@ using CalraZo.Base.Attributes;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Rules.ContentMatchRules;
 using CalraZo.Core.Rules.ContentReplaceRules;
-using CalraZo.Utils.Helper;
 using System.ComponentModel;
 using CalraZo.Core.ParamInterface;
 
@@ -42,6 +41,27 @@ public abstract partial class MultiFileOutputQueryParam : OutputParam, IMultiFil
         // Validation always passes here; derived settings override it to add checks.
         return true;
     }
+
+    /// <summary>
+    /// 输入的文件列表。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public List<string> Files { get; set; } = [];
+
+    /// <summary>
+    /// 输出文件的类型代码（<see cref="Global.GlobalValue.FileTypeDict"/> 的键）。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public virtual string FileTypeCode => ".xlsx";
+
+    /// <summary>
+    /// 输出规则的描述文本。
+    /// </summary>
+    protected string OutputRule() => $"成果输出至文件夹【{OutputDir}】";
+
+    public override string GetDescription() => OutputRule();
 }
 
 /// <summary>

@@ -108,7 +108,7 @@ namespace CalraZo.Core.Providers
         {
             return new ValidateResult
             {
-                ValidateTag = tag
+                RuleName = tag
             };
         }
 
@@ -121,7 +121,7 @@ namespace CalraZo.Core.Providers
         {
             return new ValidateResult
             {
-                ValidateTag = tag,
+                RuleName = tag,
                 SheetName = sheetName
             };
         }
@@ -137,10 +137,10 @@ namespace CalraZo.Core.Providers
         {
             return new ValidateResult
             {
-                ValidateTag = tag,
+                RuleName = tag,
                 SheetName = sheetName,
-                ValidateCol = col,
-                ValidateMessage = message
+                ColIndex = col,
+                InfoString = message
             };
         }
 

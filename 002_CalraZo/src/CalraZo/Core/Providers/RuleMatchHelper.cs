@@ -1,13 +1,12 @@
 using NPOI.XWPF.UserModel;
+using ICell = NPOI.SS.UserModel.ICell;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Loader;
 using CalraZo.Base;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using CalraZo.Core.Caches;
 using CalraZo.Core.Enums;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.ContentMatchRules;

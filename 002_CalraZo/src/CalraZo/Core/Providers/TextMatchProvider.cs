@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.ContentReadRules;
-using CalraZo.Core.Rules.ContentReadRules.SpecialReadRules;
 
 namespace CalraZo.Core.Providers
 {

@@ -1,5 +1,4 @@
 using CalraZo.Base;
-using CalraZo.Base.Extends;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
 using System.ComponentModel;
@@ -21,6 +20,14 @@ public abstract partial class DataRule : MetaDataEntity
 		// A null name falls back to "DataRule", so ToString does not return null from
 		// construction.
 		_ruleName = ruleName ?? nameof(DataRule);
+	}
+
+	/// <summary>
+	/// 构造 <see cref="DataRule"/> 新实例，以类型的显示名称为规则名称。
+	/// </summary>
+	protected DataRule() : this(null)
+	{
+		_ruleName = System.Reflection.CustomAttributeExtensions.GetCustomAttribute<DisplayNameAttribute>(GetType())?.DisplayName ?? GetType().Name;
 	}
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Base.Extends;
 using CalraZo.Core.RuleInterface;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
@@ -65,4 +64,14 @@ public partial class FileNameBuildRule : DataRule, IDynamicDataRule
 	[property: JsonProperty(PropertyName = nameof(FilePathType))]
 	[property: PropertyOrder(3)]
 	private FilePathMode filePathType;
+
+	/// <summary>
+	/// 读取指定行中 <see cref="ColIndex"/> 列的值，并在其后加上分隔符号。
+	/// </summary>
+	public string GetFileFullName(NPOI.SS.UserModel.ISheet sheet, int rowIndex)
+	{
+		var value = sheet?.GetRow(rowIndex)?.GetCell(Providers.MatchHelper.LetterToNumber(ColIndex))?.ToString()?.Trim() ?? string.Empty;
+		if (FilePathType == FilePathMode.FileName) value = System.IO.Path.GetFileName(value);
+		return value + ExtContent;
+	}
 }

@@ -1,6 +1,5 @@
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Base.Extends;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
 using System.ComponentModel;

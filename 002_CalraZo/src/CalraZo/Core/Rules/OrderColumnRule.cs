@@ -1,6 +1,4 @@
 using CalraZo.Base.Attributes;
-using CalraZo.Base.Extends;
-using CalraZo.Base.FormulaSupport;
 using CalraZo.Utils;
 using System.ComponentModel;
 using CommunityToolkit.Mvvm.ComponentModel;

@@ -18,7 +18,7 @@ public abstract class OutputColumnBaseRule : DataRule, ISortableName
     /// <summary>
     /// 列标题
     /// </summary>
-    string? fieldName;
+    protected string? fieldName;
 
     /// <summary>
     /// 水平对齐方式

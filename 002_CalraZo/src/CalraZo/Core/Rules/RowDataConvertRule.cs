@@ -1,7 +1,5 @@
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Base.Extends;
-using CalraZo.Base.FormulaSupport;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Utils;
 using System.Collections.Generic;
@@ -29,6 +27,8 @@ public partial class RowDataConvertRule : DataRule
 
 	/// <inheridoc/>
 	public override string ToString() => $"{isRightToolTip(QueryRules)}";
+
+	private static string isRightToolTip(List<ContentQueryRule> rules) => rules == null || rules.Count == 0 ? "(无条件)" : string.Join(" ", rules);
 
 	/// <summary>
 	/// 为当前规则添加用于匹配的规则列表，规则列表之间可以相互设置关系进行综合匹配。

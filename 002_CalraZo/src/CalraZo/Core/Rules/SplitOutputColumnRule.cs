@@ -1,5 +1,4 @@
 using CalraZo.Base.Attributes;
-using CalraZo.Base.Extends;
 using System.ComponentModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
@@ -29,4 +28,11 @@ public partial class SplitOutputColumnRule : OutputColumnRule
 	[property: JsonProperty(PropertyName = "ColIndex")]
 	[property:PropertyOrder(4)]
 	private string _colIndex;
+
+	/// <summary>
+	/// 输出时是否以红色标出。
+	/// </summary>
+	[Browsable(false)]
+	[JsonIgnore]
+	public bool IsAlert { get; set; }
 }

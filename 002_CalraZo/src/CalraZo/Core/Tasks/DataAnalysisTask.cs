@@ -1,4 +1,3 @@
-using CalraZo.Base.Extends;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,14 +51,27 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected virtual void WriteTargetFile(IWorkbook wk, string targetFile, bool generatedFile = true)
 	{
-
+		using var stream = File.Create(PrepareTargetFile(targetFile, generatedFile));
+		wk.Write(stream, false);
 	}
 
 	/// <inheritdoc cref="WriteTargetFile(IWorkbook, string, bool)"/>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected virtual void WriteTargetFile(XWPFDocument document, string targetFile, bool generatedFile = true)
 	{
+		using var stream = File.Create(PrepareTargetFile(targetFile, generatedFile));
+		document.Write(stream);
+	}
 
+	/// <summary>
+	/// 目标文件的实际路径：不覆盖输出文件时避开已有文件，并创建所在的文件夹。
+	/// </summary>
+	private string PrepareTargetFile(string targetFile, bool generatedFile)
+	{
+		var path = GetSafeTargetFile(targetFile, generatedFile && Document?.Param?.CoverOutputFile == false);
+		var dir = Path.GetDirectoryName(Path.GetFullPath(path));
+		Directory.CreateDirectory(dir);
+		return path;
 	}
 
 	/// <summary>
@@ -185,7 +197,105 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth)
 	{
+		var book = sheet.Workbook;
+		if(fieldList == null || fieldList.Count == 0)
+		{
+			if(dataList == null || dataList.Count == 0) return;
+			fieldList = dataList[0].Keys.Select(k => new TableFieldInfo { Name = k }).ToList();
+			attendFieldHeader = true;
+		}
+		var rowIndex = sheet.LastRowNum == 0 && sheet.GetRow(0) == null ? 0 : sheet.LastRowNum + 1;
+		var widths = fieldList.Select(f => attendFieldHeader ? TextWidth(f.Name) : 4).ToArray();
+		if(attendFieldHeader)
+		{
+			var titleStyle = DefaultTitleCellStyle(book);
+			var header = sheet.CreateRow(rowIndex++);
+			for(int i = 0; i < fieldList.Count; i++)
+			{
+				var cell = header.CreateCell(i);
+				cell.SetCellValue(fieldList[i].Name);
+				cell.CellStyle = titleStyle;
+			}
+		}
+		if(dataList == null) return;
+		var contentStyle = DefaultContentCellStyle(book);
+		ICellStyle dateStyle = null;
+		foreach(var item in dataList)
+		{
+			var row = sheet.CreateRow(rowIndex++);
+			for(int i = 0; i < fieldList.Count; i++)
+			{
+				var cell = row.CreateCell(i);
+				cell.CellStyle = contentStyle;
+				if(!item.TryGetValue(fieldList[i].Name, out var value) || value == null) continue;
+				switch(value)
+				{
+					case string text when fieldList[i].ValueType == FieldValueType.FORMULA:
+						cell.SetCellFormula(text.TrimStart('='));
+						break;
+					case bool b:
+						cell.SetCellValue(b);
+						break;
+					case DateTime date:
+						dateStyle ??= CloneWithFormat(book, contentStyle, "yyyy-mm-dd");
+						cell.SetCellValue(date);
+						cell.CellStyle = dateStyle;
+						break;
+					case sbyte or byte or short or ushort or int or uint or long or ulong or float or double or decimal:
+						cell.SetCellValue(Convert.ToDouble(value));
+						break;
+					default:
+						cell.SetCellValue(value.ToString());
+						break;
+				}
+				widths[i] = Math.Max(widths[i], TextWidth(value.ToString()));
+			}
+		}
+		if(autoFitWidth)
+		{
+			for(int i = 0; i < widths.Length; i++) sheet.SetColumnWidth(i, Math.Min(widths[i], 60) * 256);
+		}
+	}
 
+	/// <summary>
+	/// 文本的显示宽度（字符数，全角字符计2）。
+	/// </summary>
+	private static int TextWidth(string text) => (text ?? string.Empty).Sum(c => c > 255 ? 2 : 1) + 2;
+
+	private static ICellStyle CloneWithFormat(IWorkbook book, ICellStyle style, string format)
+	{
+		var result = book.CreateCellStyle();
+		result.CloneStyleFrom(style);
+		result.DataFormat = book.CreateDataFormat().GetFormat(format);
+		return result;
+	}
+
+	/// <summary>
+	/// 含有一个空工作表的 .xls 工作簿。
+	/// </summary>
+	protected virtual IWorkbook GetDefaultWorkbookXLS()
+	{
+		var book = new HSSFWorkbook();
+		book.CreateSheet();
+		return book;
+	}
+
+	/// <summary>
+	/// 含有一个空工作表的 .xlsx 工作簿。
+	/// </summary>
+	protected virtual IWorkbook GetDefaultWorkbookXLSX()
+	{
+		var book = new XSSFWorkbook();
+		book.CreateSheet();
+		return book;
+	}
+
+	/// <summary>
+	/// 与颜色最接近的调色板颜色。
+	/// </summary>
+	protected static NPOI.HSSF.Util.HSSFColor HSSFColorFromDrawingColor(Color color)
+	{
+		return new HSSFWorkbook().GetCustomPalette().FindSimilarColor(color.R, color.G, color.B);
 	}
 
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Performance", "CA1859:尽可能使用具体类型以提高性能", Justification = "<挂起>")]

@@ -1,10 +1,10 @@
 using CalraZo.Base;
+using CalraZo.Core.ParamInterface;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 using System.Data.Common;
 using System.Runtime.CompilerServices;
-using CalraZo.Base.Extends;
 using NPOI.HPSF;
 
 namespace CalraZo.Core.Tasks;
@@ -17,7 +17,14 @@ public abstract class ExcelOutSingFileTask<T> : OutSingFileDataTask, IDataAnalys
 	where T : IOutputParam, new()
 {
 	/// <inheridoc/>
-	public T Param { get; }
+	public T Param { get; set; }
+
+	/// <inheritdoc/>
+	public override string TargetFile
+	{
+		get => base.TargetFile ?? (Param as ISingleFileOutputParam)?.OutputFile;
+		set => base.TargetFile = value;
+	}
 
 	/// <summary>
 	/// 创建 <see cref="ExcelOutSingFileTask{T}"/> 类的新实例。

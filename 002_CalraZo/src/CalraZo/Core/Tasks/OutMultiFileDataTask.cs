@@ -5,6 +5,7 @@ using NPOI.XSSF.UserModel;
 using NPOI.XWPF.UserModel;
 using System;
 using System.Data.Common;
+using CalraZo.Core.ParamInterface;
 
 namespace CalraZo.Core.Tasks;
 
@@ -13,8 +14,19 @@ namespace CalraZo.Core.Tasks;
 /// </summary>
 public abstract class OutMultiFileDataTask : DataAnalysisTask, IExcelOutMultiFileTask
 {
+	private string? outDir;
+
 	/// <inheritdoc/>
-	public string? OutDir { get; set; }
+	public string? OutDir
+	{
+		get => outDir ?? (Param as IMultiFileOutputParam)?.OutputDir;
+		set => outDir = value;
+	}
+
+	/// <summary>
+	/// 任务的参数。
+	/// </summary>
+	public IOutputParam Param { get; set; }
 
 	/// <summary>
 	/// 创建 <see cref="OutMultiFileDataTask"/> 类的新实例。
@@ -34,7 +46,11 @@ public abstract class OutMultiFileDataTask<T> : OutMultiFileDataTask, IDataAnaly
 	where T : IOutputParam, new()
 {
 	/// <inheridoc/>
-	public T Param { get; }
+	public new T Param
+	{
+		get => (T)base.Param;
+		set => base.Param = value;
+	}
 
 	/// <summary>
 	/// 创建 <see cref="OutMultiFileDataTask{T}"/> 类的新实例。

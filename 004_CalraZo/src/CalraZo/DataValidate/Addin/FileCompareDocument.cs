@@ -3,7 +3,6 @@ using CalraZo.Base.Attributes;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
-using CalraZo.DataValidate.Task;
 using CalraZo.Utils;
 
 namespace CalraZo.DataValidate.Addin

@@ -5,8 +5,6 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
-using CalraZo.Utils.Extension;
-using CalraZo.Utils.Util;
 using CalraZo.WinFormUI;
 
 namespace CalraZo.DataValidate.Addin

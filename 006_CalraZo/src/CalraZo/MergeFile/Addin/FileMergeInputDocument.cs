@@ -7,7 +7,6 @@ using CalraZo.Core.Rules;
 using CalraZo.Core.Rules.Other;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
-using CalraZo.Utils.Excel;
 using CalraZo.WinFormUI;
 using System.ComponentModel;
 

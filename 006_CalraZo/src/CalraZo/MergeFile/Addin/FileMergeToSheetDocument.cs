@@ -5,7 +5,6 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Rules.Other;
 using CalraZo.Core.Tasks;
-using CalraZo.Utils.Excel;
 using CalraZo.WinFormUI;
 using System.ComponentModel;
 

@@ -7,7 +7,6 @@ using NPOI.SS.UserModel;
 using CalraZo.Utils.Helpers;
 using CalraZo.Extensions;
 using System.Text.RegularExpressions;
-using CalraZo.Core.BasicProcess;
 using FileOperationTasks;
 
 namespace CalraZo.DataExtraction.Addin

@@ -3,18 +3,15 @@ using CalraZo.Base.Attributes;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
 using CalraZo.WinFormUI;
-using CalraZo.WinFormUI.ConfigurePanel;
 using CalraZo.Base;
 using CalraZo.Base.Model;
 using NPOI.SS.UserModel;
-using CalraZo.Core.BasicProcess;
 using NPOI.HSSF.Extractor;
 using NPOI.XSSF.Extractor;
 using CalraZo.Utils.Helpers;
 using CalraZo.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
-using CalraZo.Utils.Report;
 using RowConvertTasks;
 
 namespace CalraZo.Misc.Addin

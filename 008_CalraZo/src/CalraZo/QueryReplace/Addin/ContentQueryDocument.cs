@@ -7,7 +7,6 @@ using CalraZo.Core.Params;
 using System.Threading.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Utils.IO;
-using CalraZo.Base.Helper;
 using CalraZo.Utils;
 using CalraZo.Base.Attributes;
 using System.Windows.Forms;

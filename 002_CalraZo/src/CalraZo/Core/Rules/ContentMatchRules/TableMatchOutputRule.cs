@@ -103,5 +103,31 @@ public partial class TableMatchOutputRule : OutputTable {
    [DisplayName("输出列"), Category("输出参数"), PropertyOrder(2)]
    [Description("为当前匹配结果添加用于输出表格的规则。")]
    [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
-   public List<OutputColumnBaseRule> OutputColumns { get; set; }
+   public List<OutputColumnBaseRule> OutputColumns { get; set; } = [];
+
+   /// <summary>
+   /// 在匹配表 sheet 中查找与源行 row 的 <see cref="OrgColIndex"/> 列相同的行（<see cref="TargetColIndex"/> 列，
+   /// 表头之后），返回各输出列的值：源表数据列取自源行，匹配结果列取自匹配行（未匹配时为空）。
+   /// </summary>
+   public Dictionary<string, object?> MatchData(NPOI.SS.UserModel.IRow row, int rowNum, NPOI.SS.UserModel.ISheet sheet)
+   {
+      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => r?.GetCell(Providers.MatchHelper.LetterToNumber(col))?.ToString()?.Trim();
+      var key = Text(row, OrgColIndex);
+      NPOI.SS.UserModel.IRow? matched = null;
+      for (int i = Math.Max(TargetStartRow - 1, 0); !string.IsNullOrEmpty(key) && matched == null && i <= sheet.LastRowNum; i++)
+      {
+         if (Text(sheet.GetRow(i), TargetColIndex) == key) matched = sheet.GetRow(i);
+      }
+      var data = new Dictionary<string, object?>();
+      foreach (var column in OutputColumns)
+      {
+         data[column.FieldName ?? string.Empty] = column switch
+         {
+            OuputOrgColumnRule org => Text(row, org.ColIndex),
+            MatchOuputColumnRule match => Text(matched, match.ColIndex),
+            _ => null
+         };
+      }
+      return data;
+   }
 }

@@ -15,6 +15,15 @@ namespace CalraZo.Core.Rules.ContentReadRules
     [TypeConverter(typeof(ParamExpandableConverter))]
     public abstract partial class ContentReadRule : DataRule
     {
+        protected ContentReadRule()
+        {
+        }
+
+        protected ContentReadRule(string name, MatchRuleLogic logic) : base(name)
+        {
+            matchRule = logic;
+        }
+
         /// <summary>
         /// 表示进行模式匹配时多个匹配条件组合逻辑。
         /// </summary>

@@ -90,6 +90,20 @@ public partial class RangReadRule: RegexReadBaseRule
     public override List<ContentReadRule> ChildrenRules { get; set; } = default!;
 
     /// <inheritdoc />
+    /// <summary>
+    /// 最近一次生成的规则表达式。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public string StartText { get; private set; }
+
+    /// <summary>
+    /// 匹配时区分大小写。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public bool MatchCase { get; set; }
+
     public override string GetRegexText()
     {
         // Only the start mode picks the branch. A Digital or Char start mode yields a fixed

@@ -25,6 +25,10 @@ namespace CalraZo.Core.Rules.ContentReadRules
         {
         }
 
+        protected RegexReadBaseRule()
+        {
+        }
+
         /// <summary>
         /// 子规则集合
         /// </summary>

@@ -40,17 +40,9 @@ namespace CalraZo.Core.Rules.ContentReadRules
         /// <returns>
         /// 正则表达式的文本，如果未设置正则表达式则返回<see langword="null"/>。
         /// </returns>
-        /// <remarks>
-        /// 此方法中将设置<see langword="this"/>类的_regexText。
-        /// </remarks>
         public override string GetRegexText()
         {
-            // The pattern comes from StartText, not from the RegexText property, so a value edited
-            // into RegexText is replaced here by the converted StartText.
-            this._regexText = StartText.ToRegexPattern();
-            // The backing field is set as a side effect, so RegexText reads the converted pattern
-            // after this call.
-            return _regexText;
+            return RegexText;
         }
     }
 }

@@ -28,6 +28,13 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         [DisplayName("背景颜色")]
         [PropertyOrder(9)]
         public virtual Color? BackgroundColor { get; set; } = default!;
+
+        /// <summary>
+        /// 规则作用的列位置（从0开始）。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public int Offset { get; set; }
     }
 
     /// <summary>

@@ -3,8 +3,6 @@ using ExpandableConverters;
 using Newtonsoft.Json;
 using ParamConverters;
 using CalraZo.Base.Attributes;
-using CalraZo.Core.Interface;
-using CalraZo.Utils.Kit;
 using System.ComponentModel;
 
 namespace CalraZo.Core.Rules.ContentValidateRule

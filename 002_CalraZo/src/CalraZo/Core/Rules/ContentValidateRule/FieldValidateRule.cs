@@ -2,8 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using ExpandableConverters;
 using Newtonsoft.Json;
 using CalraZo.Base.Attributes;
-using CalraZo.Core.Interface;
-using CalraZo.Utils.Kit;
 using System.ComponentModel;
 
 namespace CalraZo.Core.Rules.ContentValidateRule

@@ -25,6 +25,8 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         /// </summary>
         [Browsable(false)]
         [JsonProperty(IsReference = true)]
+        private HAlignment alignment;
+
         public override HAlignment HAlignment { get => alignment; set => SetProperty(ref alignment, value); }
         public override string ToString()
         {

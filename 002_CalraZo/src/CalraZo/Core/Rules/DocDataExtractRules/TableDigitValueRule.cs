@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using CalraZo.Core.Rules.RenderRule;
 using System.ComponentModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using ExpandableConverters;

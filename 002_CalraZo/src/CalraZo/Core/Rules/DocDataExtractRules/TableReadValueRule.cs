@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using CalraZo.Base;
-using CalraZo.Core.Rules.RenderRule;
 using System.ComponentModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using ExpandableConverters;

@@ -40,6 +40,13 @@ namespace CalraZo.Core.Rules.DocDataFillRules
         /// <summary>
         /// The property grid and rule lists show the rule by its Description.
         /// </summary>
+        /// <summary>
+        /// 取值的源列（列号）。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public string SrcColumnName => ExcelColIndex;
+
         public override string ToString()
         {
             return Description;

@@ -45,6 +45,23 @@ namespace CalraZo.Core.Rules.Files
         /// Builds the one-line summary shown for the rule, for example "列:[3]值,描述:说明" when ColIndex
         /// is "3" and Desc is "说明".
         /// </summary>
+        /// <summary>
+        /// 规则说明。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public string Desc => Description;
+
+        /// <summary>
+        /// 读取行中 <see cref="ColIndex"/> 列（未设置时为 colNum 列）的文件名或扩展名。
+        /// </summary>
+        public object Read(NPOI.SS.UserModel.IRow row, int colNum)
+        {
+            var col = string.IsNullOrWhiteSpace(ColIndex) ? colNum : Providers.MatchHelper.LetterToNumber(ColIndex);
+            var value = row?.GetCell(col)?.ToString()?.Trim();
+            return FilePathType == FilePathType.ExtName ? System.IO.Path.GetExtension(value) : value;
+        }
+
         public override string ToString()
         {
             List<string> strRes = new List<string>();

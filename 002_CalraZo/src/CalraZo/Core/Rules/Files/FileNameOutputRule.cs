@@ -33,6 +33,13 @@ namespace CalraZo.Core.Rules.Files
         /// Builds the summary from the output column and the chosen extract mode, for example
         /// "输出:[5],扩展名".
         /// </summary>
+        /// <summary>
+        /// 输出列（列标题）。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public string DesColIndex => FieldName;
+
         public override string ToString()
         {
             var strRes = new List<string>();

@@ -1,7 +1,6 @@
 using ExpandableConverters;
 using Newtonsoft.Json;
 using CalraZo.Base.Attributes;
-using CalraZo.Core.Rules.Base;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -4,8 +4,6 @@ using Newtonsoft.Json;
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
 using CalraZo.Core.RuleInterface;
-using CalraZo.Base.Helper;
-using CalraZo.Core.Rules.ExceptionValidationRules;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 

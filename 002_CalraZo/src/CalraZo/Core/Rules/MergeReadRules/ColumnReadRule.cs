@@ -3,8 +3,6 @@ using ExpandableConverters;
 using Newtonsoft.Json;
 using CalraZo.Base.Attributes;
 using CalraZo.Core.RuleInterface;
-using CalraZo.Base.Helper;
-using CalraZo.Core.Rules.ExceptionValidationRules;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 

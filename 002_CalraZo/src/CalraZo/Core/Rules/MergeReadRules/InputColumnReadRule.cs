@@ -1,7 +1,5 @@
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Core.Aspects;
-using CalraZo.Base.Helper;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using CommunityToolkit.Mvvm.ComponentModel;

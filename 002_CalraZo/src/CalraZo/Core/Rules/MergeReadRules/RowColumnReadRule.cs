@@ -3,9 +3,6 @@ using ExpandableConverters;
 using Newtonsoft.Json;
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Core.Aspects;
-using CalraZo.Base.Helper;
-using CalraZo.Core.Rules.ExceptionValidationRules;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 

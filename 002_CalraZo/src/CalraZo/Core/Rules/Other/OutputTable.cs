@@ -6,7 +6,6 @@ using CalraZo.Base.Attributes;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.MergeReadRules;
-using CalraZo.Core.Rules.ExceptionValidationRules;
 using CalraZo.Utils;
 using System.ComponentModel;
 using System.Drawing;

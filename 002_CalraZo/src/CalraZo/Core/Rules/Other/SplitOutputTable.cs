@@ -4,7 +4,6 @@ using CalraZo.Base;
 using CalraZo.Base.Attributes;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Core.RuleInterface;
-using CalraZo.Core.Rules.ExceptionValidationRules;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
@@ -47,6 +46,27 @@ public class SplitOutputTable : OutputTable
             }
         }
     }
+
+    /// <summary>
+    /// 输出的文件名。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public string FileName { get; set; }
+
+    /// <summary>
+    /// 拆分字段（用于区分数据组的列）。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public List<string> KeyFields { get; set; } = [];
+
+    /// <summary>
+    /// 复制的字段：输出列的列名。
+    /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public List<string> ExpandFields => OutpuColumns?.Select(c => c.FieldName).ToList() ?? [];
 
     private List<OutputColumnBaseRule> outputColumns;
     /// <summary>

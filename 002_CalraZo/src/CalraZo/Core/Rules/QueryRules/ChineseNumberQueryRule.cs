@@ -28,6 +28,17 @@ namespace CalraZo.Core.Rules.QueryRules
         /// 获取当前规则的正则式
         /// </summary>
         /// <returns>正则文本</returns>
+        /// <summary>
+        /// 只匹配小写中文数字。
+        /// </summary>
+        [Browsable(true)]
+        [DisplayName("忽略大小写")]
+        [Category("查询条件")]
+        [PropertyOrder(4)]
+        [DefaultValue(false)]
+        [JsonProperty(PropertyName = "IgnoreCase")]
+        public virtual bool IgnoreCase { get; set; }
+
         public override string GetRegexText()
         {
             var builder = new System.Text.StringBuilder();

@@ -13,6 +13,15 @@ namespace CalraZo.Core.Rules.QueryRules
     [TypeConverter(typeof(ParamExpandableConverter))]
     public abstract partial class ContentQueryRule : DataRule
     {
+        protected ContentQueryRule()
+        {
+        }
+
+        protected ContentQueryRule(QueryRuleLogic logic)
+        {
+            ruleLogic = logic;
+        }
+
         /// <inheritdoc/>
         public override string ToString()
         {
@@ -21,6 +30,21 @@ namespace CalraZo.Core.Rules.QueryRules
             // quotes. An empty Col prints as [], not as *.
             return $@"[{this.Type}]-[{this.Col}]-[{this.RuleQueryCompare}]-[""{this.RuleValue}""] ";
         }
+
+        /// <summary>规则类型名称。</summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public virtual string Type => RuleName;
+
+        /// <summary>比较方式。</summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public virtual object RuleQueryCompare => RuleLogic;
+
+        /// <summary>比较的值。</summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public virtual object RuleValue => null;
 
         #region Public Properties
 

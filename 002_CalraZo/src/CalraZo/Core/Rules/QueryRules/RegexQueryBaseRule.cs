@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using CalraZo.Base;
+using System.ComponentModel;
 
 namespace CalraZo.Core.Rules.QueryRules
 {
@@ -26,5 +27,16 @@ namespace CalraZo.Core.Rules.QueryRules
             // OriginContent the base may have set.
             OriginContent = originContent;
         }
+
+        protected RegexQueryBaseRule()
+        {
+        }
+
+        /// <summary>
+        /// 生成规则表达式所依据的原始内容。
+        /// </summary>
+        [Browsable(false)]
+        [JsonProperty(PropertyName = nameof(OriginContent))]
+        public string OriginContent { get; set; }
     }
 }

@@ -13,6 +13,14 @@ namespace CalraZo.Core.Rules.QueryRules
     [TypeConverter(typeof(ParamExpandableConverter))]
     public abstract class TextContentQueryRule : ContentQueryRule
     {
+        protected TextContentQueryRule()
+        {
+        }
+
+        protected TextContentQueryRule(QueryRuleLogic logic) : base(logic)
+        {
+        }
+
         /// <summary>
         /// Derived rules override this property and re-declare the JSON converter with IsReference
         /// and Browsable(false), so a change to these attributes must be repeated on each override.
