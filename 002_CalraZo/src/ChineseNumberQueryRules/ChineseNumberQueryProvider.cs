@@ -8,4 +8,7 @@ namespace ChineseNumberQueryRules;
 /// </summary>
 internal class ChineseNumberQueryProvider : RegexQueryBaseProvider<ChineseNumberQueryRule>
 {
+    public ChineseNumberQueryProvider(ChineseNumberQueryRule rule) : base(rule)
+    {
+    }
 }

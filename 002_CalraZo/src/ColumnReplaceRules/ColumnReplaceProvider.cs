@@ -14,6 +14,10 @@ namespace ColumnReplaceRules;
 internal abstract class ColumnReplaceProvider<TRule, TData> : ContentReplaceParentProvider<TRule>
     where TRule : ExactColReplaceRule<TData>
 {
+    protected ColumnReplaceProvider(TRule rule) : base(rule)
+    {
+    }
+
     /// <summary>
     /// Only the overload that takes a condition rule is supported.
     /// </summary>
@@ -24,14 +28,13 @@ internal abstract class ColumnReplaceProvider<TRule, TData> : ContentReplacePare
 
     public override bool ReplaceContent(IRow row, ICell cell, ConditionReplaceRule parentRule)
     {
-        // The row and cell are stored before the lookup so later style steps can refer to them.
-        indentityRow = row;
-        indentityCell = cell;
         // A column that cannot be resolved becomes -1, which GetCell treats as no cell, and the
         // method returns false.
-        ICell? targetCell = GetCell(row, DocsManager.GetColumn(Value.Column!).ChineseAphabet().ToLowerWord().ToNumber() ?? -1);
+        ICell? targetCell = GetCell(row, MatchHelper.LetterToNumber(Rule.Col));
         if (targetCell == null)
             return false;
+
+        SetCellValue(targetCell, Rule.Target);
 
         ApplyCellStyle(row, targetCell, parentRule);
         return true;

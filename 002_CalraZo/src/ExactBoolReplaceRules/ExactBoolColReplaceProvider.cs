@@ -9,6 +9,10 @@ namespace ExactBoolReplaceRules;
 /// </summary>
 internal class ExactBoolColReplaceProvider : ColumnReplaceProvider<ExactBoolColReplaceRule, bool?>
 {
+    public ExactBoolColReplaceProvider(ExactBoolColReplaceRule rule) : base(rule)
+    {
+    }
+
     protected override ICell? GetCell(IRow row, int cellIndex)
     {
         if (cellIndex < 0)

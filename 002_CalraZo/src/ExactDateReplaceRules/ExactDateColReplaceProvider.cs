@@ -13,6 +13,10 @@ namespace ExactDateReplaceRules;
 /// <summary> Col的 可替换单元格的Provider </summary>
 internal class ExactDateColReplaceProvider : ColumnReplaceProvider<ExactDateColReplaceRule, DateTime>
 {
+    public ExactDateColReplaceProvider(ExactDateColReplaceRule rule) : base(rule)
+    {
+    }
+
     /// <summary>
     /// Target dates before 1900-01-01 keep the base colour only, with no date format and no
     /// rewrite.
@@ -20,12 +24,12 @@ internal class ExactDateColReplaceProvider : ColumnReplaceProvider<ExactDateColR
     protected override void SetColor(IRow row, ICell cell, Color? targetColor)
     {
         base.SetColor(row, cell, targetColor);
-        if (Value.TargetValue < new DateTime(1900, 1, 1))
+        if (Rule.Target < new DateTime(1900, 1, 1))
             return;
 
         // The value is read before the format is changed and written back after, so the stored
         // date stays the same while it shows as year-month-day.
-        var dateTime = cell.DateCellValue;
+        var dateTime = cell.DateCellValue ?? Rule.Target;
         cell.CellStyle.SetDataFormat(row.Sheet.Workbook.CreateDataFormat().GetFormat(DateTimeConst.YearMonthDay));
         cell.SetCellValue(dateTime);
     }

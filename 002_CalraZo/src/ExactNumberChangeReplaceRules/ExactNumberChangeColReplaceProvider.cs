@@ -10,6 +10,10 @@ namespace ExactNumberChangeReplaceRules;
 /// </summary>
 internal class ExactNumberChangeColReplaceProvider : ColumnReplaceProvider<ExactNumberChangeColReplaceRule, double?>
 {
+    public ExactNumberChangeColReplaceProvider(ExactNumberChangeColReplaceRule rule) : base(rule)
+    {
+    }
+
     public override bool ReplaceContent(IRow row, ICell cell, ConditionReplaceRule parentRule)
     {
         // The value must be read before the base replacement runs.
@@ -18,7 +22,7 @@ internal class ExactNumberChangeColReplaceProvider : ColumnReplaceProvider<Exact
             return false;
 
         var afterValue = cell.NumericCellValue;
-        var msg = $"租金率，初始值={beforeValue}，修改后={afterValue} 脚本修改列为[ {Value.TemplateValue} ] 规则关联规则为[ {parentRule.Value.TemplateValue} ]" + cell.ExcelCellIdentity();
+        var msg = $"租金率，初始值={beforeValue}，修改后={afterValue} 脚本修改列为[ {Rule.Col} ] 规则关联规则为[ {parentRule} ]" + cell.ExcelCellIdentity();
         "error.log".AddLog(msg);
         return true;
     }

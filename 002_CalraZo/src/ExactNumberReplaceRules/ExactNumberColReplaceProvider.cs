@@ -9,6 +9,10 @@ namespace ExactNumberReplaceRules;
 /// </summary>
 internal class ExactNumberColReplaceProvider : ColumnReplaceProvider<ExactNumberColReplaceRule, double?>
 {
+    public ExactNumberColReplaceProvider(ExactNumberColReplaceRule rule) : base(rule)
+    {
+    }
+
     protected override ICell? GetCell(IRow row, int cellIndex)
     {
         if (cellIndex < 0)

@@ -8,4 +8,7 @@ namespace ExactStringReplaceRules;
 /// </summary>
 internal class ExactStringColReplaceProvider : ColumnReplaceProvider<ExactStringColReplaceRule, string>
 {
+    public ExactStringColReplaceProvider(ExactStringColReplaceRule rule) : base(rule)
+    {
+    }
 }

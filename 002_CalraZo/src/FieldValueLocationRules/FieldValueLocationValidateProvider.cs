@@ -1,15 +1,29 @@
 using FieldValueRules;
+using CalraZo.Core.Providers;
 using CalraZo.Core.Rules.ContentValidateRule;
 
 namespace FieldValueLocationRules;
 
 /// <summary>
-/// Always returns true and never marks a cell.
+/// 取值行与取值列定位的单元格须满足验证模式。
 /// </summary>
 internal class FieldValueLocationValidateProvider : FieldValueProvider<FieldValueLocationValidateRule>
 {
+    public FieldValueLocationValidateProvider(FieldValueLocationValidateRule rule) : base(rule)
+    {
+    }
+
     public override bool Validate(NPOI.SS.UserModel.IWorkbook workbook, string filePath)
     {
-        return true;
+        base.Validate(workbook, filePath);
+        foreach (var sheet in GetSheets(workbook))
+        {
+            var row = sheet.GetRow(Rule.RowIndex - 1);
+            if (row == null)
+                AddResult(sheet.SheetName, null, $"第{Rule.RowIndex}行不存在");
+            else
+                MatchRow(row, MatchHelper.LetterToNumber(Rule.ColIndex).ToString(), Rule.ConstValue);
+        }
+        return Results.Count == 0;
     }
 }

@@ -1,5 +1,6 @@
 using NPOI.SS.UserModel;
 using CalraZo.Base;
+using CalraZo.Core;
 using CalraZo.Core.Rules;
 using CalraZo.Utils.Utils;
 using CalraZo.Core.Rules.ContentValidateRule;
@@ -13,18 +14,21 @@ namespace FieldValueRules;
 internal abstract class FieldValueProvider<T> : SheetValidateProvider<T>
     where T : FieldValueValidateRule, new()
 {
+    protected FieldValueProvider(T rule) : base(rule)
+    {
+    }
+
     /// <summary>
-    /// Highlights the target cell whenever it exists and always returns false. A missing cell also
-    /// returns false, but without highlighting.
+    /// 检查行中指定单元格的值：非空验证时须非空，常量值验证时须等于常量值；不满足时标出单元格并记录结果。
     /// </summary>
     protected bool MatchRow(IRow sheetRow, string cell, string expectedValue)
     {
         ICell? targetCell = GetCell();
-        if (targetCell == null)
-            return false;
-
-        SetErrorHighlighter(targetCell);
-        return false;
+        var value = targetCell?.ToString()?.Trim();
+        var matched = Rule.ValidateMode == FieldValueValidate.NotNull ? !string.IsNullOrEmpty(value) : value == expectedValue;
+        if (!matched)
+            AddResult(sheetRow.Sheet.SheetName, targetCell, Rule.ValidateMode == FieldValueValidate.NotNull ? "字段值为空" : $"字段值不等于'{expectedValue}'");
+        return matched;
 
         ICell? GetCell()
         {
@@ -36,9 +40,7 @@ internal abstract class FieldValueProvider<T> : SheetValidateProvider<T>
             var cellIndex = cell.ChineseAphabet();
             if (string.IsNullOrEmpty(cellIndex))
                 return null;
-            // Index from a column name is shifted by one here, unlike the unshifted number path
-            // above.
-            var cellNameIndex = cellIndex.ToLowerWord().ToNumber() + 1;
+            var cellNameIndex = cellIndex.ToLowerWord().ToNumber();
             if(cellNameIndex == null)
                 return null;
 

@@ -7,55 +7,39 @@ using SheetRules;
 namespace FileNameRules;
 
 /// <summary>
-/// Every string cell after the first column of a labelled row must appear inside the file name, or
-/// it is highlighted.
+/// 关键字所定位的项目名称须与文件名（去掉替换内容、按分割字符分割后取值索引处的部分）相同。
 /// </summary>
 internal class FileNameValidateProvider : SheetValidateProvider<FileNameValidateRule>
 {
+    public FileNameValidateProvider(FileNameValidateRule rule) : base(rule)
+    {
+    }
+
     public override bool Validate(IWorkbook workbook, string filePath)
     {
-        int startRow = MemorySetting.GetValue(Key.RowIndex);
+        base.Validate(workbook, filePath);
         string fileName = Path.GetFileNameWithoutExtension(filePath);
+        foreach (var text in Split(Rule.FileNameReplaceText))
+            fileName = fileName.Replace(text, string.Empty);
+        var parts = Rule.FileNameSplitChar is { Length: > 0 } ? fileName.Split(Split(Rule.FileNameSplitChar), StringSplitOptions.None) : [fileName];
+        var projectName = Rule.ValueSplitIndex >= 0 && Rule.ValueSplitIndex < parts.Length ? parts[Rule.ValueSplitIndex].Trim() : fileName;
 
-        foreach (ISheet sheet in workbook)
+        var found = false;
+        foreach (ISheet sheet in GetSheets(workbook))
         {
-            for (int i = 0; i < sheet.LastRowNum + 1; i++)
+            foreach (var (key, value) in FindFields(sheet, Rule.KeyWord, Rule.ColIndex, string.Empty, true,
+                         Rule.EndRowIndex > 0 ? Rule.EndRowIndex - 1 : int.MaxValue))
             {
-                IRow? row = sheet.GetRow(i);
-                // Only rows from startRow - 1 onward whose first cell holds one of the three
-                // section labels are checked.
-                if (row == null || row.GetCellOrDefaultValue(0) == null || (i < startRow - 1) || !IsPass(row))
-                    continue;
-
-                // Starts after the first cell because that cell holds the label itself.
-                for (int j = row.FirstCellNum + 1; j < row.LastCellNum; j++)
-                {
-                    MatchFileName(row, j, fileName);
-                }
+                found = true;
+                if (value?.ToString()?.Trim() != projectName)
+                    AddResult(sheet.SheetName, value ?? key, $"项目名称与文件名'{projectName}'不一致");
             }
         }
 
-        return true;
-
-        bool IsPass(IRow row)
-        {
-            var value = row.GetCellValue(0);
-
-            return value is "项目要素" or "项目流程" or "业务条件";
-        }
+        if (!found)
+            AddResult(string.Empty, null, $"未找到关键字'{Rule.KeyWord}'所定位的项目名称");
+        return Results.Count == 0;
     }
 
-    private bool MatchFileName(IRow row, int index, string fileName)
-    {
-        ICell? cell = row.GetCell(index);
-        // Blank and non-text cells are not checked.
-        if (cell == null || cell.CellType != CellType.String || string.IsNullOrEmpty(cell.StringCellValue))
-            return true;
-
-        if (fileName.Contains(cell.StringCellValue))
-            return true;
-
-        SetErrorHighlighter(cell);
-        return false;
-    }
+    private static string[] Split(string text) => (text ?? string.Empty).Split(['|'], StringSplitOptions.RemoveEmptyEntries);
 }

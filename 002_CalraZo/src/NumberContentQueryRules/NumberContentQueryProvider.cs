@@ -16,31 +16,17 @@ internal class NumberContentQueryProvider : RowQueryBase<NumberContentQueryRule>
     /// Checks that the absolute day gap between the two dates equals the rule number. The result is
     /// discarded, and the method always returns true.
     /// </summary>
+    public NumberContentQueryProvider(NumberContentQueryRule rule) : base(rule)
+    {
+    }
+
+    /// <summary>
+    /// 单元格的数值（数值单元格或可转为数值的文本）与查询内容按查询条件比较。
+    /// </summary>
     public override bool MatchResult(object? value)
     {
-        ICell? currentCell = DocsManager.GetCell(value: value);
-        _ = Calculate(content => ToBool(() =>
-        {
-            ISheet? sheet = DocsManager.GetSheet(Sheet);
-            if (sheet == null)
-                return false;
-
-            IRow? row = sheet.GetRow(DocsManager.GetRow(content));
-            if (row == null)
-                return false;
-            ICell? cell = DocsManager.GetCell(DocsManager.GetColumn(content), row);
-
-            if (cell == null)
-                return false;
-            if (cell.ToGeneralType(out var type) == null || type != CellValueType.Number)
-                return false;
-
-            // Because ?? binds more loosely than -, a missing current cell makes the gap the
-            // target date itself, not zero.
-            var targetDays = Math.Abs(cell.DateCellValue.ToOADate() - currentCell?.DateCellValue.ToOADate() ?? 0); // 当前表格的值
-            return ToNumber(Value)!.Equals(targetDays);
-        }), ContentScope);
-
-        return true;
+        double? number = value is ICell { CellType: CellType.Numeric } cell ? cell.NumericCellValue
+            : double.TryParse(Text(value), out var parsed) ? parsed : null;
+        return number != null && Rule!.Value != null && Compare(number.Value.CompareTo(Rule.Value.Value), Rule.Condition);
     }
 }

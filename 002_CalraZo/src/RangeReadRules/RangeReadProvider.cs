@@ -11,8 +11,7 @@ namespace RangeReadRules;
 /// </summary>
 internal class RangeReadProvider : RegexReadBaseProvider<RangReadRule>
 {
-    public override string? MatchResult(string content)
+    public RangeReadProvider(RangReadRule rule) : base(rule)
     {
-        return CalculateToString(content, p => Pattern(content, p.Values!, p.Condition, p.IsClone ?? false), ReadScope);
     }
 }

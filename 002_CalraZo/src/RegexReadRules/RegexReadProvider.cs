@@ -7,4 +7,7 @@ namespace RegexReadRules;
 /// </summary>
 internal class RegexReadProvider : RegexReadBaseProvider<CalraZo.Core.Rules.ContentReadRules.RegexReadRule>
 {
+    public RegexReadProvider(CalraZo.Core.Rules.ContentReadRules.RegexReadRule rule) : base(rule)
+    {
+    }
 }

@@ -1,4 +1,6 @@
 using NPOI.SS.UserModel;
+using CalraZo.Core;
+using CalraZo.Core.Providers;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.QueryRules;
 
@@ -37,12 +39,34 @@ internal abstract class RowQueryBase<T> : IRowQueryProvider<T>, IContentQueryPro
     /// </summary>
     /// <param name="row">Excel行数据。</param>
     /// <returns>满足规则返回true,否则false。</returns>
+    /// <summary>
+    /// 查询列为空或 '*' 时行中任一单元格匹配即可，否则只看该列的单元格。
+    /// </summary>
     public virtual bool Match(IRow row)
     {
-        // The base accepts every row; subclasses that filter rows must override this, otherwise
-        // every row counts as a match.
-        return true;
+        CheckArgument();
+        if (row == null) return false;
+        var column = Rule!.Col == "*" ? -1 : MatchHelper.LetterToNumber(Rule.Col);
+        return column < 0 ? row.Cells.Any(MatchResult) : MatchResult(row.GetCell(column));
     }
+
+    /// <summary>
+    /// 单元格或值的文本。
+    /// </summary>
+    protected static string? Text(object? value) => value is ICell cell ? cell.ToString() : value?.ToString();
+
+    /// <summary>
+    /// 比较结果（小于0、0、大于0）是否满足查询条件。
+    /// </summary>
+    protected static bool Compare(int result, QueryRuleValueCondition condition) => condition switch
+    {
+        QueryRuleValueCondition.Equal => result == 0,
+        QueryRuleValueCondition.NotEqual => result != 0,
+        QueryRuleValueCondition.GreaterThan => result > 0,
+        QueryRuleValueCondition.GreaterThanEqual => result >= 0,
+        QueryRuleValueCondition.LessThan => result < 0,
+        _ => result <= 0
+    };
 
     /// <summary>
     /// 已获取内容是否满足规则。

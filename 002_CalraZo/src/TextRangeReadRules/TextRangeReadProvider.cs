@@ -9,21 +9,24 @@ namespace TextRangeReadRules;
 
 internal class TextRangeReadProvider : TextMatchProvider<TextRangReadRule>
 {
-    protected override void CheckArgument()
+    public TextRangeReadProvider(TextRangReadRule rule) : base(rule)
     {
-        // Checks the effective ReadScope, not Value.Tpye.
-        if (ReadScope == ReadScopeType.SpecificCharacter)
-        {
-            if (Value.Character == null)
-                throw new NullReferenceException(nameof(Value.Character));
-
-            if (Value.Operator == null)
-                throw new NullReferenceException(nameof(Value.Operator));
-        }
     }
 
+    protected override void CheckArgument()
+    {
+        if (MatchRule.StartLocation < 0)
+            throw new ArgumentOutOfRangeException(nameof(MatchRule.StartLocation));
+    }
+
+    /// <summary>
+    /// 从开始位置截取指定长度的文本，长度少于1时截至文本结束；开始位置超出文本时为 null。
+    /// </summary>
     public override string? MatchResult(string content)
     {
-        return CalculateToString(content, p => Pattern(content, p.Values!, p.Condition, p.IsClone ?? false), ReadScope);
+        CheckArgument();
+        if (content == null || MatchRule.StartLocation >= content.Length) return null;
+        var rest = content.Substring(MatchRule.StartLocation);
+        return MatchRule.CutLength < 1 || MatchRule.CutLength >= rest.Length ? rest : rest.Substring(0, MatchRule.CutLength);
     }
 }

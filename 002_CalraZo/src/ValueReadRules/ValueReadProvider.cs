@@ -8,13 +8,16 @@ namespace ValueReadRules;
 
 internal class ValueReadProvider : TextMatchProvider<ValueReadRule>
 {
+    public ValueReadProvider(ValueReadRule rule) : base(rule)
+    {
+    }
+
     /// <summary>
-    /// With IsClone set, the result comes from ToObject. Otherwise the raw value is returned as a
-    /// string, and null becomes "".
+    /// '*' 或空取整个内容，否则内容含有待匹配文本时取该文本。
     /// </summary>
     public override string? MatchResult(string content)
     {
-        return CalculateToString(content, p => p.IsClone.HasValue ? ToObject(p.IsClone.Value) : p.Value + "",
-            ReadScope);
+        if (string.IsNullOrEmpty(MatchRule.Value) || MatchRule.Value == "*") return content;
+        return content?.Contains(MatchRule.Value) == true ? MatchRule.Value : null;
     }
 }

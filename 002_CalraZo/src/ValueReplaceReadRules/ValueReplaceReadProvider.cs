@@ -8,15 +8,16 @@ namespace ValueReplaceReadRules;
 
 internal class ValueReplaceReadProvider : TextMatchProvider<ValueReplaceReadRule>
 {
+    public ValueReplaceReadProvider(ValueReplaceReadRule rule) : base(rule)
+    {
+    }
+
     /// <summary>
-    /// Like ValueReadProvider, but the clone value passes through a replacer built from Character
-    /// and Condition.
+    /// 把内容中的查找内容替换为目标文本。
     /// </summary>
     public override string? MatchResult(string content)
     {
-        return CalculateToString(content,
-            p => p.IsClone.HasValue
-                ? new DisplayNameExtend.ValueReplacer(p.Character, p.Condition).ToObject(p.IsClone.Value)
-                : p.Value + "", ReadScope);
+        if (content == null || string.IsNullOrEmpty(MatchRule.OrgText)) return content;
+        return content.Replace(MatchRule.OrgText, MatchRule.TargeText ?? string.Empty);
     }
 }

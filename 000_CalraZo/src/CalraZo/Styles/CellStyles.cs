@@ -10,6 +10,15 @@ public static class DateTimeConst
 {
     public const string YearMonthDay = "yyyy-MM-dd";
     public const string YearMonthDaySplit = "yyyy/MM/dd";
+
+    /// <summary>日期格式对应的格式文本，如 YYYYMM 为 "yyyy-MM"。</summary>
+    public static string Format(CalraZo.Core.DateTimeMode mode) => mode switch
+    {
+        CalraZo.Core.DateTimeMode.YYYY => "yyyy",
+        CalraZo.Core.DateTimeMode.YYYYMM => "yyyy-MM",
+        CalraZo.Core.DateTimeMode.YYYYMMDD => YearMonthDay,
+        _ => "yyyy-MM-dd HH:mm:ss"
+    };
 }
 
 /// <summary>

@@ -914,16 +914,35 @@ namespace Ledger.Validate.Fields
         }
 
         /// <summary>
-        /// Always passes, so Results gains no entries from this validator.
+        /// 关键字定位的每个字段值须存在于关联表中。
         /// </summary>
         public override bool Validate(IWorkbook workbook, string validateFile)
         {
-            return true;
+            base.Validate(workbook, validateFile);
+            foreach (var sheet in GetSheets(workbook))
+            {
+                foreach (var (key, value) in FindFields(sheet, Rule.KeyWord, string.Empty, Rule.ColIndex, Rule.IsObscure).ToList())
+                {
+                    if (!ValidateRelation(workbook, value?.ToString()?.Trim()))
+                        AddResult(sheet.SheetName, value ?? key, "字段值在关联表中不存在");
+                }
+            }
+            return Results.Count == 0;
         }
 
+        /// <summary>
+        /// 关联表（未设置表名时为含有关联表查询关键字的工作表）的关联表取值列（为空为所有列）中有该值。
+        /// </summary>
         private bool ValidateRelation(IWorkbook workbook, object validateValue)
         {
-            return true;
+            var sheets = string.IsNullOrWhiteSpace(Rule.RelationSheetName)
+                ? Enumerable.Range(0, workbook.NumberOfSheets).Select(workbook.GetSheetAt)
+                    .Where(s => FindFields(s, Rule.RelationKeyWord, string.Empty, string.Empty, Rule.IsObscure).Any())
+                : new[] { workbook.GetSheet(Rule.RelationSheetName) }.Where(s => s != null);
+            var col = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.RelationColIndex);
+            return sheets.SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null)
+                .SelectMany(r => col < 0 ? r.Cells : new List<ICell> { r.GetCell(col) })
+                .Any(c => c?.ToString()?.Trim() == validateValue?.ToString());
         }
     }
 }

@@ -1,4 +1,7 @@
+using CalraZo.Base;
+using CalraZo.Core.Rules.ContentReadRules;
 using NPOI.SS.Util;
+using NPOI.XWPF.UserModel;
 
 namespace CalraZo.Core.Providers;
 
@@ -16,5 +19,21 @@ public static class MatchHelper
         column = column.Trim();
         if (int.TryParse(column, out var number)) return number - 1;
         return CellReference.ConvertColStringToIndex(column.ToUpperInvariant());
+    }
+
+    /// <summary>
+    /// 在Word文档的表格中找到文本为 valueExpression 的单元格，按读取规则从它右侧单元格的文本中取值；找不到或取不到值时为 null。
+    /// </summary>
+    public static FieldValue MatchDataCell(string valueExpression, List<ContentReadRule> rules, XWPFDocument doc)
+    {
+        foreach (var row in doc.Tables.SelectMany(t => t.Rows))
+        {
+            var cells = row.GetTableCells();
+            var index = cells.FindIndex(c => c.GetText().Trim() == valueExpression);
+            if (index < 0 || index + 1 >= cells.Count) continue;
+            var value = RuleMatchHelper.MatchContent(rules, cells[index + 1].GetText().Trim());
+            if (!string.IsNullOrWhiteSpace(value)) return new FieldValue { Value = value }.Execute(ExecuteStatus.Success);
+        }
+        return null;
     }
 }

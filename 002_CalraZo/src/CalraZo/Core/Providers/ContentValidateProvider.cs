@@ -6,6 +6,8 @@ using NPOI.XSSF.UserModel;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Rules.ContentValidateRule;
+using CalraZo.Styles;
+using NPOI.SS.Util;
 
 namespace CalraZo.Core.Providers
 {
@@ -147,6 +149,34 @@ namespace CalraZo.Core.Providers
         /// <summary>
         /// 获取或设置验证规则
         /// </summary>
+        /// <summary>
+        /// 以规则的背景颜色（未设置时为黄色）标出校验失败的单元格。
+        /// </summary>
+        protected void SetErrorHighlighter(ICell cell)
+        {
+            var style = cell.Sheet.Workbook.CreateCellStyle();
+            style.CloneStyleFrom(cell.CellStyle);
+            style.FillForegroundColor = IndexedColors.Yellow.Index;
+            style.FillPattern = FillPattern.SolidForeground;
+            if (Rule.BackgroundColor is { } color) style.SetDataFormat(style.DataFormat, color);
+            cell.CellStyle = style;
+        }
+
+        /// <summary>
+        /// 记录一条校验失败结果，有单元格时记下它的行列并标出。
+        /// </summary>
+        protected void AddResult(string sheetName, ICell cell, string message)
+        {
+            var result = CreateValidateResult(Rule.RuleName, sheetName, cell == null ? string.Empty : CellReference.ConvertNumToColString(cell.ColumnIndex), message);
+            result.Rule = Rule;
+            if (cell != null)
+            {
+                result.RowIndex = (cell.RowIndex + 1).ToString();
+                SetErrorHighlighter(cell);
+            }
+            Results.Add(result);
+        }
+
         public T Rule
         {
             get => _rule;

@@ -71,6 +71,9 @@ namespace CalraZo.Core.Providers
                 
                 //从缓存中读取失败，则通过类型解析器解析出类型对应的Provider全限定类名，并通过反射创建Provider实例
                 var typeName = cacheKey;
+                var attribute = (rule?.GetType() ?? typeof(T)).GetCustomAttributes(typeof(Base.Attributes.RuleProviderAttribute), true)
+                    .OfType<Base.Attributes.RuleProviderAttribute>().FirstOrDefault();
+                if (attribute != null) return Mapper[cacheKey] = attribute.ProviderType;
                 
                 // Provider name is formed by deleting every "Rule" in the full name and appending
                 // "Provider", e.g. "X.Rules.AbcRule" becomes "X.s.AbcProvider"; only the last
@@ -80,7 +83,7 @@ namespace CalraZo.Core.Providers
                 // Matches on the simple type name across every loaded assembly and takes the first
                 // hit, so two providers with the same simple name in different namespaces are
                 // ambiguous.
-                var providerType = AssemblyLoadContext.Default.Assemblies.SelectMany(s=>s.DefinedTypes)
+                var providerType = AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes)
                     .FirstOrDefault(p=>
                         p.Name == providerTypeName.Split(".").Last())?.AsType();
                 
@@ -89,6 +92,18 @@ namespace CalraZo.Core.Providers
             }
         }
         
+        private static IEnumerable<System.Reflection.TypeInfo> LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.DefinedTypes;
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null).Select(System.Reflection.IntrospectionExtensions.GetTypeInfo);
+            }
+        }
+
         #endregion
         
         #region 动态加载Provider类并调用方法执行，没有缓存
@@ -777,7 +792,7 @@ namespace CalraZo.Core.Providers
                             // MatchContent false marks the header rule for FillKeyHeaders, which
                             // only processes such rules.
                             MatchContent = false,
-                            TableHeaders = table.CompareFields.Select(s=>s.InputExTableHeader).ToList()
+                            TableHeaders = table.CompareFields.Select(s=>new TableHeader { QueryDictionaryFiled = s.InputExTableHeader, MarkName = s.WriteTargetColumn }).ToList()
                         }
                     },
                     TableReadRules = new List<MergeReadRule>()
@@ -1036,7 +1051,7 @@ namespace CalraZo.Core.Providers
                     s.Value,
                 })
                 .DistinctBy(s => s.Column)
-                .ToDictionary(key => key.Mark, value => BaseProvider.ReadStatusValue(ExecuteStatus.Success, value.Value), StringComparer.OrdinalIgnoreCase);
+                .ToDictionary(key => key.Mark, value => (dynamic)BaseProvider.ReadStatusValue(ExecuteStatus.Success, value.Value), StringComparer.OrdinalIgnoreCase);
         }
 
         #endregion

@@ -42,5 +42,19 @@ public abstract partial class DataRule : MetaDataEntity
 	/// 输出规则的简易记录。
 	/// </summary>
 	/// <returns>规则的名称 <see cref="RuleName"/>。</returns>
+	/// <summary>
+	/// 规则对应的Provider，由RuleMatchHelper.GetRuleProvider解析并以规则构造。
+	/// </summary>
+	[Browsable(false)]
+	[JsonIgnore]
+	public dynamic? Provider => global::CalraZo.Core.Providers.RuleMatchHelper.GetRuleProvider(this) is { } type ? Activator.CreateInstance(type, this) : null;
+
+	/// <summary>
+	/// 规则的Provider集合，没有Provider时为空集合。
+	/// </summary>
+	[Browsable(false)]
+	[JsonIgnore]
+	public virtual List<dynamic> Providers => Provider is { } provider ? [provider] : [];
+
 	public override string ToString() => RuleName;
 }

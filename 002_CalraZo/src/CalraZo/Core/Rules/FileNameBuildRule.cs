@@ -68,9 +68,18 @@ public partial class FileNameBuildRule : DataRule, IDynamicDataRule
 	/// <summary>
 	/// 读取指定行中 <see cref="ColIndex"/> 列的值，并在其后加上分隔符号。
 	/// </summary>
+	[Browsable(false)]
+	public int Order { get; set; }
+
+	/// <summary>
+	/// 文件名的一部分：设置了取值列时取该行该列的值，否则取源文件名（不含扩展名），再加分隔符号。
+	/// </summary>
+	public string GetValue(NPOI.SS.UserModel.ISheet sheet, int rowIndex, string srcFilePath) =>
+		string.IsNullOrWhiteSpace(ColIndex) ? System.IO.Path.GetFileNameWithoutExtension(srcFilePath) + ExtContent : GetFileFullName(sheet, rowIndex);
+
 	public string GetFileFullName(NPOI.SS.UserModel.ISheet sheet, int rowIndex)
 	{
-		var value = sheet?.GetRow(rowIndex)?.GetCell(Providers.MatchHelper.LetterToNumber(ColIndex))?.ToString()?.Trim() ?? string.Empty;
+		var value = sheet?.GetRow(rowIndex)?.GetCell(Core.Providers.MatchHelper.LetterToNumber(ColIndex))?.ToString()?.Trim() ?? string.Empty;
 		if (FilePathType == FilePathMode.FileName) value = System.IO.Path.GetFileName(value);
 		return value + ExtContent;
 	}

@@ -13,7 +13,7 @@ namespace CalraZo.Core.Rules;
 /// </summary>
 [JsonObject]
 [TypeConverter(typeof(ParamExpandableConverter))]
-public abstract class OutputColumnBaseRule : DataRule, ISortableName
+public abstract partial class OutputColumnBaseRule : DataRule, ISortableName
 {
     /// <summary>
     /// 列标题

@@ -109,9 +109,63 @@ public partial class TableMatchOutputRule : OutputTable {
    /// 在匹配表 sheet 中查找与源行 row 的 <see cref="OrgColIndex"/> 列相同的行（<see cref="TargetColIndex"/> 列，
    /// 表头之后），返回各输出列的值：源表数据列取自源行，匹配结果列取自匹配行（未匹配时为空）。
    /// </summary>
+   [Browsable(false), JsonIgnore]
+   public List<ContentMatchRule> HeaderMatchRules { get; set; } = [];
+
+   [Browsable(false), JsonIgnore]
+   public List<MergeReadRules.MergeReadRule> TableReadRules { get; set; } = [];
+
+   [Browsable(false), JsonIgnore]
+   public Dictionary<string, string> CompareFields => TableReadRules.Where(r => !string.IsNullOrWhiteSpace(r.InputExTableHeader))
+      .ToDictionary(r => r.InputExTableHeader, r => r.WriteTargetColumn);
+
+   /// <summary>
+   /// 源表从 OrgStartRow 起的每一行与目标表的匹配结果。
+   /// </summary>
+   public List<Dictionary<string, dynamic>> ReadValues(NPOI.SS.UserModel.ISheet sheet, NPOI.SS.UserModel.ISheet matchSheet)
+   {
+      var rows = new List<Dictionary<string, dynamic>>();
+      for (int i = Math.Max(OrgStartRow - 1, 0); i <= sheet.LastRowNum; i++)
+      {
+         if (sheet.GetRow(i) is { } row) rows.Add(MatchData(row, i, matchSheet).ToDictionary(k => k.Key, v => (dynamic)v.Value));
+      }
+      return rows;
+   }
+
+   /// <summary>
+   /// 读取表头行（第一行匹配 HeaderMatchRules 的行，跳过 skipRow 行）以下直到空行的数据：每个表头的值以 MarkName 为键，
+   /// compareFields 的每个表头的值以其目标列为键，工作表名以 "SheetName" 为键。
+   /// </summary>
+   public List<Dictionary<string, dynamic>> ReadValues(NPOI.SS.UserModel.ISheet sheet, string sheetName, int? skipRow,
+      NPOI.SS.UserModel.ISheet? matchSheet = null, Dictionary<string, string>? compareFields = null)
+   {
+      var rows = new List<Dictionary<string, dynamic>>();
+      int headerIndex = -1;
+      for (int i = 0; i <= sheet.LastRowNum && headerIndex < 0; i++)
+      {
+         if (sheet.GetRow(i) is { } row && HeaderMatchRules.Any(r => r.GenerateMatchRule(row))) headerIndex = i;
+      }
+      if (headerIndex < 0) return rows;
+      var header = sheet.GetRow(headerIndex);
+      int Column(string text) => header.Cells.FirstOrDefault(c => c.ToString()?.Trim() == text)?.ColumnIndex ?? -1;
+      var columns = HeaderMatchRules.SelectMany(r => r.TableHeaders).Where(h => !string.IsNullOrWhiteSpace(h.MarkName))
+         .Select(h => (Key: h.MarkName, Index: Column(h.QueryDictionaryFiled)))
+         .Concat((compareFields ?? []).Select(f => (Key: f.Value, Index: Column(f.Key)))).ToList();
+      for (int i = headerIndex + 1 + (skipRow ?? 0); i <= sheet.LastRowNum; i++)
+      {
+         var row = sheet.GetRow(i);
+         if (row == null || row.Cells.All(c => string.IsNullOrWhiteSpace(c.ToString()))) break;
+         var data = new Dictionary<string, dynamic> { ["SheetName"] = sheetName };
+         foreach (var (key, index) in columns) data[key] = index < 0 ? null : row.GetCell(index)?.ToString();
+         if (matchSheet != null) foreach (var kv in MatchData(row, i, matchSheet)) data[kv.Key] = kv.Value;
+         rows.Add(data);
+      }
+      return rows;
+   }
+
    public Dictionary<string, object?> MatchData(NPOI.SS.UserModel.IRow row, int rowNum, NPOI.SS.UserModel.ISheet sheet)
    {
-      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => r?.GetCell(Providers.MatchHelper.LetterToNumber(col))?.ToString()?.Trim();
+      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => r?.GetCell(Core.Providers.MatchHelper.LetterToNumber(col))?.ToString()?.Trim();
       var key = Text(row, OrgColIndex);
       NPOI.SS.UserModel.IRow? matched = null;
       for (int i = Math.Max(TargetStartRow - 1, 0); !string.IsNullOrEmpty(key) && matched == null && i <= sheet.LastRowNum; i++)

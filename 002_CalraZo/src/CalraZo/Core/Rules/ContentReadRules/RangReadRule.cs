@@ -13,6 +13,7 @@ namespace CalraZo.Core.Rules.ContentReadRules;
 [TypeConverter(typeof(ParamExpandableConverter))]
 [DisplayName("文本范围读取规则(&R)")]
 [JsonObject]
+[RuleProvider(typeof(RangeReadRules.RangeReadProvider))]
 public partial class RangReadRule: RegexReadBaseRule
 {
     /// <inheritdoc/>

@@ -11,6 +11,7 @@ namespace CalraZo.Core.Rules.ContentReadRules
     /// <seealso cref="RegexReadBaseRule" />
     [TypeConverter(typeof(ParamExpandableConverter))]
     [JsonObject]
+    [RuleProvider(typeof(RegexReadRules.RegexReadProvider))]
     public partial class RegexReadRule : RegexReadBaseRule
     {
         /// <summary>

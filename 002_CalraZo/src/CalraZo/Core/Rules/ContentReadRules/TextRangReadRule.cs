@@ -12,6 +12,7 @@ namespace CalraZo.Core.Rules.ContentReadRules;
 [TypeConverter(typeof(ParamExpandableConverter))]
 [DisplayName("定位范围读取规则(&L)")]
 [JsonObject]
+[RuleProvider(typeof(TextRangeReadRules.TextRangeReadProvider))]
 public partial class TextRangReadRule: ContentReadRule
 {
     /// <inheritdoc />

@@ -49,6 +49,21 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         /// 获取当前实例的字符串表示形式
         /// </summary>
         /// <returns>返回当前实例的字符串表示形式</returns>
+        [Browsable(false)]
+        [JsonIgnore]
+        public List<ReplaceRule> Replaces => Target ?? [];
+
+        /// <summary>
+        /// 正在替换的单元格，由执行替换的任务设置。
+        /// </summary>
+        [Browsable(false)]
+        [JsonIgnore]
+        public NPOI.SS.UserModel.ICell Column { get; set; }
+
+        [Browsable(false)]
+        [JsonIgnore]
+        public override List<dynamic> Providers => Replaces.SelectMany(r => r.Providers).ToList();
+
         public override string ToString()
         {
             // GetType() gives the runtime type, so a subclass shows its own display name rather

@@ -13,6 +13,7 @@ namespace CalraZo.Core.Rules.ContentValidateRule
     [DisplayName("字段值与表关联验证(&R)")]
     [JsonObject]
     [TypeConverter(typeof(ParamExpandableConverter))]
+    [RuleProvider(typeof(Ledger.Validate.Fields.FieldTableRelationValidator))]
     public partial class FieldTableRelationValidateRule : FieldValidateRule
     {
 

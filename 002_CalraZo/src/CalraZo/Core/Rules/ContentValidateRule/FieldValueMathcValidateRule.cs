@@ -13,6 +13,7 @@ namespace CalraZo.Core.Rules.ContentValidateRule;
 [TypeConverter(typeof(ParamExpandableConverter))]
 [JsonObject(MemberSerialization.OptOut)]
 [DisplayName("字段内容列定位验证(&L)")]
+[RuleProvider(typeof(FieldValueMatchRules.FieldValueMatchValidateProvider))]
 public partial class FieldValueMathcValidateRule : FieldValueValidateRule
 {
     /// <summary>

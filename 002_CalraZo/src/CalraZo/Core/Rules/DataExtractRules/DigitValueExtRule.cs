@@ -30,6 +30,10 @@ public class DigitValueExtRule : DigitValueRule
     /// <summary>
     /// 输出规则内容。
     /// </summary>
+    [Browsable(false)]
+    [JsonIgnore]
+    public virtual ColumnFieldType Type => ColumnFieldType.Number;
+
     public override string ToString()
     {
         // FieldName here is the hidden override, not edited in the grid, so this label shows

@@ -11,6 +11,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
     [JsonObject]
     [DisplayName("数值取值字段")]
     [TypeConverter(typeof(ParamExpandableConverter))]
+    [Base.Attributes.RuleProvider(typeof(Ledger.Extract.Tables.TableDigitValueProvider))]
     public class TableDigitValueExtRule : TableDigitValueRule
     {
         /// <summary>
@@ -28,6 +29,14 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         private HAlignment alignment;
 
         public override HAlignment HAlignment { get => alignment; set => SetProperty(ref alignment, value); }
+        [Browsable(false)]
+        [JsonIgnore]
+        public virtual ColumnFieldType Type => ColumnFieldType.Number;
+
+        [Browsable(false)]
+        [JsonIgnore]
+        public string DocType => ".docx";
+
         public override string ToString()
         {
             return Description;

@@ -13,6 +13,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
     [TypeConverter(typeof(ParamExpandableConverter))]
     [JsonObject]
     [DisplayName("多值累加取数字段(&M)")]
+    [RuleProvider(typeof(Ledger.Extract.MultiValues.TableMultiValueProvider))]
     public class TableMultiValueDataRule : ValueDataColumnRule
     {
         /// <summary>

@@ -12,6 +12,7 @@ namespace CalraZo.Core.Rules.Files
 {
     [JsonObject]
     [TypeConverter(typeof(ParamExpandableConverter))]
+    [RuleProvider(typeof(FileNameInputProviders.FileNameDataInput))]
     public partial class FileNameInputRule : DataRule
     {
         /// <summary>
@@ -52,12 +53,30 @@ namespace CalraZo.Core.Rules.Files
         [JsonIgnore]
         public string Desc => Description;
 
+        [Browsable(false)]
+        public string FileAlias { get; set; } = string.Empty;
+
+        [Browsable(false)]
+        public int Number { get; set; }
+
+        [Browsable(false)]
+        public List<FileNameInputRule> FileNameParams { get; set; } = [];
+
+        [Browsable(false)]
+        public string ColName { get; set; }
+
+        [Browsable(false)]
+        public int Row { get; set; }
+
+        [Browsable(false)]
+        public string Suffix { get; set; }
+
         /// <summary>
         /// 读取行中 <see cref="ColIndex"/> 列（未设置时为 colNum 列）的文件名或扩展名。
         /// </summary>
         public object Read(NPOI.SS.UserModel.IRow row, int colNum)
         {
-            var col = string.IsNullOrWhiteSpace(ColIndex) ? colNum : Providers.MatchHelper.LetterToNumber(ColIndex);
+            var col = string.IsNullOrWhiteSpace(ColIndex) ? colNum : Core.Providers.MatchHelper.LetterToNumber(ColIndex);
             var value = row?.GetCell(col)?.ToString()?.Trim();
             return FilePathType == FilePathType.ExtName ? System.IO.Path.GetExtension(value) : value;
         }

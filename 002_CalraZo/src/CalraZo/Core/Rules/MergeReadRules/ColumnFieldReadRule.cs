@@ -15,6 +15,7 @@ namespace CalraZo.Core.Rules.MergeReadRules;
 [JsonObject]
 [DisplayName("表头定位读取(&H)")]
 [TypeConverter(typeof(ParamExpandableConverter))]
+[RuleProvider(typeof(Ledger.Merge.Columns.ColumnFieldMergeProvider))]
 public partial class ColumnFieldReadRule : ColumnReadRule, IDynamicDataRule
 {
     /// <summary>

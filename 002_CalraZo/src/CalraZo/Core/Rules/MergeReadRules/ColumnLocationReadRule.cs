@@ -14,6 +14,7 @@ namespace CalraZo.Core.Rules.MergeReadRules;
 [JsonObject]
 [DisplayName("列定位读取(&C)")]
 [TypeConverter(typeof(ParamExpandableConverter))]
+[RuleProvider(typeof(Ledger.Merge.Locations.ColumnLocationMergeProvider))]
 public partial class ColumnLocationReadRule : ColumnReadRule, IDynamicDataRule
 {
     /// <summary>

@@ -14,6 +14,7 @@ namespace CalraZo.Core.Rules.MergeReadRules;
 [JsonObject]
 [DisplayName("数据输入列读取规则(&I)")]
 [TypeConverter(typeof(ParamExpandableConverter))]
+[RuleProvider(typeof(Ledger.Merge.Inputs.InputColumnMergeProvider))]
 public partial class InputColumnReadRule : InputColumnDataRule
 {
 

@@ -14,6 +14,7 @@ namespace CalraZo.Core.Rules.MergeReadRules;
 [JsonObject]
 [DisplayName("多列数据输入读取规则(&M)")]
 [TypeConverter(typeof(ParamExpandableConverter))]
+[RuleProvider(typeof(Ledger.Merge.MultiInputs.InputMultiColumnMergeProvider))]
 public partial class InputMultiColumnReadRule : InputColumnDataRule
 {
     /// <summary>

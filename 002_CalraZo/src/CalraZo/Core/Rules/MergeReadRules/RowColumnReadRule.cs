@@ -14,6 +14,7 @@ namespace CalraZo.Core.Rules.MergeReadRules;
 [JsonObject]
 [DisplayName("行列精确定位读取(&L)")]
 [TypeConverter(typeof(ParamExpandableConverter))]
+[RuleProvider(typeof(Ledger.Merge.Rows.RowColumnMergeProvider))]
 public partial class RowColumnReadRule : OutputColumnRule
 {
 

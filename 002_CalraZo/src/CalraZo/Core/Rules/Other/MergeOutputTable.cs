@@ -36,5 +36,32 @@ public partial class MergeOutputTable : OutputTable
     /// 输出显示
     /// </summary>
     /// <returns></returns>
+    [Browsable(false)]
+    public Enums.TableMergeWay MergeWay { get; set; }
+
+    [Browsable(false)]
+    public List<MergeReadRules.MergeReadRule> CompareFields { get; set; } = [];
+
+    [Browsable(false)]
+    public bool? SkipOffsetRow { get; set; }
+
+    [Browsable(false)]
+    public int SkipRows { get; set; }
+
+    [Browsable(false)]
+    public string MergeSheetName { get; set; }
+
+    [Browsable(false)]
+    public string WriteCol { get; set; }
+
+    /// <summary>
+    /// 设置了合并表名和比较字段时才能合并子表。
+    /// </summary>
+    public bool CanSheetMerge(out string message)
+    {
+        message = string.IsNullOrWhiteSpace(MergeSheetName) ? "未设置合并表名。" : CompareFields.Count == 0 ? "未设置比较字段。" : string.Empty;
+        return message.Length == 0;
+    }
+
     public override string ToString() => base.ToString();
 }

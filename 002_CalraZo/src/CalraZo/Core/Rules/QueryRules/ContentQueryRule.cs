@@ -36,6 +36,10 @@ namespace CalraZo.Core.Rules.QueryRules
         [JsonIgnore]
         public virtual string Type => RuleName;
 
+        [Browsable(false)]
+        [JsonIgnore]
+        public List<ContentQueryRule> MatchRules => (this as TextContentQueryRule)?.ChildRules ?? [];
+
         /// <summary>比较方式。</summary>
         [Browsable(false)]
         [JsonIgnore]
