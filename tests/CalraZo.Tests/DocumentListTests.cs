@@ -16,6 +16,31 @@ public class DocumentListTests
     }
 }
 
+public class DocumentTaskTests
+{
+    [Fact]
+    public void EveryListedDocumentCreatesItsTaskWithTheFilesAndItsParam()
+    {
+        var documents = MainForm.FindDocuments();
+        Assert.Equal(24, documents.Count);
+        Assert.Equal(8, documents.Select(d => d.Group.GroupOrder).Distinct().Count());
+
+        Assert.All(documents, d =>
+        {
+            var document = (Base.IRuleDocument)Activator.CreateInstance(d.Type);
+            string[] files = ["a.xlsx"];
+            document.Param.CoverOutputFile = false;
+            var task = document.CreateTask(files);
+
+            Assert.NotNull(task);
+            Assert.Equal(files, task.SrcFiles);
+            Assert.Same(document, task.Document);
+            var param = task.GetType().GetProperties().First(p => p.Name == "Param").GetValue(task);
+            Assert.Equal(Newtonsoft.Json.JsonConvert.SerializeObject(document.Param), Newtonsoft.Json.JsonConvert.SerializeObject(param));
+        });
+    }
+}
+
 public class DocumentCheckParamTests
 {
     [Fact]

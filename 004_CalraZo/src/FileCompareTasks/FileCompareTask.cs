@@ -17,6 +17,10 @@ namespace FileCompareTasks
     /// </summary>
     class FileCompareTask : OutMultiFileDataTask<FileCompareParam>, IDataAnalysisTask<FileCompareParam>, IDataAnalysisTask
     {
+        public FileCompareTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// The progress callback returns a bool, so any progress report made here yields a value
         /// the task can check before it continues.

@@ -16,6 +16,10 @@ namespace FileValidateTasks
     /// </summary>
     class FileValidateTask : ExcelOutSingFileTask<FileValidateParam>, IDataAnalysisTask<FileValidateParam>, IDataAnalysisTask
     {
+        public FileValidateTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         public override bool Start(Func<ReportProgress, bool> reportProgress)
         {
             return true;

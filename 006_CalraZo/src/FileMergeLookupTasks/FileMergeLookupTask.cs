@@ -1,3 +1,4 @@
+using CalraZo.Base;
 using System;
 
 namespace FileMergeLookupTasks;
@@ -5,8 +6,12 @@ namespace FileMergeLookupTasks;
 /// <summary>
 /// Task for the lookup merge job, parameterised by FileMergeParam like the column and run jobs.
 /// </summary>
-internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.FileMergeParam>
+internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.FileMergeInputSheetParam>
 {
+	public FileMergeLookupTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+	{
+	}
+
 	/// <summary>
 	/// Start returns a bool that the caller reads as success or failure.
 	/// </summary>

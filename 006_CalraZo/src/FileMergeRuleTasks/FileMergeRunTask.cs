@@ -1,3 +1,4 @@
+using CalraZo.Base;
 using System;
 
 namespace FileMergeRuleTasks;
@@ -7,6 +8,15 @@ namespace FileMergeRuleTasks;
 /// </summary>
 internal class FileMergeRunTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.FileMergeParam>
 {
+	public FileMergeRunTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+	{
+	}
+
+	/// <summary>
+	/// 由文档指定的合并方式。
+	/// </summary>
+	public CalraZo.Core.FileMergeMode MergeMode { get; set; }
+
 	public override bool Start(Func<CalraZo.Base.Model.ReportProgress, bool> progress)
 	{
 		return true;

@@ -1,3 +1,4 @@
+using CalraZo.Base;
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,15 @@ namespace FileMergeSheetTasks;
 /// </summary>
 internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.FileMergeToSheetParam>
 {
+	public FileMergeToSheetTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+	{
+	}
+
+	/// <summary>
+	/// 由文档指定的合并方式。
+	/// </summary>
+	public CalraZo.Core.FileMergeMode MergeMode { get; set; }
+
 	public override bool Start(Func<CalraZo.Base.Model.ReportProgress, bool> progress)
 	{
 		return true;

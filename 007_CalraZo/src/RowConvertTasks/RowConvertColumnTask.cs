@@ -9,5 +9,9 @@ namespace RowConvertTasks
     /// </summary>
     internal class RowConvertColumnTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
     {
+        public RowConvertColumnTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
     }
 }

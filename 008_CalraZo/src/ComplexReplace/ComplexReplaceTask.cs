@@ -4,7 +4,6 @@ using CalraZo.Base;
 using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
-using CalraZo.Utils.IO;
 using CalraZo.Utils;
 
 namespace ComplexReplace
@@ -14,6 +13,10 @@ namespace ComplexReplace
     /// </summary>
     internal class ComplexReplaceTask : OutMultiFileDataTask<ContentComplexReplaceRule>, IDataAnalysisTask<ContentComplexReplaceRule>
     {
+        public ComplexReplaceTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// Always returns true and never calls DoFile, so no output is written.
         /// </summary>

@@ -18,6 +18,10 @@ namespace ContentQuery
     /// </summary>
     internal class ContentQueryTask : ConditionExcelTask<FileContentQueryParam>, IDataAnalysisTask<FileContentQueryParam>
     {
+        public ContentQueryTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// Always returns true without calling DoQuery or DoAfterAction, so no result sheet is
         /// made.

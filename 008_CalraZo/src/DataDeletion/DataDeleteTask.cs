@@ -4,7 +4,6 @@ using CalraZo.Base;
 using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
-using CalraZo.Utils.IO;
 using CalraZo.Utils;
 
 namespace DataDeletion
@@ -14,6 +13,10 @@ namespace DataDeletion
     /// </summary>
     internal class DataDeleteTask : OutMultiFileDataTask<DataDeleteParam>, IDataAnalysisTask<DataDeleteParam>
     {
+        public DataDeleteTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
 
 
         /// <summary>

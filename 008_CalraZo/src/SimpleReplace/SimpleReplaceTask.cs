@@ -4,7 +4,6 @@ using CalraZo.Base;
 using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
-using CalraZo.Utils.IO;
 using CalraZo.Utils;
 
 
@@ -15,6 +14,10 @@ namespace SimpleReplace
     /// </summary>
     internal class SimpleReplaceTask : OutMultiFileDataTask<ContentSimpleReplaceRule>, IDataAnalysisTask<ContentSimpleReplaceRule>
     {
+        public SimpleReplaceTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// Always reports success; no file is read or written and the callback goes unused.
         /// </summary>

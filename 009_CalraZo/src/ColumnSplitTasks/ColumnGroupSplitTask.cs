@@ -15,6 +15,10 @@ namespace ColumnSplitTasks;
 /// </summary>
 internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, IDataAnalysisTask<SplitColumnsParam>, IDataAnalysisTask
 {
+    public ColumnGroupSplitTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     /// <summary>
     /// The progress callback gets a ReportProgress and returns a bool that the run can check
     /// between steps.

@@ -15,6 +15,10 @@ namespace ContentSplitTasks;
 /// </summary>
 internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IDataAnalysisTask<ContentSplitParam>, IDataAnalysisTask
 {
+    public ContentSplitTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     public override bool Start(Func<ReportProgress, bool> progress)
     {
         return true;

@@ -13,6 +13,10 @@ namespace DocDataFillTasks;
 /// </summary>
 internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAnalysisTask<DocDataFillParam>, IDataAnalysisTask
 {
+    public DocDataFillTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     public override bool Start(Func<ReportProgress, bool> progress)
     {
         return true;

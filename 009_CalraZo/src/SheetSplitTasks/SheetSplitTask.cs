@@ -12,6 +12,10 @@ namespace SheetSplitTasks;
 /// </summary>
 internal class SheetSplitTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
 {
+    public SheetSplitTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     /// <summary>
     /// Typed view of the task's settings as ContentSheetSplitParam.
     /// </summary>

@@ -10,6 +10,10 @@ namespace App.DataExtracting
     /// </summary>
     internal class DataExtractExcelTask : CalraZo.Core.Tasks.ExcelOutSingFileTask<DataExtractParam>
     {
+        public DataExtractExcelTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// This is the task DataExractDocument creates. It is typed on DataExtractParam, so Excel
         /// extraction rules only reach it through Params.

@@ -10,6 +10,10 @@ namespace App.DataExtractingDoc
     /// </summary>
     internal class DataExtractDocExcelTask : CalraZo.Core.Tasks.ExcelOutSingFileTask<DataExtractDocParam>
     {
+        public DataExtractDocExcelTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// This is the task DataExractWordDocument creates. It is typed on DataExtractDocParam,
         /// kept separate from the Excel parameter type.

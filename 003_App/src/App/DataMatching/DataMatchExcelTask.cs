@@ -15,6 +15,10 @@ namespace App.DataMatching
     /// </summary>
     internal class DataMatchExcelTask : ExcelOutSingFileTask<DataMatchParam>
     {
+        public DataMatchExcelTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+        {
+        }
+
         /// <summary>
         /// This is the task DataMatchDocument creates, typed on DataMatchParam. It is the only task
         /// that works across files, not one file at a time.

@@ -14,6 +14,10 @@ namespace App.RuleText;
 /// </summary>
 internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
 {
+    public RuleTextExtractTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
     /// <summary>
     /// This is the task RuleTextDocument creates. It derives from ConditionExcelTask, the same base
     /// that ExcelRuleExtractTask builds on.

@@ -32,10 +32,10 @@ public class DataExractDocument : SingleFileRuleParamDocument<DataExtractParam>
         // Each run gets a new task that holds the document's current rule parameters and root
         // directory. The files argument is not passed on, so the task must find its inputs through
         // Param and RootDir.
-        return new DataExtractExcelTask
+        return new DataExtractExcelTask(this, files)
         {
-            Params = Param,
-            RootDir = RootDir
+            Param = Param,
+            SrcFiles = files
         };
     }
 }
@@ -67,10 +67,10 @@ public class DataExractWordDocument : SingleFileRuleParamDocument<DataExtractDoc
     {
         // Same pattern as the Excel task, but with the Word parameter type. AddFileFilter above
         // only lets .docx files be added, so this task never receives .doc files from the picker.
-        return new DataExtractDocExcelTask
+        return new DataExtractDocExcelTask(this, files)
         {
-            Params = Param,
-            RootDir = RootDir
+            Param = Param,
+            SrcFiles = files
         };
     }
 }
@@ -90,10 +90,10 @@ public class RuleTextDocument : SingleFileRuleParamDocument<RuleTextParam>
     {
         // Unlike the two row-per-file tasks, this creates a ConditionExcelTask subclass rather
         // than an ExcelOutSingFileTask. The text tables from each file are merged into one sheet.
-        return new RuleTextExtractTask()
+        return new RuleTextExtractTask(this, files)
         {
-            RootDir = RootDir,
-            Params = Param
+            SrcFiles = files,
+            Param = Param
         };
     }
 }

@@ -27,10 +27,10 @@ public class DataMatchDocument : SingleFileRuleParamDocument<DataMatchParam>
     {
         // The match task gets the same Param reference the property panel edits, plus RootDir.
         // Param must be fully set before the task starts.
-        return new DataMatchExcelTask
+        return new DataMatchExcelTask(this, files)
         {
-            Params = Param,
-            RootDir = RootDir
+            Param = Param,
+            SrcFiles = files
         };
     }
 }

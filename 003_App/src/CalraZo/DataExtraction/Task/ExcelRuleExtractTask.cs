@@ -1,3 +1,4 @@
+using CalraZo.Base;
 using CalraZo.Core.ParamInterface;
 using CalraZo.Core.Tasks;
 
@@ -8,4 +9,8 @@ namespace CalraZo.DataExtraction.Task;
 /// </summary>
 public abstract class ExcelRuleExtractTask<T> : ConditionExcelTask<T> where T : IQueryParam, new()
 {
+    protected ExcelRuleExtractTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
+    {
+    }
+
 }

@@ -21,7 +21,7 @@ namespace CalraZo.DataValidate.Addin
         // path names here, unlike the single-file validation document.
         public override IDataAnalysisTask CreateTask(string[] pathNames)
         {
-            return null;
+            return new FileCompareTasks.FileCompareTask(this, pathNames) { Param = Param };
         }
 
     }

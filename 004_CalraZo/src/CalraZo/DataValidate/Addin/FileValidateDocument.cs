@@ -21,7 +21,7 @@ namespace CalraZo.DataValidate.Addin
         // The single-file base class is used here, while comparison uses the multi-file base.
         public override IDataAnalysisTask CreateTask(string[] pathNames)
         {
-            return null;
+            return new FileValidateTasks.FileValidateTask(this, pathNames) { Param = Param };
         }
     }
 }

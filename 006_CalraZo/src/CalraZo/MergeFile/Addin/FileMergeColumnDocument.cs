@@ -22,6 +22,6 @@ public class FileMergeColumnDocument : MergeFileDocument<FileMergeParam>
 {
     public override IDataAnalysisTask CreateTask(string[] docPath)
     {
-        return null;
+        return new FileMergeRuleTasks.FileMergeRunTask(this, docPath) { Param = Param, MergeMode = FileMergeMode.SameColumnName };
     }
 }

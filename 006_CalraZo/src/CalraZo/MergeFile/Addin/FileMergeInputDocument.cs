@@ -22,6 +22,6 @@ public class FileMergeInputDocument : SingleFileRuleParamDocument<FileMergeInput
 {
     public override IDataAnalysisTask CreateTask(string[] docPath)
     {
-        return null;
+        return new FileMergeLookupTasks.FileMergeLookupTask(this, docPath) { Param = Param };
     }
 }

@@ -23,6 +23,6 @@ public class FileMergeSheetDocument : MergeFileDocument<FileMergeToSheetParam>
 {
     public override IDataAnalysisTask CreateTask(string[] docPath)
     {
-        return null;
+        return new FileMergeSheetTasks.FileMergeToSheetTask(this, docPath) { Param = Param, MergeMode = FileMergeMode.SameSheetName };
     }
 }

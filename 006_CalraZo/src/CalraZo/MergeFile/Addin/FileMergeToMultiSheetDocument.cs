@@ -24,6 +24,6 @@ public class FileMergeToMultiSheetDocument : MergeFileDocument<FileMergeParam>
 {
     public override IDataAnalysisTask CreateTask(string[] docPath)
     {
-        return null;
+        return new FileMergeRuleTasks.FileMergeRunTask(this, docPath) { Param = Param, MergeMode = FileMergeMode.MultiSheet };
     }
 }

@@ -21,6 +21,6 @@ public class FileMergeToSheetDocument : MergeFileDocument<FileMergeToSheetParam>
 {
     public override IDataAnalysisTask CreateTask(string[] docPath)
     {
-        return null;
+        return new FileMergeSheetTasks.FileMergeToSheetTask(this, docPath) { Param = Param, MergeMode = CalraZo.Core.FileMergeMode.OneSheet };
     }
 }

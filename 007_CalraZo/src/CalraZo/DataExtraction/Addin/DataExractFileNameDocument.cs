@@ -41,9 +41,9 @@ namespace CalraZo.DataExtraction.Addin
         /// </summary>
         public override IDataAnalysisTask CreateTask(string[] fileNames)
         {
-            FileNameExtractTask task = new FileNameExtractTask();
-            task.TaskConfig = Param;
-            task.AttachFileNames = fileNames;
+            FileNameExtractTask task = new FileNameExtractTask(this, fileNames);
+            task.Param = Param;
+            task.SrcFiles = fileNames;
             return task;
         }
     }

@@ -4,7 +4,6 @@ using CalraZo.Core.Tasks;
 using CalraZo.WinFormUI;
 using CalraZo.Base;
 using NPOI.SS.UserModel;
-using CalraZo.Utils.Helpers;
 using CalraZo.Extensions;
 using System.Text.RegularExpressions;
 using FileOperationTasks;
@@ -25,9 +24,9 @@ namespace CalraZo.DataExtraction.Addin
         /// </summary>
         public override IDataAnalysisTask CreateTask(string[] fileNames)
         {
-            FileOperationOutputTask task = new FileOperationOutputTask();
-            task.TaskConfig = Param;
-            task.AttachFileNames = fileNames;
+            FileOperationOutputTask task = new FileOperationOutputTask(this, fileNames);
+            task.Param = Param;
+            task.SrcFiles = fileNames;
             return task;
         }
     }

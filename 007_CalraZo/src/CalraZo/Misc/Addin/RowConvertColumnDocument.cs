@@ -8,7 +8,6 @@ using CalraZo.Base.Model;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.Extractor;
 using NPOI.XSSF.Extractor;
-using CalraZo.Utils.Helpers;
 using CalraZo.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
@@ -31,9 +30,9 @@ namespace CalraZo.Misc.Addin
         // chosen for this run, with no copy of either.
         public override IDataAnalysisTask CreateTask(string[] fileNames)
         {
-            RowConvertColumnTask task = new RowConvertColumnTask();
-            task.RuleParam = Param;
-            task.AttachFileNames = fileNames;
+            RowConvertColumnTask task = new RowConvertColumnTask(this, fileNames);
+            task.Param = Param;
+            task.SrcFiles = fileNames;
             return task;
         }
     }

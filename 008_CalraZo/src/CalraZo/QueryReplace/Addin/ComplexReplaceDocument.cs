@@ -4,7 +4,6 @@ using CalraZo.Base.Model;
 using System.Windows.Forms;
 using CalraZo.Base;
 using CalraZo.Base.Attributes;
-using CalraZo.Utils.IO;
 
 namespace CalraZo.QueryReplace.Addin
 {
@@ -23,7 +22,7 @@ namespace CalraZo.QueryReplace.Addin
         // shares a group with the simple replace.
         public override IDataAnalysisTask CreateTask(string[] files)
         {
-            return null;
+            return new ComplexReplace.ComplexReplaceTask(this, files) { Param = Param };
         }
     }
 }

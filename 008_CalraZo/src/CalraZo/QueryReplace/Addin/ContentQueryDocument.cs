@@ -113,11 +113,38 @@ namespace CalraZo.QueryReplace.Addin
             }
         }
 
+        /// <summary>
+        /// 搜索的首个单元格地址。
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public string FirstCellLabel { get; set; } = "A1";
+
+        /// <summary>
+        /// 搜索的列数。
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public int ColumnCount { get; set; }
+
+        /// <summary>
+        /// 添加文件时准备的搜索数据。
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public ContentQueryIndieParam IndieParam { get; } = new ContentQueryIndieParam();
+
+        /// <summary>
+        /// 把添加文件时筛选出的Excel文件与参数交给任务。
+        /// </summary>
+        private void AssignIndieParamToTask(ContentQueryTask task)
+        {
+            task.SrcFiles = IndieParam.SourceList?.ToArray() ?? task.SrcFiles;
+            task.Param = Param;
+        }
+
         // Unlike the multi-file jobs, the file list is not passed here; the task gets it from
         // IndieParam.SourceList, set in AddFiles.
         public override IDataAnalysisTask CreateTask(string[] files)
         {
-            var task = new ContentQueryTask();
+            var task = new ContentQueryTask(this, files);
             this.AssignIndieParamToTask(task);
             return task;
         }

@@ -22,11 +22,11 @@ namespace CalraZo.QueryReplace.Addin
         /// </summary>
         public override IDataAnalysisTask CreateTask(string[] files)
         {
-            var task = new DataDeleteTask();
+            var task = new DataDeleteTask(this, files);
             // Files are added before the parameters are copied, in the same order as the simple
             // replace job.
-            task.AddFileList(files);//文件列表
-            this.IndieParam.CopyToTask(task);//复制具体参数           
+            task.SrcFiles = files;//文件列表
+            task.Param = Param;//复制具体参数           
             return task;
         }
     }

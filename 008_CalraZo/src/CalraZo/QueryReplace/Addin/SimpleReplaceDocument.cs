@@ -22,11 +22,11 @@ namespace CalraZo.QueryReplace.Addin
         // set from the property panel is copied onto it.
         public override IDataAnalysisTask CreateTask(string[] files)
         {
-            var task = new SimpleReplaceTask();
+            var task = new SimpleReplaceTask(this, files);
             // Files are added before the rules are copied, so the task holds both sources and
             // settings when Start runs.
-            task.AddFileList(files);//文件列表       
-            this.IndieParam.CopyToTask(task);
+            task.SrcFiles = files;//文件列表       
+            task.Param = Param;
             return task;
         }
     }

@@ -19,6 +19,6 @@ public class DocDataFillDocument : MultiFileRuleParamDocument<DocDataFillParam>
     /// </summary>
     public override IDataAnalysisTask CreateTask(string[] outputFilePath)
     {
-        return null;
+        return new DocDataFillTasks.DocDataFillTask(this, outputFilePath) { Param = Param };
     }
 }

@@ -20,6 +20,6 @@ public class SplitColumnFileDocument : MultiFileRuleParamDocument<ContentSplitPa
     // them.
     public override IDataAnalysisTask CreateTask(string[] outputFilePath)
     {
-        return null;
+        return new ContentSplitTasks.ContentSplitTask(this, outputFilePath) { Param = Param };
     }
 }

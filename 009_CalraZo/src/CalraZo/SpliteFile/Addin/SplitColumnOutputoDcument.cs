@@ -20,6 +20,6 @@ public class SplitColumnOutputoDcument : MultiFileRuleParamDocument<SplitColumns
     // Creates the task that splits by a single column into files or sheets.
     public override IDataAnalysisTask CreateTask(string[] outputFilePath)
     {
-        return null;
+        return new ColumnSplitTasks.ColumnGroupSplitTask(this, outputFilePath) { Param = Param };
     }
 }

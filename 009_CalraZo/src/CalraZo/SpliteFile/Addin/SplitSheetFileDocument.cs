@@ -20,6 +20,6 @@ public class SplitSheetFileDocument : MultiFileRuleParamDocument<ContentSheetSpl
     // Creates the sheet-split task for the given output paths.
     public override IDataAnalysisTask CreateTask(string[] outputFilePath)
     {
-        return null;
+        return new SheetSplitTasks.SheetSplitTask(this, outputFilePath) { Param = Param };
     }
 }
