@@ -22,7 +22,7 @@ namespace ChoiceConverters
 
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            return null;
+            return new StandardValuesCollection(_choices ?? new string[0]);
         }
     }
 }

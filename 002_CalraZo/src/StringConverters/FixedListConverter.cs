@@ -22,7 +22,7 @@ namespace StringConverters
         }
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            return null;
+            return new StandardValuesCollection(_values ?? new string[0]);
         }
     }
 }

@@ -4,17 +4,18 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Dialog for a rule list that only accepts ChildrenIDCardReadRuleExt entries; it opens at a
+    /// Dialog for a rule list that accepts every content read rule (ContentReadRule); it opens at a
     /// fixed 900 by 800 size.
     /// </summary>
     public class ChildrenIDCardReadRuleCollectionEditor : ExtendCollectionEditor
     {
+        public ChildrenIDCardReadRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
-            return new Type[]
-            {
-                typeof(ChildrenIDCardReadRuleExt),
-            };
+            return ConcreteTypesOf(typeof(Core.Rules.ContentReadRules.ContentReadRule));
         }
         /// <summary>
         /// The getter always returns 900 by 800, so any size assigned through the setter is never

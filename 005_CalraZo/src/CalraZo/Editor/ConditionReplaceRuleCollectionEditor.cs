@@ -4,16 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Dialog for a rule list that only accepts ConditionReplaceRuleExt entries; it opens at a
+    /// Dialog for a rule list that only accepts ConditionReplaceRule entries; it opens at a
     /// fixed 900 by 800 size.
     /// </summary>
     public class ConditionReplaceRuleCollectionEditor : ExtendCollectionEditor
     {
+        public ConditionReplaceRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ConditionReplaceRuleExt),
+                typeof(Core.Rules.ContentReplaceRules.ConditionReplaceRule),
             };
         }
         /// <summary>

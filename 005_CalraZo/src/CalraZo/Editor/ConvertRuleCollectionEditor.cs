@@ -4,15 +4,19 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// The editor name says convert rule, but the only type offered is ConvertColExt.
+    /// The editor name says convert rule, and the only type offered is RowDataConvertRule.
     /// </summary>
     public class ConvertRuleCollectionEditor : ExtendCollectionEditor
     {
+        public ConvertRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ConvertColExt),
+                typeof(Core.Rules.RowDataConvertRule),
             };
         }
         /// <summary>

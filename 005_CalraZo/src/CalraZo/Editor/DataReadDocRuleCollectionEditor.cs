@@ -4,16 +4,22 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers DataReadRuleDocExt, the document-level type, not the DataReadRuleExt used by
+    /// Offers the Word table rules, the document-level types, not the Excel rules used by
     /// DataReadRuleCollectionEditor.
     /// </summary>
     public class DataReadDocRuleCollectionEditor : ExtendCollectionEditor
     {
+        public DataReadDocRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(DataReadRuleDocExt),
+                typeof(Core.Rules.DocDataExtractRules.TableTextValueRule),
+                typeof(Core.Rules.DocDataExtractRules.TableDigitValueRule),
+                typeof(Core.Rules.DocDataExtractRules.TableMultiValueDataRule),
             };
         }
         /// <summary>

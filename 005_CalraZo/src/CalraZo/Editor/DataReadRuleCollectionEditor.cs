@@ -4,16 +4,26 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers DataReadRuleExt only; the document-level variant belongs to
+    /// Offers the Excel extraction rules; the document-level variant belongs to
     /// DataReadDocRuleCollectionEditor.
     /// </summary>
     public class DataReadRuleCollectionEditor : ExtendCollectionEditor
     {
+        public DataReadRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(DataReadRuleExt),
+                typeof(Core.Rules.DataExtractRules.TextValueRule),
+                typeof(Core.Rules.DataExtractRules.DigitValueRule),
+                typeof(Core.Rules.DataExtractRules.MultiValueDataRule),
+                typeof(Core.Rules.DataExtractRules.FileNameConstantRule),
+                typeof(Core.Rules.DataExtractRules.SheetNameConstantRule),
+                typeof(Core.Rules.FormulaDataRule),
+                typeof(Core.Rules.OrderColumnRule),
             };
         }
         /// <summary>

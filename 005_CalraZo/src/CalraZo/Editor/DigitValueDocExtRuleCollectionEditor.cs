@@ -8,12 +8,16 @@ namespace CalraZo.Editor
     /// </summary>
     public class DigitValueDocExtRuleCollectionEditor : ExtendCollectionEditor
     {
+        public DigitValueDocExtRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(RangeDigitValueDocExtRule),
-                typeof(CharTypeCountDocExtRule)
+                typeof(Core.Rules.DocDataExtractRules.TableNumberValueExtRule),
+                typeof(Core.Rules.DocDataExtractRules.TableRegexValueExtRule),
             };
         }
         /// <summary>

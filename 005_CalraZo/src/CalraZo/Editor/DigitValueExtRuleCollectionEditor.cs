@@ -4,17 +4,21 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers InRangeDigitValueExtRule and CharTypeCntDocExtRule, which are not the same types
+    /// Offers NumberValueExtRule and RegexValueExtRule, which are not the same types
     /// listed by DigitValueDocExtRuleCollectionEditor.
     /// </summary>
     public class DigitValueExtRuleCollectionEditor : ExtendCollectionEditor
     {
+        public DigitValueExtRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(InRangeDigitValueExtRule),
-                typeof(CharTypeCntDocExtRule)
+                typeof(Core.Rules.DataExtractRules.NumberValueExtRule),
+                typeof(Core.Rules.DataExtractRules.RegexValueExtRule),
             };
         }
         /// <summary>

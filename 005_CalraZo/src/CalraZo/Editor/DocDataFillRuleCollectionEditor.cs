@@ -4,17 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Three fill rule kinds are offered, and the list may mix them.
+    /// Two fill rule kinds are offered, and the list may mix them.
     /// </summary>
     public class DocDataFillRuleCollectionEditor : ExtendCollectionEditor
     {
+        public DocDataFillRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ValueDigitFillRuleExt),
-                typeof(FixedValueFillRuleExt),
-                typeof(FillWordRuleExt),
+                typeof(Core.Rules.DocDataFillRules.TableLocationFillRule),
+                typeof(Core.Rules.DocDataFillRules.TemplateReplaceFillRule),
             };
         }
         /// <summary>

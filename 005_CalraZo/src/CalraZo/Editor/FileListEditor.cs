@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using CalraZo;
-using CalraZo.Public.Export;
 
 namespace CalraZo.Editor
 {
@@ -26,15 +25,15 @@ namespace CalraZo.Editor
                                           IServiceProvider provider,
                                           object value)
         {
-            // A null context or an instance that is not an Encapsulation returns the value as
-            // passed in.
-            if(context?.Instance is not Encapsulation t)
+            // A value that is not a List<string> is returned as passed in.
+            if(value is not List<string> files)
             {
                 return value; // 实例类型不符，直接返回原值
             }
-            // No dialog is shown. The result is the instance's WorkbookPath rather than the
-            // incoming value.
-            return t.WorkbookPath;
+            // FileListForm rewrites the same list instance on OK; Cancel leaves it as it was.
+            using var form = new FileListForm(files);
+            form.ShowDialog();
+            return files;
         }
     }
 }

@@ -4,16 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Only FileExtractRuleExt can be added, even though the file also imports cell rule
+    /// Only FileNameOutputRule can be added, even though the file also imports cell rule
     /// namespaces.
     /// </summary>
     public class FileNameExtractRuleCollectionEditor : ExtendCollectionEditor
     {
+        public FileNameExtractRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(FileExtractRuleExt),
+                typeof(Core.Rules.Files.FileNameOutputRule),
             };
         }
         /// <summary>

@@ -4,15 +4,19 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Only FileOutputRuleExt can be added here.
+    /// Only FileNameBuildRule can be added here.
     /// </summary>
     public class FileNameOutputRuleCollectionEditor : ExtendCollectionEditor
     {
+        public FileNameOutputRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(FileOutputRuleExt),
+                typeof(Core.Rules.FileNameBuildRule),
             };
         }
         /// <summary>

@@ -4,16 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers the same FileReadRuleExt type as FileNameReadTargetRuleCollectionEditor, so a change
-    /// to that type affects both lists.
+    /// Offers SrcFileNameInputRule, FileNameReadTargetRuleCollectionEditor its target twin; a change
+    /// to their FileNameInputRule base affects both lists.
     /// </summary>
     public class FileNameReadSrcRuleCollectionEditor : ExtendCollectionEditor
     {
+        public FileNameReadSrcRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(FileReadRuleExt),
+                typeof(Core.Rules.Files.SrcFileNameInputRule),
             };
         }
         /// <summary>

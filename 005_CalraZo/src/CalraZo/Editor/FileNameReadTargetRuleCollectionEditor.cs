@@ -4,16 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Shares FileReadRuleExt with FileNameReadSrcRuleCollectionEditor; the two differ only in the
+    /// Offers TargeFileNameInputRule, the twin of FileNameReadSrcRuleCollectionEditor; the two differ in the
     /// property that uses them.
     /// </summary>
     public class FileNameReadTargetRuleCollectionEditor : ExtendCollectionEditor
     {
+        public FileNameReadTargetRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(FileReadRuleExt),
+                typeof(Core.Rules.Files.TargeFileNameInputRule),
             };
         }
         /// <summary>

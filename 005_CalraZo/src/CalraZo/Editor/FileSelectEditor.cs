@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using CalraZo.WindowGui;
 
 namespace CalraZo.Editor
 {

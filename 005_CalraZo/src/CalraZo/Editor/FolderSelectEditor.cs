@@ -1,14 +1,14 @@
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
-using CalraZo.WindowGui;
 
 namespace CalraZo.Editor
 {
     /// <summary>
     /// 文件夹选择编辑器，用于在属性网格中编辑字符串文件夹路径
-    /// 使用 BrowseFolderDialog 对话框进行文件夹选择
+    /// 使用 FolderBrowserDialog 对话框进行文件夹选择
     /// </summary>
     [ToolboxItem(false)]
     public class FolderSelectEditor : UITypeEditor
@@ -32,7 +32,7 @@ namespace CalraZo.Editor
         public override object? EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             // 确保传入值为字符串类型，使用初始目录
-            BrowseFolderDialog dlg = new () { SelectedPath = value as string };
+            using FolderBrowserDialog dlg = new () { SelectedPath = value as string };
             
             // 显示文件夹对话框
             return dlg.ShowDialog() == DialogResult.OK ? dlg.SelectedPath : value as string;

@@ -4,15 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Dialog for a rule list that only accepts InputColRuleExt entries.
+    /// Dialog for a rule list that accepts the two input column rules.
     /// </summary>
     public class InputColumnRuleCollectionEditor : ExtendCollectionEditor
     {
+        public InputColumnRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(InputColRuleExt),
+                typeof(Core.Rules.MergeReadRules.InputColumnReadRule),
+                typeof(Core.Rules.MergeReadRules.InputMultiColumnReadRule),
             };
         }
         /// <summary>

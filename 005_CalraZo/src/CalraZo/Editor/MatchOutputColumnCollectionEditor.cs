@@ -4,17 +4,21 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers the single-column and the row-content column extract rules, and the list may hold
+    /// Offers the match-result and the source-table output column rules, and the list may hold
     /// both kinds.
     /// </summary>
     public class MatchOutputColumnCollectionEditor : ExtendCollectionEditor
     {
+        public MatchOutputColumnCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ExtractOutSingleColumnRuleExt),
-                typeof(ExtractOutRowContentColumnRuleExt)
+                typeof(Core.Rules.ContentMatchRules.MatchOuputColumnRule),
+                typeof(Core.Rules.ContentMatchRules.OuputOrgColumnRule),
             };
         }
         /// <summary>

@@ -4,17 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Table counterpart of MatchOutputColumnCollectionEditor, offering the single-table and
-    /// row-content table extract rules.
+    /// Table counterpart of MatchOutputColumnCollectionEditor, offering the table match output
+    /// rule.
     /// </summary>
     public class MatchOutputTableCollectionEditor : ExtendCollectionEditor
     {
+        public MatchOutputTableCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ExtractOutSingleTableRuleExt),
-                typeof(ExtractOutRowContentTableRuleExt)
+                typeof(Core.Rules.ContentMatchRules.TableMatchOutputRule),
             };
         }
         /// <summary>

@@ -4,15 +4,19 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Dialog for a rule list that only accepts MergeOutputTableRuleExt entries.
+    /// Dialog for a rule list that only accepts MergeOutputTable entries.
     /// </summary>
     public class MergeOutputTableCollectionEditor : ExtendCollectionEditor
     {
+        public MergeOutputTableCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(MergeOutputTableRuleExt),
+                typeof(Core.Rules.Other.MergeOutputTable),
             };
         }
         /// <summary>

@@ -4,19 +4,22 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Four merge position kinds are offered, and the order of this array sets the order of the
+    /// Three merge read kinds are offered, and the order of this array sets the order of the
     /// choices when adding an entry.
     /// </summary>
     public class MergeReadRulesCollectionEditor : ExtendCollectionEditor
     {
+        public MergeReadRulesCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(MergePositionFlagExt),
-                typeof(MergePositionSignExt),
-                typeof(MergePositionTableGroupIndexExt),
-                typeof(MergePositionTableIndexExt),
+                typeof(Core.Rules.MergeReadRules.ColumnFieldReadRule),
+                typeof(Core.Rules.MergeReadRules.ColumnLocationReadRule),
+                typeof(Core.Rules.MergeReadRules.RowColumnReadRule),
             };
         }
         /// <summary>

@@ -4,17 +4,21 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers the merge-output single-column and row-content column rules, unlike the extract-out
+    /// Offers the split output column and source-table column rules, unlike the match-result
     /// types in MatchOutputColumnCollectionEditor.
     /// </summary>
     public class OutputColumnCollectionEditor : ExtendCollectionEditor
     {
+        public OutputColumnCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(MergeOutputSingleColumnRuleExt),
-                typeof(MergeOutputRowContentColumnRuleExt)
+                typeof(Core.Rules.SplitOutputColumnRule),
+                typeof(Core.Rules.ContentMatchRules.OuputOrgColumnRule),
             };
         }
         /// <summary>

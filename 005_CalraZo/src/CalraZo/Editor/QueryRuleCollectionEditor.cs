@@ -8,12 +8,13 @@ namespace CalraZo.Editor
     /// </summary>
     public class QueryRuleCollectionEditor : ExtendCollectionEditor
     {
+        public QueryRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
-            return new Type[]
-            {
-                typeof(QueryRuleExt),
-            };
+            return ConcreteTypesOf(typeof(Core.Rules.QueryRules.ContentQueryRule));
         }
         /// <summary>
         /// The getter always returns 900 by 800, so assigned sizes are never read back from this

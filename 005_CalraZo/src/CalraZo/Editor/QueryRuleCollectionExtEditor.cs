@@ -2,16 +2,17 @@
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Keeps the parent's QueryRuleExt-only list and 900 by 800 size; only the caption differs.
+    /// Keeps the parent's query rule list and 900 by 800 size; only the caption differs.
     /// </summary>
     public class QueryRuleCollectionExtEditor : QueryRuleCollectionEditor
     {
+        public QueryRuleCollectionExtEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
-            return new Type[]
-            {
-                typeof(QueryRuleExt),
-            };
+            return ConcreteTypesOf(typeof(Core.Rules.QueryRules.ContentQueryRule));
         }
         /// <summary>
         /// This getter always returns null in place of the base caption.

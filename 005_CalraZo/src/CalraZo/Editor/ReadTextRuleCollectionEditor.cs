@@ -4,19 +4,19 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Five end-position kinds are offered, and the array order sets the order of the choices.
+    /// The text read rule (ReadTextRule) is offered.
     /// </summary>
     public class ReadTextRuleCollectionEditor : ExtendCollectionEditor
     {
+        public ReadTextRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(EndPositionCharRuleExt),
-                typeof(EndPositionSignExt),
-                typeof(EndPositionTableGroupIndexExt),
-                typeof(EndPositionTableIndexExt),
-                typeof(EndPositionFlagExt),
+                typeof(Core.Rules.ReadDataRules.ReadTextRule),
             };
         }
         /// <summary>

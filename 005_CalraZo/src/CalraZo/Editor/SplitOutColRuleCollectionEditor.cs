@@ -4,15 +4,19 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Only ExtractOutSplitColRuleExt can be added here.
+    /// Only SplitOutputColumnRule can be added here.
     /// </summary>
     public class SplitOutColRuleCollectionEditor : ExtendCollectionEditor
     {
+        public SplitOutColRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(ExtractOutSplitColRuleExt),
+                typeof(Core.Rules.SplitOutputColumnRule),
             };
         }
         /// <summary>

@@ -4,18 +4,20 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Three split-output table kinds (single, row content and column content) are offered, and the
-    /// list may mix them.
+    /// The split output table (SplitOutputTable) is offered; the
+    /// list holds one entry per output table.
     /// </summary>
     public class SplitOutputTableCollectionEditor : ExtendCollectionEditor
     {
+        public SplitOutputTableCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
             return new Type[]
             {
-                typeof(SplitOutputSingleTableRuleExt),
-                typeof(SplitOutputRowContentTableRuleExt),
-                typeof(SplitOutputColContentTableRuleExt)
+                typeof(Core.Rules.Other.SplitOutputTable),
             };
         }
         /// <summary>

@@ -4,17 +4,17 @@ using System.Drawing;
 namespace CalraZo.Editor
 {
     /// <summary>
-    /// Offers the subtraction and string-compare validate rules, and the list may mix both.
+    /// Offers every validate rule (ValidateRule), and the list may mix them.
     /// </summary>
     public class ValidateRuleCollectionEditor : ExtendCollectionEditor
     {
+        public ValidateRuleCollectionEditor(Type type) : base(type)
+        {
+        }
+
         protected override Type[] CreateNewItemTypes()
         {
-            return new Type[]
-            {
-                typeof(SubtractionValidateRuleExt),
-                typeof(StringCompareValidateRuleExt),
-            };
+            return ConcreteTypesOf(typeof(Core.Rules.ContentValidateRule.ValidateRule));
         }
         /// <summary>
         /// The getter always returns 900 by 800, so assigned sizes are never read back from this

@@ -61,17 +61,16 @@ public partial class ContentSimpleReplaceRule : MultiFileOutputQueryParam
     [Category("操作参数")]
     [DisplayName("替换规则")]
     [Description("根据设置的条件、替换单元格内容的规则。")]
-    [Editor("CalraZo.Editor.SimpleReplaceRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.SimpleReplaceRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ReplaceRule>>))]
     [PropertyOrder(3)]
     [Browsable(true)]
     public List<ReplaceRule> TextReplaceRules
     {
-        // No initializer, so the list is null until set or deserialized; the description below
-        // then throws.
+        // Starts empty, so the description below can be built before any rule is added.
         get;
         set;
-    }
+    } = [];
 
     /// <summary>
     /// <see cref="IParam.GetDescription"/>

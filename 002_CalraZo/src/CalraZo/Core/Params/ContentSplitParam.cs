@@ -68,7 +68,7 @@ public partial class ContentSplitParam : MultiFileOutputQueryParam
     [property: JsonProperty(PropertyName = "TitltBackgroundColor")]
     [property: JsonConverter(typeof(JsonColorConvert))]
     [property: DefaultValue(typeof(Color), "#FFD3D3D3")]
-    [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: Category("输出样式"), Browsable(true), DisplayName("标题背景颜色"), Description("输出表格的标题文字背景颜色。")]
     [property: PropertyOrder(9)]
     Color? titltBackgroundColor;
@@ -80,7 +80,7 @@ public partial class ContentSplitParam : MultiFileOutputQueryParam
     [property: JsonProperty(PropertyName = "ConttenBackgroundColor")]
     [property: JsonConverter(typeof(JsonColorConvert))]
     [property: DefaultValue(typeof(Color), "#FFFFFFFF")]
-    [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: Category("输出样式"), Browsable(true), DisplayName("内容背景颜色"), Description("输出表格的内容文字背景颜色。")]
     [property: PropertyOrder(10)]
     Color? conttenBackgroundColor;
@@ -110,14 +110,14 @@ public partial class ContentSplitParam : MultiFileOutputQueryParam
     /// <summary>
     /// 输出数据字段修改规则集合。
     /// </summary>
-    private List<OutputColumnBaseRule>? valueReadDataRules;
+    private List<OutputColumnBaseRule>? valueReadDataRules = [];
 
     /// <summary>
     /// 输出数据字段修改规则集合。
     /// </summary>
     [JsonProperty(PropertyName = "ValueReadDataRules")]
     [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
-    [Editor("CalraZo.Editor.SplitOutColRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.SplitOutColRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [Category("操作参数"), Browsable(true), DisplayName("输出结果"), Description("为当前输出数据表添加输出字段列表，系统依据设置的规则输出Excel工作表，不设置规则将按默认结果输出。")]
     [PropertyOrder(7)]
     public List<OutputColumnBaseRule>? ValueReadDataRules { get => valueReadDataRules; set => this.SetProperty(ref valueReadDataRules, value); }

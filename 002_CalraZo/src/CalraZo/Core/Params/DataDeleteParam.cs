@@ -57,14 +57,14 @@ public partial class DataDeleteParam : MultiFileOutputQueryParam
     /// <summary>
     /// 结果优化替换规则集合。
     /// </summary>
-    private List<ContentQueryRule>? queryRules;
+    private List<ContentQueryRule>? queryRules = [];
 
     /// <summary>
     /// 结果优化替换规则集合。
     /// </summary>
     [JsonProperty(PropertyName = "QueryRules")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ContentQueryRule>>))]
-    [Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [Category("删除规则"), Browsable(true), DisplayName("搜索规则")] 
     [PropertyOrder(4)]
     [Description("为删除数据添加用于数据查询规则。")]

@@ -25,7 +25,7 @@ namespace CalraZo.Core.Params
       [Category("读取规则")]
       [Browsable(true)]
       [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
-      [Editor("CalraZo.Editor.DataReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.DataReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [PropertyOrder(6)]
       [Description("为当前读取参数添加用于匹配的规则列表，系统依据设置的规则读取数据。")]
       [DisplayName("规则列表")]
@@ -35,7 +35,7 @@ namespace CalraZo.Core.Params
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)

@@ -22,7 +22,7 @@ namespace CalraZo.Core.Params
       [JsonConverter(typeof(CollectionJsonConvert<List<TableMatchOutputRule>>))]
       [Category("匹配规则")]
       [Browsable(true)]
-      [Editor("CalraZo.Editor.MatchOutputTableCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.MatchOutputTableCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [PropertyOrder(6)]
       [Description("为当前匹配参数添加用于匹配的规则列表，系统依据设置的规则输出数据。")]
       [DisplayName("规则列表")]
@@ -32,7 +32,7 @@ namespace CalraZo.Core.Params
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       /// <summary>
       /// ObservableProperty generates an InputFile property from this field, and the JSON key uses
@@ -45,7 +45,7 @@ namespace CalraZo.Core.Params
       [property: Browsable(true)]
       [property: JsonProperty(PropertyName = "InputFile")]
       [property: PropertyOrder(0)]
-      [property: Editor("CalraZo.Editor.ExcelFileOpenEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [property: Editor("CalraZo.Editor.ExcelFileOpenEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [property: DisplayName("匹配文件")]
       [property: DefaultValue("")]
       public string inputFile;

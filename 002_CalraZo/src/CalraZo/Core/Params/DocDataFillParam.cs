@@ -48,7 +48,7 @@ public partial class DocDataFillParam : MultiFileOutputQueryParam, IOutputParam,
     [ObservableProperty]
     [property: JsonProperty(PropertyName = "TemplateFile")]
     [property: Category("填充规则")]
-    [property: DefaultValue(""), Editor("CalraZo.Editor.WordFileOpenEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [property: DefaultValue(""), Editor("CalraZo.Editor.WordFileOpenEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: Description("设置用于填充数据的Word模板文件。")]
     [property: PropertyOrder(4)]
     [property: Browsable(true), DisplayName("Word模板文件")]
@@ -57,14 +57,14 @@ public partial class DocDataFillParam : MultiFileOutputQueryParam, IOutputParam,
     /// <summary>
     /// 文件内容填充字段规则集合。
     /// </summary>
-    private List<DocDataFillRule>? valueFileRules;
+    private List<DocDataFillRule>? valueFileRules = [];
 
     /// <summary>
     /// 文件内容填充字段规则集合。
     /// </summary>
     [JsonProperty(PropertyName = "ValueFileRules")]
     [JsonConverter(typeof(CollectionJsonConvert<List<DocDataFillRule>>))]
-    [Editor("CalraZo.Editor.DocDataFillRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.DocDataFillRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [Category("填充规则"), Browsable(true), DisplayName("文件内容填充规则"), Description("为当前内容填充添加用于填的规则列表，系统依据设置的规则填Word文件数据。")]
     [PropertyOrder(6)]
     public List<DocDataFillRule>? ValueFileRules { get => valueFileRules; set => this.SetProperty(ref valueFileRules, value); }
@@ -73,7 +73,7 @@ public partial class DocDataFillParam : MultiFileOutputQueryParam, IOutputParam,
     /// <summary>
     /// 文件名基本生成规则集合。
     /// </summary>
-    private List<FileNameBuildRule>? fileNameOutputRules;
+    private List<FileNameBuildRule>? fileNameOutputRules = [];
 
     /// <summary>
     /// This list shares PropertyOrder 6 with the fill rule list, so the property grid's relative
@@ -83,7 +83,7 @@ public partial class DocDataFillParam : MultiFileOutputQueryParam, IOutputParam,
     /// </summary>
     [JsonProperty(PropertyName = "FileNameOutputRules")]
     [JsonConverter(typeof(CollectionJsonConvert<List<FileNameBuildRule>>))]
-    [Editor("CalraZo.Editor.FileNameOutputRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.FileNameOutputRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [Category("填充规则"), Browsable(true), DisplayName("文件名生成规则"), Description("为当前输出的文件名添加用于生成的规则列表，系统依据设置的规则生成文件名。")]
     [PropertyOrder(6)]
     public List<FileNameBuildRule>? FileNameOutputRules { get => fileNameOutputRules; set => this.SetProperty(ref fileNameOutputRules, value); }

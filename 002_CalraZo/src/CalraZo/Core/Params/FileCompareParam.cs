@@ -42,7 +42,7 @@ namespace CalraZo.Core.Params
         /// </summary>
         [property: DefaultValue(typeof(Color), "#FFFFFFE0")]
         [property: Description("比较结果的差异内容显示的背景颜色。")]
-        [property: DisplayName("差异内容背景颜色"), Category("输出参数"), JsonProperty(PropertyName = "BackgroundColor"), JsonConverter(typeof(JsonColorConvert)), PropertyOrderAttribute(4), Browsable(true), Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [property: DisplayName("差异内容背景颜色"), Category("输出参数"), JsonProperty(PropertyName = "BackgroundColor"), JsonConverter(typeof(JsonColorConvert)), PropertyOrderAttribute(4), Browsable(true), Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [ObservableProperty]
         private Color? _backgroundColor;
 
@@ -52,7 +52,7 @@ namespace CalraZo.Core.Params
         /// </summary>
         [Description("设置需要用于比较的原始文件列表。")]
         [Category("源文件"), DisplayName("原始文件列表"), Browsable(true), JsonProperty(PropertyName = "DestFiles")]
-        [Editor("CalraZo.Editor.FileListEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.FileListEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [PropertyOrderAttribute(10)]
         public List<string> DestFiles
         {

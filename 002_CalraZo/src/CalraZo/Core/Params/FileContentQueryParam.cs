@@ -98,7 +98,7 @@ namespace CalraZo.Core.Params
         [property: PropertyOrder(9)]
         [ObservableProperty]
         [property: Description("查询结果关键的背景颜色。")]
-        [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [property: DisplayName("查询结果背景颜色")]
         [property: JsonProperty(PropertyName = "BackgroundColor")]
         [property: JsonConverter(typeof(CalraZo.Base.JsonColorConvert))]

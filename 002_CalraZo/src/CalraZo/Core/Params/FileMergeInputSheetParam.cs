@@ -69,7 +69,7 @@ namespace CalraZo.Core.Params
         [property: JsonProperty(PropertyName = "InputFile")]
         [property: Editor(
             "CalraZo.Editor.ExcelFileOpenEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-           "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089"
+           "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a"
         )]
         public string inputFile;
             
@@ -111,7 +111,7 @@ namespace CalraZo.Core.Params
         [JsonConverter(typeof(CollectionJsonConvert<List<InputColumnDataRule>>))]
         [Editor(
             "CalraZo.Editor.InputColumnRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089"
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a"
         )]
         public List<InputColumnDataRule> InputRules
         {

@@ -16,7 +16,7 @@ namespace CalraZo.Core.Params
     public class FileMergeToSheetParam : FileMergeParam
     {
         /// <summary>
-        /// No initialiser, so this stays null until it is set or loaded. Null or empty means the
+        /// Starts empty until it is set or loaded. Null or empty means the
         /// sheets are merged by the default rules.
         /// </summary>
         [PropertyOrder(5)]
@@ -27,8 +27,8 @@ namespace CalraZo.Core.Params
         [JsonConverter(typeof(CollectionJsonConvert<List<MergeOutputTable>>))]
         [Editor(
            "CalraZo.Editor.MergeOutputTableCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-           "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089"
+           "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a"
         )]
-        public List<MergeOutputTable> Tables { get; set; }
+        public List<MergeOutputTable> Tables { get; set; } = [];
     }
 }

@@ -25,7 +25,7 @@ namespace CalraZo.Core.Params
       [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
       [Category("截取规则")]
       [Browsable(true)]
-      [Editor("CalraZo.Editor.FileNameExtractRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.FileNameExtractRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [PropertyOrder(6)]
       [Description("为当前文件名读取参数添加用于截取的规则列表，系统依据设置的规则读取文件名数据。")]
       [DisplayName("规则列表")]
@@ -35,7 +35,7 @@ namespace CalraZo.Core.Params
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)

@@ -64,14 +64,14 @@ namespace CalraZo.Core.Params
       [Category("读取参数")]
       [Browsable(true)]
       [PropertyOrder(4)]
-      [Editor("CalraZo.Editor.FileNameReadSrcRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.FileNameReadSrcRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       public List<FileNameInputRule> SrcFileReadRules
       {
          [MethodImpl(MethodImplOptions.NoInlining)]
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       /// <summary>
       /// These rules read the destination name or path for each file from the same sheet.
@@ -83,14 +83,14 @@ namespace CalraZo.Core.Params
       [Browsable(true)]
       [Category("读取参数")]
       [PropertyOrder(6)]
-      [Editor("CalraZo.Editor.FileNameReadTargetRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.FileNameReadTargetRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       public List<FileNameInputRule> TargetFileReadRules
       {
          [MethodImpl(MethodImplOptions.NoInlining)]
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)

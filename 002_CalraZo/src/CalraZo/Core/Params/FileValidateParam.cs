@@ -19,9 +19,9 @@ namespace CalraZo.Core.Params
     public class FileValidateParam : SingleFileOutputQueryParam, IOutputParam, INotifyPropertyChanged
     {
         /// <summary>
-        /// No initialiser, so ValidateRules reads as null until it is assigned or deserialised.
+        /// Starts as an empty list until it is assigned or deserialised.
         /// </summary>
-        private List<ValidateRule> validateRules;
+        private List<ValidateRule> validateRules = [];
 
         /// <summary>
         /// Saved through CollectionJsonConvert and edited with the validation-rule collection
@@ -34,7 +34,7 @@ namespace CalraZo.Core.Params
         [Description("为当前校验参数添加用于校验的规则数据，系统依据设置的规则校验文件。")]
         [Editor(
             "CalraZo.Editor.ValidateRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089"
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a"
         )]
         [JsonConverter(typeof(CollectionJsonConvert<List<ValidateRule>>))]
         public List<ValidateRule> ValidateRules

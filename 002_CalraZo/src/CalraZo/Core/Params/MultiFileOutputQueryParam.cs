@@ -26,7 +26,7 @@ public abstract partial class MultiFileOutputQueryParam : OutputParam, IMultiFil
     [property: DisplayName("成果输出文件夹")]
     [property: Description("选择任务成果输出文件夹。")]
     [property: PropertyOrder(12)]
-    [property: Editor("CalraZo.Editor.FolderSelectEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [property: Editor("CalraZo.Editor.FolderSelectEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: JsonProperty("OutputDir")]
     [property: DefaultValue("")]
     [property: Browsable(true)]
@@ -80,16 +80,15 @@ public partial class ContentComplexReplaceRule : MultiFileOutputQueryParam
     [DisplayName("替换规则")]
     [DefaultValue("")]
     [Description("根据设置的多个条件组合、替换多个单元格数据的规则。")]
-    [Editor("CalraZo.Editor.ConditionReplaceRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.ConditionReplaceRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ConditionReplaceRule>>))]
     [PropertyOrder(4)]
     [Browsable(true)]
     public List<ConditionReplaceRule> ConditionReplaceRules
     {
-        // No initializer, so this is null until set or deserialized, and the description below
-        // would throw on null.
+        // Starts empty, so the description below can be built before any rule is added.
         get; set;
-    }
+    } = [];
 
     /// <summary>
     /// <see cref="IParam.GetDescription"/>

@@ -29,7 +29,7 @@ namespace CalraZo.Core.Params
         /// <summary>
         /// Null until it is assigned or loaded, so code that reads QueryRules must allow for null.
         /// </summary>
-        private List<ContentQueryRule> queryRules;
+        private List<ContentQueryRule> queryRules = [];
 
         /// <summary>
         /// Rules in this list can be linked to one another so that a match can combine several of
@@ -43,7 +43,7 @@ namespace CalraZo.Core.Params
         [JsonConverter(typeof(CollectionJsonConvert<List<ContentQueryRule>>))]
         [Editor(
             "CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         public List<ContentQueryRule> QueryRules
         {
             get => queryRules;

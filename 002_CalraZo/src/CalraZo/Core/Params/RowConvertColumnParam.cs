@@ -36,15 +36,14 @@ namespace CalraZo.Core.Params
 
         /// <summary>
         /// Rules are saved through CollectionJsonConvert and edited with
-        /// ConvertRuleCollectionEditor; the property has no initializer, so it stays null until set
-        /// or loaded.
+        /// ConvertRuleCollectionEditor; the property starts as an empty list until set or loaded.
         /// </summary>
         [Description("为当前行转列添加用于转换的规则列表。")]
         [PropertyOrderAttribute(5), Category("行列转换规则"), DisplayName("转换规则")
             ,Browsable(true)
             ,JsonConverter(typeof(CollectionJsonConvert<List<RowDataConvertRule>>))]
-        [Editor("CalraZo.Editor.ConvertRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
-        public List<RowDataConvertRule> ConvertRules { get; set; }
+        [Editor("CalraZo.Editor.ConvertRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
+        public List<RowDataConvertRule> ConvertRules { get; set; } = [];
 
         /// <summary>
         /// Only the file name of FilePath is shown, not its directory.

@@ -25,7 +25,7 @@ namespace CalraZo.Core.Params
       [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
       [Category("读取规则")]
       [Browsable(true)]
-      [Editor("CalraZo.Editor.ReadTextRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [Editor("CalraZo.Editor.ReadTextRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [PropertyOrder(10)]
       [Description("为当前读取参数添加用于匹配的规则列表，系统依据设置的规则读取数据。")]
       [DisplayName("规则列表")]
@@ -35,7 +35,7 @@ namespace CalraZo.Core.Params
          get;
          [MethodImpl(MethodImplOptions.NoInlining)]
          set;
-      }
+      } = [];
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override string GetDescription()
@@ -58,7 +58,7 @@ namespace CalraZo.Core.Params
       [property: JsonProperty(PropertyName = "TitleBackgroundColor")]
       [property: DefaultValue(typeof(Color), "#FFD3D3D3")]
       [property: JsonConverter(typeof(JsonColorConvert))]
-      [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [property: Browsable(true)]
       [property: Category("输出样式")]
       [property: Description("输出表格的标题文字背景颜色。")]
@@ -75,7 +75,7 @@ namespace CalraZo.Core.Params
       [property: DefaultValue(typeof(Color), "#FFFFFFFF")]
       [property: JsonProperty(PropertyName = "ContentBackgroundColor")]
       [property: JsonConverter(typeof(JsonColorConvert))]
-      [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+      [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
       [property: Browsable(true)]
       [property: Category("输出样式")]
       [property: PropertyOrder(10)]

@@ -16,7 +16,7 @@ namespace CalraZo.Core.Params
         /// named by an assembly-qualified string, so Core does not need a compile-time reference to
         /// the editor assembly.
         /// </summary>
-        [property: DisplayName("成果输出文件"), Editor("CalraZo.Editor.FileSelectEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [property: DisplayName("成果输出文件"), Editor("CalraZo.Editor.FileSelectEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [ObservableProperty]
         [property: PropertyOrder(10)]
         [property: DefaultValue("")]

@@ -59,9 +59,9 @@ namespace CalraZo.Core.Params
         /// </summary>
         [Description("使用设置的表拆分参数拆分源表。")]
         [PropertyOrderAttribute(5), Browsable(true), DisplayName("表拆分参数"), Category("拆分规则")
-            , Editor("CalraZo.Editor.SplitOutputTableCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")
+            , Editor("CalraZo.Editor.SplitOutputTableCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")
             , JsonConverter(typeof(CollectionJsonConvert<List<SplitOutputTable>>))]
-        public List<SplitOutputTable> Tables { get; set; }
+        public List<SplitOutputTable> Tables { get; set; } = [];
 
         /// <summary>
         /// Rejects a configuration where one file and sheet pair is the target of several tables

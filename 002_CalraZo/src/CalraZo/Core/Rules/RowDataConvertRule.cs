@@ -34,7 +34,7 @@ public partial class RowDataConvertRule : DataRule
 	/// 为当前规则添加用于匹配的规则列表，规则列表之间可以相互设置关系进行综合匹配。
 	/// </summary>
 	[Description("为当前规则添加用于匹配的规则列表，规则列表之间可以相互设置关系进行综合匹配。")]
-	[Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+	[Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
 	[Category("查询条件")]
 	[JsonConverter(typeof(CollectionJsonConvert<List<ContentQueryRule>>))]
 	[Browsable(true)]

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Bqb79skG1VWESWg0sLZ;
+using CollectionEditorValues;
 
 namespace CalraZo.Editor.ExtendCollectionEditors
 {

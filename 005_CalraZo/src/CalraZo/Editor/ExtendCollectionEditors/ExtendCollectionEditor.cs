@@ -62,6 +62,56 @@ namespace CalraZo.Editor.ExtendCollectionEditors
         protected override bool CanSelectMultipleInstances() => true;
 
         /// <summary>
+        /// 编辑窗体以子类的大小与标题打开（未设置时保持默认）。
+        /// </summary>
+        protected override CollectionForm CreateCollectionForm()
+        {
+            var form = base.CreateCollectionForm();
+            if (!FormSize.IsEmpty) form.Size = FormSize;
+            if (FormCaption != null) form.Text = FormCaption;
+            ShowTypeDisplayNames(form.Controls);
+            return form;
+        }
+
+        /// <summary>
+        /// 新建类型的下拉框以类型的显示名称（DisplayName）列出。
+        /// </summary>
+        private void ShowTypeDisplayNames(System.Windows.Forms.Control.ControlCollection controls)
+        {
+            foreach (System.Windows.Forms.Control control in controls)
+            {
+                if (control is System.Windows.Forms.ComboBox combo)
+                {
+                    combo.FormattingEnabled = true;
+                    combo.Format += (_, e) =>
+                    {
+                        var type = e.ListItem as Type ?? NewItemTypes.FirstOrDefault(t => t.Name == e.ListItem as string);
+                        if (type != null) e.Value = TypeDescriptor.GetAttributes(type).OfType<DisplayNameAttribute>().FirstOrDefault()?.DisplayName ?? type.Name;
+                    };
+                }
+                ShowTypeDisplayNames(control.Controls);
+            }
+        }
+
+        /// <summary>
+        /// 程序中派生自 baseType（可为泛型定义，如 SimpleReplaceRule&lt;&gt;）、可新建（非抽象、有无参构造函数）的类型。
+        /// </summary>
+        protected static Type[] ConcreteTypesOf(Type baseType)
+        {
+            bool Derives(Type type)
+            {
+                for (var t = type; t != null; t = t.BaseType)
+                {
+                    if (t == baseType || t.IsGenericType && t.GetGenericTypeDefinition() == baseType) return true;
+                }
+                return false;
+            }
+            return typeof(ExtendCollectionEditor).Assembly.GetTypes()
+                .Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null && Derives(t))
+                .OrderBy(t => t.Name).ToArray();
+        }
+
+        /// <summary>
         /// Public wrappers over the base editor's protected members, so code outside the editor
         /// hierarchy can read, write and create items.
         /// </summary>

@@ -96,10 +96,10 @@ public partial class TableMatchOutputRule : OutputTable {
    #endregion
 
    /// <summary>
-   /// Not initialized here, so it stays null until set or read from JSON. The editor is named by an
+   /// Starts as an empty list until set or read from JSON. The editor is named by an
    /// assembly-qualified string, so this assembly needs no reference to it.
    /// </summary>
-   [Browsable(true), Editor("CalraZo.Editor.MatchOutputColumnCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+   [Browsable(true), Editor("CalraZo.Editor.MatchOutputColumnCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
    [DisplayName("输出列"), Category("输出参数"), PropertyOrder(2)]
    [Description("为当前匹配结果添加用于输出表格的规则。")]
    [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]

@@ -33,8 +33,8 @@ namespace CalraZo.Core.Rules.ContentReadRules
         /// </summary>
         [Browsable(true)]
         [JsonProperty(IsReference = true)]
-        [Editor("CalraZo.Editor.ChildrenIDCardReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.ChildrenIDCardReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [JsonConverter(typeof(CollectionJsonConvert<List<ContentReadRule>>))]
-        public override List<ContentReadRule> ChildrenRules { get; set; }
+        public override List<ContentReadRule> ChildrenRules { get; set; } = [];
     }
 }

@@ -85,10 +85,10 @@ public partial class RangReadRule: RegexReadBaseRule
 
     /// <inheritdoc />
     [Browsable(true)]
-    [Editor("CalraZo.Editor.ChildrenReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.ChildrenReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ContentReadRule>>))]
     [JsonProperty(IsReference = true)]
-    public override List<ContentReadRule> ChildrenRules { get; set; } = default!;
+    public override List<ContentReadRule> ChildrenRules { get; set; } = [];
 
     /// <inheritdoc />
     /// <summary>

@@ -39,6 +39,6 @@ namespace CalraZo.Core.Rules.ContentReadRules
         [DisplayName("子规则集合")]
         [PropertyOrder(3)]
         [JsonProperty(PropertyName = nameof(ChildrenRules))]
-        public virtual List<ContentReadRule> ChildrenRules { get; set; } = default!;
+        public virtual List<ContentReadRule> ChildrenRules { get; set; } = [];
     }
 }

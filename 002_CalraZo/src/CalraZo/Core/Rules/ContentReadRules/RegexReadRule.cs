@@ -25,7 +25,7 @@ namespace CalraZo.Core.Rules.ContentReadRules
         [Category("匹配条件")]
         [Browsable(true)]
         [Description("用于内容匹配的规则表达式，建议采用系统自动填写，不建议手写。")]
-        [Editor("CalraZo.Editor.RegexEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.RegexEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [DisplayName("规则表达式")]
         [PropertyOrder(2)]
         [JsonProperty(PropertyName = nameof(RegexText))]

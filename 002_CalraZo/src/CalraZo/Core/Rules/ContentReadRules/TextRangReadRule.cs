@@ -21,9 +21,9 @@ public partial class TextRangReadRule: ContentReadRule
     [Category("匹配条件")]
     [Browsable(true)]
     [Description("在使用当前规则匹配成功后，可将内容进一步使用子规则进行更精确的分析提取。")]
-    [Editor("CalraZo.Editor.ChildrenReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.ChildrenReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ContentReadRule>>))]
-    public List<ContentReadRule> ChildrenRules { get; set; } = default!;
+    public List<ContentReadRule> ChildrenRules { get; set; } = [];
 
 
     /// <inheritdoc/>

@@ -22,12 +22,12 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         [Browsable(true)]
         [Editor(
             "CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [DisplayName("匹配条件")]
         [Category("查询参数")]
         [JsonConverter(typeof(Base.CollectionJsonConvert<List<ContentQueryRule>>))]
         [Description("为当前复杂替换设置内容替换匹配条件，规则列表之间可以相互设置关系进行综合匹配。")]
-        public List<ContentQueryRule> QueryRules { get; set; } = default!;
+        public List<ContentQueryRule> QueryRules { get; set; } = [];
 
         /// <summary>
         /// 目标值
@@ -38,12 +38,12 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         [JsonProperty(IsReference = true)]
         [Editor(
             "CalraZo.Editor.ExactColReplaceRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [JsonConverter(typeof(Base.CollectionJsonConvert<List<ReplaceRule>>))]
         [DefaultValue("")]
         [Browsable(true)]
         [Category("替换结果")]
-        public override List<ReplaceRule> Target { get; set; } = default!;
+        public override List<ReplaceRule> Target { get; set; } = [];
 
         /// <summary>
         /// 获取当前实例的字符串表示形式

@@ -22,7 +22,7 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         [JsonConverter(typeof(JsonColorConvert))]
         [Editor(
             "System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [Category("输出参数")]
         [Description("替换的内容文字的背景颜色。")]
         [DisplayName("背景颜色")]

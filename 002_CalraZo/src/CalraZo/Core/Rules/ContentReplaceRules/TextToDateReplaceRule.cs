@@ -38,7 +38,7 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
 		[PropertyOrder(3)]
 		[Description("需进行内容替换的原始数据内容。")]
 		[Category("查询参数")]
-		[Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+		[Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
 		[DisplayName("查找内容")]
 		[JsonProperty(IsReference = true)]
 		[TypeConverter(typeof(DateTimeConverter))]
@@ -67,7 +67,7 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
 		[PropertyOrder(7)]
 
 		[Description("将原始内容替换的结果。")]
-		[Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+		[Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
 		[Category("替换结果")]
 		[DisplayName("替换为")]
 		[JsonProperty(IsReference = true)]

@@ -32,7 +32,7 @@ namespace CalraZo.Core.Rules.ContentValidateRule
         [Description("输出的校验规则显示的背景颜色。")]
         [Editor(
             "System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089",
-            "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+            "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [JsonConverter(typeof(JsonColorConvert))]
         [DisplayName("背景颜色")]
         [PropertyOrder(4)]

@@ -22,9 +22,9 @@ public partial class MultiValueDataRule : ValueDataColumnRule
     [DisplayName("取值规则")]
     [Browsable(true)]
     [Description("为当前字段配置取值规则。")]
-    [Editor("CalraZo.Editor.DigitValueExtRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.DigitValueExtRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<DigitValueExtRule>>))]
-    public List<DigitValueExtRule>? Values { get; set; }
+    public List<DigitValueExtRule>? Values { get; set; } = [];
 
     /// <summary>
     /// 输出规则内容。

@@ -17,17 +17,17 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
     public class TableMultiValueDataRule : ValueDataColumnRule
     {
         /// <summary>
-        /// Stays null until the grid editor or JSON assigns a list, so readers must handle null.
+        /// Starts empty until the grid editor or JSON fills or assigns a list.
         /// Each entry is one digit rule whose value is accumulated into this field.
         /// </summary>
-        private List<TableDigitValueExtRule> values;
+        private List<TableDigitValueExtRule> values = [];
         /// <summary>
         /// 表格数据规则
         /// </summary>
         [Browsable(true)]
         [Category("取值规则")]
         [PropertyOrder(3)]
-        [Editor("CalraZo.Editor.DigitValueDocExtRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.DigitValueDocExtRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [Description("为当前字段配置取值规则。")]
         [DisplayName("取值规则")]
         [JsonConverter(typeof(CollectionJsonConvert<List<TableDigitValueExtRule>>))]

@@ -27,7 +27,7 @@ public partial class MergeOutputTable : OutputTable
     /// 内容列读取规则
     /// </summary>
     [Description("为当前输出数据表添加输出字段列表，系统依据设置的规则输出Excel工作表，不设置规则将按默认结果输出。")]
-    [Category("操作参数"), Browsable(true), Editor("CalraZo.Editor.MergeReadRulesCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Category("操作参数"), Browsable(true), Editor("CalraZo.Editor.MergeReadRulesCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
     [DisplayName("输出列"), PropertyOrder(7)]
     public List<OutputColumnBaseRule> ValueReadDataRules { get; set; } = new List<OutputColumnBaseRule>();

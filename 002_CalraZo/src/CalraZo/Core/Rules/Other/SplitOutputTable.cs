@@ -19,9 +19,9 @@ public class SplitOutputTable : OutputTable
 {
 
     /// <summary>
-    /// This stays null until the grid editor or JSON assigns a list, so readers must handle null.
+    /// Starts empty until the grid editor or JSON fills or assigns a list.
     /// </summary>
-    private List<ContentQueryRule> _queryRules;
+    private List<ContentQueryRule> _queryRules = [];
     /// <summary>
     /// 获取或则设置拆分的查询规则。
     /// </summary>
@@ -31,7 +31,7 @@ public class SplitOutputTable : OutputTable
     [PropertyOrder(4)]
     [Description("为拆分规则添加用于拆分数据的查询规则。")]
     [JsonConverter(typeof(CollectionJsonConvert<List<ContentQueryRule>>))]
-    [Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.QueryRuleCollectionExtEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     public List<ContentQueryRule> QueryRules
     {
         get { return _queryRules; }
@@ -68,14 +68,14 @@ public class SplitOutputTable : OutputTable
     [JsonIgnore]
     public List<string> ExpandFields => OutpuColumns?.Select(c => c.FieldName).ToList() ?? [];
 
-    private List<OutputColumnBaseRule> outputColumns;
+    private List<OutputColumnBaseRule> outputColumns = [];
     /// <summary>
     /// 设置输出表格的列规则。
     /// </summary>
     [JsonConverter(typeof(CollectionJsonConvert<List<OutputColumnBaseRule>>))]
     [Category("拆分规则")]
     [Browsable(true)]
-    [Editor("CalraZo.Editor.OutputColumnCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.OutputColumnCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [DisplayName("输出列")]
     [PropertyOrder(5)]
     [Description("使用设置的列拆分源表（可以使用数据搜索规则查询数据）。")]

@@ -32,7 +32,7 @@ namespace CalraZo.Core.Rules.QueryRules
         /// 查询内容
         /// </summary>
         [TypeConverter(typeof(DateTimeConverter))]
-        [Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("System.ComponentModel.Design.DateTimeEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [PropertyOrder(6)]
         [DisplayName("查询内容")]
         [Description("用于查询搜索匹配的内容。")]

@@ -19,7 +19,7 @@ namespace CalraZo.Core.Rules.QueryRules
         /// </summary>
         [JsonProperty(PropertyName = "RegexText")]
         [PropertyOrder(2)]
-        [Editor("CalraZo.Editor.RegexEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.RegexEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [DisplayName("规则表达式")]
         [Category("查询条件")]
         [Description("用于匹配的规则表达式，建议采用系统自动填写，不建议手动设置。")]

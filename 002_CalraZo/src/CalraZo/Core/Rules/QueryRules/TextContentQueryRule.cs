@@ -28,11 +28,11 @@ namespace CalraZo.Core.Rules.QueryRules
         [JsonConverter(typeof(CollectionJsonConvert<List<ContentQueryRule>>))]
         [DisplayName("子规则列表")]
         [PropertyOrder(2)]
-        [Editor("CalraZo.Editor.QueryRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+        [Editor("CalraZo.Editor.QueryRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
         [Category("子规则")]
         [Description("为当前规则添加用于匹配的子规则，子规则是在主规则搜索结果的基础上再次进行子规则匹配。")]
         [Browsable(true)]
-        public virtual List<ContentQueryRule> ChildRules { get; set; }
+        public virtual List<ContentQueryRule> ChildRules { get; set; } = [];
 
         /// <summary>
         /// 列表显示名称

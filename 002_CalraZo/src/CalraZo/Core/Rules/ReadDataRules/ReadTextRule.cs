@@ -29,7 +29,7 @@ public class ReadTextRule : OutputColumnBaseRule
     /// </summary>
     [JsonConverter(typeof(CollectionJsonConvert<List<ContentReadRule>>))]
     [DisplayName("读取规则"), PropertyOrder(4)]
-    [Editor("CalraZo.Editor.ContentReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Windows.Forms, PublicKeyToken=b77a5c561934e089")]
+    [Editor("CalraZo.Editor.ContentReadRuleCollectionEditor, CalraZo.Editor, PublicKeyToken=741841825403d492", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [Browsable(true), Category("读取参数"), Description("为当前读取参数添加用于匹配的规则列表，系统依据设置的规则读取数据。")]
     public List<ContentReadRule> ContentReadRules { get; set; } = new List<ContentReadRule>();
 
