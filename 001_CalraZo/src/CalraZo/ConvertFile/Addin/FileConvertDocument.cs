@@ -7,7 +7,7 @@ using CalraZo.WinFormUI;
 
 namespace CalraZo.ConvertFile.Addin;
 
-[DocumentTask(Title = "XLS转XLSX", Id = "5DA77F91DE19", Icon = nameof(FileConvertDocument), Name = nameof(FileConvertDocument), ItemOrder = 2, Description = "从csv文件格式批量转换为xlsx文件格式。")]
+[DocumentTask(Title = "XLS转XLSX", Id = "5DA77F91DE19", Icon = nameof(FileConvertDocument), Name = nameof(FileConvertDocument), ItemOrder = 2, Description = "从xls文件格式批量转换为xlsx文件格式。")]
 [DocumentGroup(Group = "格式转换", GroupOrder = 7)]
 [DocumentUpgrade(OldTypeNames = ["CalraZo.TaskDocument.FileConvertDocument"])]
 public class FileConvertDocument : MultiFileRuleParamDocument<FileConvertParam>
