@@ -2,6 +2,9 @@ using CalraZo.Base;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using System;
+using CalraZo.Core.Rules;
+using CalraZo.Core.Rules.DataExtractRules;
+using NPOI.SS.UserModel;
 
 namespace App.DataExtracting
 {
@@ -15,12 +18,33 @@ namespace App.DataExtracting
         }
 
         /// <summary>
-        /// This is the task DataExractDocument creates. It is typed on DataExtractParam, so Excel
-        /// extraction rules only reach it through Params.
+        /// This is the task DataExractDocument creates. Each added workbook gives one output row
+        /// with one column per rule of Param.ValueReadDataRules.
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
-            return true;
+            var rules = Param.ValueReadDataRules ?? [];
+            var rows = new List<Dictionary<string, FieldValue>>();
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                IWorkbook book;
+                using (var stream = File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                rows.Add(rules.ToDictionary(r => r.FieldName ?? string.Empty, r => new FieldValue { Value = ExtractValue(r, book, SrcFiles[i], i) }));
+            }
+            return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, o);
         }
+
+        /// <summary>
+        /// 一条规则对一个工作簿的取值：常量取自文件名或第一个工作表名，序号取自行序，公式原样写入，其余由规则的Provider读取。
+        /// </summary>
+        private static object ExtractValue(OutputColumnBaseRule rule, IWorkbook book, string file, int index) => rule switch
+        {
+            FileNameConstantRule constant => constant.GetValue(Path.GetFileNameWithoutExtension(file)),
+            SheetNameConstantRule constant => constant.GetValue(book.GetSheetName(0)),
+            OrderColumnRule order => order.GetSequence(index + 1),
+            FormulaDataRule formula => formula.Formula,
+            _ => (object)rule.Provider?.ExtractValue(book, index)
+        };
     }
 }

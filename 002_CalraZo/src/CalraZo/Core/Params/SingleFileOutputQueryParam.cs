@@ -26,9 +26,14 @@ namespace CalraZo.Core.Params
         [property: JsonProperty(PropertyName = "OutputFile")]
         private string _outputFile;
         /// <summary>
-        /// Always accepts the output file and never calls the message callback.
+        /// 必须设置成果输出文件。
         /// </summary>
-        public override bool CheckParam(Action<string> action) => true;
+        public override bool CheckParam(Action<string> action)
+        {
+            if (!string.IsNullOrWhiteSpace(OutputFile)) return true;
+            action("成果输出文件必须设置。");
+            return false;
+        }
     }
 
 

@@ -22,7 +22,7 @@ public partial class FormulaDataRule : ValueDataColumnRule
 	[IgnoreDataMember]
 	[Browsable(false)]
 	[JsonIgnore]
-	public override FieldValueType ValueType { get; }
+	public override FieldValueType ValueType { get; } = FieldValueType.FORMULA;
 
 	/// <summary>
 	/// 设置字段的Excel计算公式。

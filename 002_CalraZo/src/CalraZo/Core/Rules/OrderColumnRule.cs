@@ -38,4 +38,30 @@ public partial class OrderColumnRule : OutputColumnBaseRule
 	[property: JsonProperty(PropertyName = "SequenceMode")]
 	[property:PropertyOrder(7)]
 	private SequenceMode sequenceMode;
+
+	/// <summary>
+	/// 第 number 个（从1开始）序号：数字 1、字母 A…Z、AA，中文 一、第一，罗马数字 i/I。
+	/// </summary>
+	public string GetSequence(int number)
+	{
+		static string Chinese(int n) => n switch
+		{
+			< 10 => "〇一二三四五六七八九"[n].ToString(),
+			< 20 => "十" + (n % 10 == 0 ? "" : Chinese(n % 10)),
+			< 100 => Chinese(n / 10) + "十" + (n % 10 == 0 ? "" : Chinese(n % 10)),
+			_ => n.ToString()
+		};
+		static string Letters(int n) => n <= 0 ? "" : Letters((n - 1) / 26) + (char)('A' + (n - 1) % 26);
+		static string Roman(int n) => string.Concat(new[] { (1000, "M"), (900, "CM"), (500, "D"), (400, "CD"), (100, "C"), (90, "XC"), (50, "L"), (40, "XL"), (10, "X"), (9, "IX"), (5, "V"), (4, "IV"), (1, "I") }
+			.SelectMany(r => { var count = n / r.Item1; n %= r.Item1; return Enumerable.Repeat(r.Item2, count); }));
+		return SequenceMode switch
+		{
+			SequenceMode.Letter or SequenceMode.Alpha => Letters(number),
+			SequenceMode.Chinese or SequenceMode.Asian => Chinese(number),
+			SequenceMode.Ordinal => "第" + Chinese(number),
+			SequenceMode.RomanLower => Roman(number).ToLowerInvariant(),
+			SequenceMode.RomanCapital => Roman(number),
+			_ => number.ToString()
+		};
+	}
 }

@@ -363,6 +363,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 		// reuse the result, since .xls files cap the number of cell styles.
 		var style = TitleStyleFromCache(book, null);
 		SetCellBorder(book, style, SharedConfig.TitleBorderColor);
+		SetBackground(style, ParamColor("TitleBackgroundColor"));
 		return style;
 	}
 
@@ -394,7 +395,24 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	{
 		var style = ContentStyleFromCache(book, null);
 		SetCellBorder(book, style, SharedConfig.ContentBorderColor);
+		SetBackground(style, ParamColor("ContentBackgroundColor"));
 		return style;
+	}
+
+	/// <summary>
+	/// 文档参数中设置的颜色（如标题或内容背景颜色），参数没有该设置时为 null。
+	/// </summary>
+	private Color? ParamColor(string name) => Document?.Param?.GetType().GetProperty(name)?.GetValue(Document.Param) as Color?;
+
+	/// <summary>
+	/// 以 color 为样式的实心填充色（未设置时不变）。
+	/// </summary>
+	private static void SetBackground(ICellStyle style, Color? color)
+	{
+		if (color is not { } c) return;
+		style.FillPattern = FillPattern.SolidForeground;
+		if (style is XSSFCellStyle xssf) xssf.SetFillForegroundColor(new XSSFColor(new[] { c.R, c.G, c.B }));
+		else style.FillForegroundColor = HSSFColorFromDrawingColor(c).Indexed;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

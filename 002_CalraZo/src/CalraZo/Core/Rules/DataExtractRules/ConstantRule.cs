@@ -52,4 +52,15 @@ public abstract partial class ConstantRule : OutputColumnBaseRule
     [property: JsonProperty(PropertyName = nameof(ValueSplitIndex))]
     [ObservableProperty]
     private int valueSplitIndex = 0;
+
+    /// <summary>
+    /// 常量值：从 name 中去掉各替换内容，按分割字符分割后取取值索引处的部分（索引超出时为去掉替换内容后的整个文本）。
+    /// </summary>
+    public string GetValue(string name)
+    {
+        static string[] Parts(string text) => (text ?? string.Empty).Split(['|'], StringSplitOptions.RemoveEmptyEntries);
+        name = Parts(FileNameReplaceText).Aggregate(name ?? string.Empty, (current, text) => current.Replace(text, string.Empty));
+        var values = Parts(FileNameSplitChar) is { Length: > 0 } chars ? name.Split(chars, StringSplitOptions.None) : [name];
+        return ValueSplitIndex >= 0 && ValueSplitIndex < values.Length ? values[ValueSplitIndex] : name;
+    }
 }

@@ -11,6 +11,7 @@ namespace CalraZo.Core.Rules.DataExtractRules;
 [TypeConverter(typeof(ParamExpandableConverter))]
 [JsonObject]
 [DisplayName("数值取值字段")]
+[CalraZo.Base.Attributes.RuleProvider(typeof(DataExtractProviders.DigitValueProvider))]
 public class DigitValueExtRule : DigitValueRule
 {
     /// <summary>
