@@ -752,9 +752,14 @@ namespace Ledger.Extract.Tables
         {
         }
 
+        /// <summary>
+        /// 取值单元格数值之和乘以取值因子，按小数点精度舍入；没有数值时为 null。
+        /// </summary>
         public override object ExtractValue(XWPFDocument document)
         {
-            return null;
+            var numbers = ReadTableValues(document).Select(v => double.TryParse(v.ToString().Replace(",", "").Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var n) ? n : (double?)null)
+                .Where(n => n != null).ToList();
+            return numbers.Count == 0 ? null : Math.Round(numbers.Sum(n => n.Value) * ReadRule.Factor, ReadRule.Precision);
         }
     }
 }
@@ -776,9 +781,13 @@ namespace Ledger.Extract.MultiValues
         {
         }
 
+        /// <summary>
+        /// 各取值规则的数值之和，按小数点精度舍入；没有数值时为 null。
+        /// </summary>
         public override object ExtractValue(XWPFDocument document)
         {
-            return null;
+            var numbers = (ReadRule.Values ?? []).Select(v => (object)v.Provider?.ExtractValue(document)).OfType<double>().ToList();
+            return numbers.Count == 0 ? null : Math.Round(numbers.Sum(), ReadRule.Precision);
         }
     }
 }
@@ -791,12 +800,42 @@ namespace Ledger.Extract.Base
         }
 
         /// <summary>
-        /// Returns null, so derived providers must not enumerate the result without checking it
-        /// first.
+        /// 取值单元格的文本：表格索引（从1开始，小于1为全部表格）中取值行号与列号（从1开始）处的单元格；设置了取值关键字时，
+        /// 为含有关键字（模糊匹配为包含，可忽略大小写）的单元格右侧或下方第一个非空单元格。不循环累加时只取第一个。
         /// </summary>
         protected List<object> ReadTableValues(XWPFDocument document)
         {
-            return null;
+            var tables = ReadRule.TableIndex < 1 ? document.Tables : document.Tables.Skip(ReadRule.TableIndex - 1).Take(1);
+            var values = new List<object>();
+            foreach (var table in tables)
+            {
+                if (string.IsNullOrWhiteSpace(ReadRule.RowKeyword))
+                {
+                    var text = table.GetRow(ReadRule.RowIndex - 1)?.GetCell(ReadRule.ColIndex - 1)?.GetText();
+                    if (!string.IsNullOrWhiteSpace(text)) values.Add(text);
+                    continue;
+                }
+                for (int r = 0; r < table.NumberOfRows; r++)
+                {
+                    var cells = table.GetRow(r).GetTableCells();
+                    for (int c = 0; c < cells.Count; c++)
+                    {
+                        if (!IsKeyword(cells[c].GetText())) continue;
+                        var value = ReadRule.ValueLocation == CalraZo.Core.ValueLocation.RightFirstCell
+                            ? cells.Skip(c + 1).Select(x => x.GetText()).FirstOrDefault(t => !string.IsNullOrWhiteSpace(t))
+                            : Enumerable.Range(r + 1, table.NumberOfRows - r - 1).Select(i => table.GetRow(i).GetCell(c)?.GetText()).FirstOrDefault(t => !string.IsNullOrWhiteSpace(t));
+                        if (value != null) values.Add(value);
+                    }
+                }
+            }
+            return ReadRule.AllowForValue ? values : values.Take(1).ToList();
+        }
+
+        private bool IsKeyword(string text)
+        {
+            var comparison = ReadRule.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            text = text?.Trim() ?? string.Empty;
+            return ReadRule.IsObscure ? text.IndexOf(ReadRule.RowKeyword, comparison) >= 0 : string.Equals(text, ReadRule.RowKeyword, comparison);
         }
     }
 }
@@ -808,9 +847,15 @@ namespace Ledger.Extract.Texts
         {
         }
 
+        /// <summary>
+        /// 取值单元格的文本（循环累加时以逗号连接），按设置移除空格与换行符并替换文本。
+        /// </summary>
         public override object ExtractValue(XWPFDocument document)
         {
-            return null;
+            var text = string.Join(",", ReadTableValues(document));
+            if (ReadRule.RemoveBlankSpace) text = text.Replace(" ", string.Empty).Replace("\u3000", string.Empty);
+            if (ReadRule.RemoveLine) text = text.Replace("\r", string.Empty).Replace("\n", string.Empty);
+            return string.IsNullOrEmpty(ReadRule.ReplaceOrgStr) ? text : text.Replace(ReadRule.ReplaceOrgStr, ReadRule.ReplaceTargetStr ?? string.Empty);
         }
     }
 }

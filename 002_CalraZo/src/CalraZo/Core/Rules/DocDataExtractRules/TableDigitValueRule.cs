@@ -17,7 +17,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
     {
         /// <summary>
         /// Number of decimal places in the output. For example, 2 turns 3.14159 into 3.14. A new
-        /// instance starts at 0, because DefaultValue does not set the field.
+        /// instance starts at 2, the DefaultValue.
         /// </summary>
         [ObservableProperty]
         [property: DefaultValue(2)]
@@ -27,11 +27,11 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         [property: PropertyOrder(2)]
         [property: JsonProperty(PropertyName = "Precision")]
         [property: Browsable(true)]
-        private int precision;
+        private int precision = 2;
 
         /// <summary>
         /// Unit factor for the value that is read. For example, 1.5 read with a factor of 10000
-        /// becomes 15000. A new instance starts at 0 unless JSON or the grid sets it.
+        /// becomes 15000. A new instance starts at 1, the DefaultValue.
         /// </summary>
         [ObservableProperty]
         [property: DefaultValue(1)]
@@ -41,7 +41,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         [property: PropertyOrder(7)]
         [property: JsonProperty(PropertyName = "Factor")]
         [property: Browsable(true)]
-        private double factor;
+        private double factor = 1;
         /// <summary>
         /// The property grid and rule lists show the rule by its Description.
         /// </summary>

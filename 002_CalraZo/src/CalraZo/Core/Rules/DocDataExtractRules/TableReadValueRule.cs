@@ -97,7 +97,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         [PropertyOrder(5)]
         [JsonProperty(PropertyName = "IsObscure")]
         [Browsable(true)]
-        public virtual bool IsObscure { get => true; set => SetProperty(ref isObscure, value); }
+        public virtual bool IsObscure { get => isObscure; set => SetProperty(ref isObscure, value); }
         /// <summary>
         /// Backing field for IgnoreCase, written by its setter.
         /// </summary>
@@ -114,7 +114,7 @@ namespace CalraZo.Core.Rules.DocDataExtractRules
         [PropertyOrder(6)]
         [JsonProperty(PropertyName = "IgnoreCase")]
         [Browsable(true)]
-        public virtual bool IgnoreCase { get => true; set => SetProperty(ref ignoreCase, value); }
+        public virtual bool IgnoreCase { get => ignoreCase; set => SetProperty(ref ignoreCase, value); }
         /// <summary>
         /// Backing field for ValueLocation. DefaultValue does not set it.
         /// </summary>
