@@ -5,6 +5,9 @@ using CalraZo.Core.Rules.ContentMatchRules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
 using System;
+using CalraZo.Core.Providers;
+using CalraZo.Core.Rules.ReadDataRules;
+using NPOI.SS.UserModel;
 using System.Collections.Generic;
 
 namespace App.RuleText;
@@ -20,11 +23,17 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
 
     /// <summary>
     /// This is the task RuleTextDocument creates. It derives from ConditionExcelTask, the same base
-    /// that ExcelRuleExtractTask builds on.
+    /// that ExcelRuleExtractTask builds on. The rows of all files go into one sheet.
     /// </summary>
     public override bool Start(Func<ReportProgress, bool> action)
     {
-        return true;
+        var rows = new List<Dictionary<string, FieldValue>>();
+        for (int i = 0; i < SrcFiles.Length; i++)
+        {
+            if (!action(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+            rows.AddRange(ExtractTextRows(SrcFiles[i]));
+        }
+        return WriteExtractRuleFile(rows, Param.ReadTexts ?? [], true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, action);
     }
 
     /// <summary>
@@ -35,7 +44,25 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
     public List<Dictionary<string, FieldValue>> ExtractTextRows(string tableFileds)
     {
         // Each dictionary in the list stands for one extracted row, keyed by field name, so a
-        // single file can yield several rows.
-        return null;
+        // single file can yield several rows: one for each data row of the chosen sheets
+        // (SheetIndex, -1 for all) where some read rule finds text.
+        IWorkbook book;
+        using (var stream = File.OpenRead(tableFileds)) book = WorkbookFactory.Create(stream);
+        var rules = (Param.ReadTexts ?? []).OfType<ReadTextRule>().ToList();
+        var rows = new List<Dictionary<string, FieldValue>>();
+        var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
+        foreach (var sheet in sheets.Where(s => s < book.NumberOfSheets).Select(book.GetSheetAt))
+        {
+            for (int r = Math.Max(Param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
+            {
+                var row = rules.ToDictionary(rule => rule.FieldName ?? string.Empty, rule =>
+                {
+                    var text = sheet.GetRow(r)?.GetCell(MatchHelper.LetterToNumber(rule.ColIndex))?.ToString() ?? string.Empty;
+                    return new FieldValue { Value = rule.ContentReadRules.Count == 0 ? text : RuleMatchHelper.MatchContent(rule.ContentReadRules, text) };
+                });
+                if (row.Values.Any(v => !string.IsNullOrEmpty(v.Value as string))) rows.Add(row);
+            }
+        }
+        return rows;
     }
 }

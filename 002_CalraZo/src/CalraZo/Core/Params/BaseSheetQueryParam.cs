@@ -58,7 +58,7 @@ namespace CalraZo.Core.Params
         /// <param name="errorHandler">输出的错误信息处理器</param>
         public override bool CheckParam(Action<string> errorHandler)
         {
-            return true;
+            return base.CheckParam(errorHandler);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace CalraZo.Core.Params
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)
       {
-         return true;
+         return base.CheckParam(messageCallback);
       }
 
       /// <summary>

@@ -193,21 +193,24 @@ namespace CalraZo.Core.Providers
         /// <returns>匹配结果内容</returns>
         public static string MatchContent(List<ContentReadRule> rules, string content)
         {
-            var result = string.Empty;
+            var result = content;
 
-            // Each provider overwrites the previous result, so only the last provider of the last
-            // rule counts; an empty rule list returns an empty string.
+            // Each provider works on the previous result; an empty result fails the chain unless
+            // the rule's logic is AllowCurrent, which keeps the current text. An empty rule list
+            // returns an empty string.
             foreach (var rule in rules)
             {
 
                 foreach (var provider in rule.Providers)
                 {
-                    result = provider.MatchResult(content);
+                    string matched = provider.MatchResult(result);
+                    if (!string.IsNullOrEmpty(matched)) result = matched;
+                    else if (rule.MatchRule != MatchRuleLogic.AllowCurrent) return string.Empty;
                 }
 
             }
 
-            return result;
+            return rules.Count == 0 ? string.Empty : result;
         }
 
         /// <summary>

@@ -23,8 +23,8 @@ namespace CalraZo.Core.Rules.ContentReadRules
         [JsonProperty(IsReference = true)]
         public override string RegexText
         {
-            get => null;
-            set { }
+            get => ip ?? @"(?<![\d.])(?:(?:25[0-5]|2[0-4]\d|1?\d?\d)\.){3}(?:25[0-5]|2[0-4]\d|1?\d?\d)(?![\d.])";
+            set => ip = value;
         }
     }
 }
