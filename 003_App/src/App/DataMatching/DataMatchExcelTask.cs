@@ -6,6 +6,9 @@ using CalraZo.Core.Rules.ContentMatchRules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
 using System;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using System.Collections.Generic;
 
 namespace App.DataMatching
@@ -25,13 +28,39 @@ namespace App.DataMatching
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
+            IWorkbook lookup;
+            using (var stream = File.OpenRead(Param.InputFile)) lookup = WorkbookFactory.Create(stream);
+            var sources = new List<IWorkbook>();
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                using var stream = File.OpenRead(SrcFiles[i]);
+                sources.Add(WorkbookFactory.Create(stream));
+            }
+            IWorkbook book = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
+            foreach (var rule in Param.OutputRules ?? [])
+            {
+                // Every source row gives one output row: its own columns and those of the lookup row
+                // whose key column holds the same value (empty when no row matches).
+                var target = lookup.GetSheetAt(rule.TargetSheetIndex);
+                var rows = sources.Select(s => s.GetSheetAt(rule.OrgSheetIndex))
+                    .SelectMany(sheet => Enumerable.Range(Math.Max(rule.OrgStartRow - 1, 0), Math.Max(sheet.LastRowNum - Math.Max(rule.OrgStartRow - 1, 0) + 1, 0))
+                        .Select(r => (Index: r, Row: sheet.GetRow(r))))
+                    .Where(x => x.Row != null)
+                    .Select(x => (Dictionary<string, object>)rule.Provider.MatchData(x.Row, x.Index, target))
+                    .ToList();
+                var sheetName = string.IsNullOrWhiteSpace(rule.SheetName) ? "Sheet" + (book.NumberOfSheets + 1) : rule.SheetName;
+                FillSheet(book.CreateSheet(sheetName), rows, GetOutputFields(rule), true, true);
+            }
+            if (book.NumberOfSheets == 0) book.CreateSheet();
+            WriteTargetFile(book, TargetFile);
             return true;
         }
 
 
         private List<TableFieldInfo> GetOutputFields(TableMatchOutputRule outputRule)
         {
-            return null;
+            return CreateFieldListByRuleList(outputRule.OutputColumns, true);
         }
     }
 }

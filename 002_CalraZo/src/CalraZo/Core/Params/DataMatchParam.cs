@@ -53,7 +53,8 @@ namespace CalraZo.Core.Params
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)
       {
-         return true;
+         if (string.IsNullOrWhiteSpace(InputFile)) messageCallback("匹配文件必须设置。");
+         return base.CheckParam(messageCallback) && !string.IsNullOrWhiteSpace(InputFile);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
