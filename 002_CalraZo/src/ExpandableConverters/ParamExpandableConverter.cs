@@ -21,6 +21,11 @@ namespace ExpandableConverters
             var properties = TypeDescriptor.GetProperties(value, attributes, false).Cast<PropertyDescriptor>()
                 .OrderBy(p => (p.Attributes[typeof(PropertyOrderAttribute)] as PropertyOrderAttribute)?.Order ?? int.MaxValue)
                 .ToArray();
+            // Mono's PropertyGrid loses a category whose name equals a property's display name
+            // (e.g. 查询条件); a trailing space keeps the two labels apart without changing the text.
+            var categories = new HashSet<string>(properties.Select(p => p.Category));
+            properties = properties.Select(p => categories.Contains(p.DisplayName)
+                ? TypeDescriptor.CreateProperty(p.ComponentType, p, new DisplayNameAttribute(p.DisplayName + " ")) : p).ToArray();
             return new PropertyDescriptorCollection(properties, true);
         }
     }

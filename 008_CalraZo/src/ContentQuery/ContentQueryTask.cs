@@ -10,6 +10,7 @@ using CalraZo.Core.Params;
 using CalraZo.Utils;
 using CalraZo.Utils.IO;
 using NPOI.XSSF.UserModel;
+using CalraZo.Core;
 
 namespace ContentQuery
 {
@@ -22,14 +23,18 @@ namespace ContentQuery
         {
         }
 
+        /// <summary>结果工作簿与其中的查询结果样式、输出行数、正在搜索的工作表。</summary>
+        private IWorkbook result;
+        private ICellStyle matchStyle;
+        private int outCount;
+        private ISheet currentSheet;
+
         /// <summary>
-        /// Always returns true without calling DoQuery or DoAfterAction, so no result sheet is
-        /// made.
+        /// Runs DoQuery over every file, then DoAfterAction writes the result sheet.
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
-
-            return true;
+            return DoQuery(o) && DoAfterAction(o);
         }
 
         /// <summary>
@@ -37,57 +42,117 @@ namespace ContentQuery
         /// </summary>
         private bool DoQuery(Func<ReportProgress, bool> action)
         {
+            result = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new NPOI.HSSF.UserModel.HSSFWorkbook() : new XSSFWorkbook();
+            matchStyle = CreateCellStyle(result);
+            bool headCopied = false;
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!action(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                IWorkbook book;
+                using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var name = System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]);
+                var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
+                foreach (var sheet in sheets.Where(s => s < book.NumberOfSheets).Select(book.GetSheetAt))
+                {
+                    currentSheet = sheet;
+                    var rows = GetSearchFileRows(sheet);
+                    if (rows.Count == 0) continue;
+                    // One sheet holds all results, or each file gets its own sheet.
+                    var sheetName = Param.ResultMode == ResultOutputMode.OneFileOneSheet ? "搜索结果" : NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(name);
+                    var target = result.GetSheet(sheetName) ?? result.CreateSheet(sheetName);
+                    var pos = GetAppendPos(target);
+                    if (Param.IsFileNameRow) SetHeader(target, $"{name}[{sheet.SheetName}]", pos++);
+                    if (Param.HeadCopyMode == TableHeadCopyMode.CopyAllHead || Param.HeadCopyMode == TableHeadCopyMode.CopyFirstHead && !headCopied)
+                    {
+                        for (int h = 0; h < DataStart(sheet); h++)
+                        {
+                            if (sheet.GetRow(h) is { } head) CopyRow(head, target.CreateRow(pos), Param.KeepFormulas);
+                            pos++;
+                        }
+                        headCopied = true;
+                    }
+                    foreach (var row in rows)
+                    {
+                        var copy = target.CreateRow(pos++);
+                        CopyRow(row, copy, Param.KeepFormulas);
+                        foreach (var cell in row.Cells.Where(c => Param.QueryRules.Any(q => (string.IsNullOrEmpty(q.Col) || q.Col == "*" || CalraZo.Core.Providers.MatchHelper.LetterToNumber(q.Col) == c.ColumnIndex)
+                                     && q.Providers.Any(p => (bool)p.MatchResult(c)))))
+                            copy.GetCell(cell.ColumnIndex).CellStyle = matchStyle;
+                        outCount++;
+                    }
+                }
+            }
             return true;
         }
 
         /// <summary>
-        /// Returns null, so a caller must check the result before walking the rows.
+        /// 数据起始行：找到表头关键字时为其下一行，否则为表头结束行。
+        /// </summary>
+        private int DataStart(ISheet sheet) => GetSourceCellAddress() is { } address ? address.Row + 1 : Math.Max(Param.StartRow - 1, 0);
+
+        /// <summary>
+        /// The rows after the header that match the query rules.
         /// </summary>
         private List<IRow> GetSearchFileRows(ISheet workSheet)
         {
-
-            return null;
+            var start = DataStart(workSheet);
+            return Enumerable.Range(start, Math.Max(workSheet.LastRowNum - start + 1, 0)).Select(workSheet.GetRow)
+                .Where(row => row != null && CalraZo.Core.Providers.RuleMatchHelper.MatchContent(Param.QueryRules, row)).ToList();
         }
 
         /// <summary>
-        /// Returns null; no source address is ever built.
+        /// The address of the cell holding the header keyword, null when there is none.
         /// </summary>
         private ExcelAddress GetSourceCellAddress()
         {
-           
-            return null;
+            // The header ends at the first cell of the current sheet (in EndHeadColIndex when set)
+            // holding EndHeadKeyword.
+            if (string.IsNullOrWhiteSpace(Param.EndHeadKeyword) || currentSheet == null) return null;
+            var column = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Param.EndHeadColIndex);
+            var cell = Enumerable.Range(0, currentSheet.LastRowNum + 1).Select(currentSheet.GetRow).Where(r => r != null)
+                .SelectMany(r => r.Cells).FirstOrDefault(c => (column < 0 || c.ColumnIndex == column) && c.ToString().Contains(Param.EndHeadKeyword));
+            return cell == null ? null : new ExcelAddress(cell.RowIndex, cell.ColumnIndex);
         }
 
         private bool DoAfterAction(Func<ReportProgress, bool> action)
-        {           
-            return true;
+        {
+            if (result.NumberOfSheets == 0) result.CreateSheet("搜索结果");
+            WriteTargetFile(result, TargetFile);
+            return action(new ReportProgress(1, 1, IsDone(outCount) ? $"共搜索到{outCount}行" : "没有搜索到符合条件的内容"));
         }
 
         private void SetHeader(ISheet sheet, string title, int i)
         {
-
+            var cell = sheet.CreateRow(i).CreateCell(0);
+            cell.SetCellValue(title);
+            cell.CellStyle = DefaultTitleCellStyle(sheet.Workbook);
+            cell.CellStyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Left;
         }
 
         /// <summary>
-        /// Reports done for any count, zero included.
+        /// Reports whether any row was found.
         /// </summary>
         private bool IsDone(int outCnt)
         {
-            return true;
+            return outCnt > 0;
         }
 
         private ICellStyle CreateCellStyle(IWorkbook workbook)
         {
-
-            return null;
+            var style = workbook.CreateCellStyle();
+            style.FillPattern = FillPattern.SolidForeground;
+            var color = Param.BackgroundColor ?? System.Drawing.Color.LightYellow;
+            if (style is XSSFCellStyle xssf) xssf.SetFillForegroundColor(new XSSFColor(new[] { color.R, color.G, color.B }));
+            else style.FillForegroundColor = HSSFColorFromDrawingColor(color).Indexed;
+            return style;
         }
 
         /// <summary>
-        /// Always returns 0, so any append would begin at the top of the sheet.
+        /// The first free row after what the sheet already holds.
         /// </summary>
         private int GetAppendPos(ISheet workSheet)
         {
-            return 0;
+            return workSheet.PhysicalNumberOfRows == 0 ? 0 : workSheet.LastRowNum + 1;
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using CalraZo.Core.Providers;
+using NPOI.SS.UserModel;
 using System.Windows.Forms;
 using CalraZo.Base;
 using CalraZo.Core.Tasks;
@@ -20,12 +22,25 @@ namespace DataDeletion
 
 
         /// <summary>
-        /// Always returns true without touching any file, and the progress callback is never
-        /// called.
+        /// Deletes, in each file, the rows of sheet SheetIndex after StartRow that match the
+        /// query rules (the rows below move up) and saves the file in OutDir.
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
-
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                IWorkbook book;
+                using (var stream = File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var sheet = book.GetSheetAt(Param.SheetIndex);
+                for (int r = sheet.LastRowNum; r >= Math.Max(Param.StartRow - 1, 0); r--)
+                {
+                    if (sheet.GetRow(r) is not { } row || !RuleMatchHelper.MatchContent(Param.QueryRules ?? [], row)) continue;
+                    sheet.RemoveRow(row);
+                    if (r < sheet.LastRowNum) sheet.ShiftRows(r + 1, sheet.LastRowNum, -1);
+                }
+                WriteTargetFile(book, Path.Combine(OutDir ?? Path.GetDirectoryName(SrcFiles[i]), Path.GetFileName(SrcFiles[i])));
+            }
             return true;
         }
     }

@@ -108,13 +108,12 @@ namespace CalraZo.Core.Params
 
 
         /// <summary>
-        /// Always returns true and never calls initError, so any combination of these settings
-        /// passes the check.
+        /// Checks what the base checks, the result output file.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool CheckParam(Action<string> initError)
         {
-            return true;
+            return base.CheckParam(initError);
         }
     }
 }

@@ -61,12 +61,12 @@ namespace CalraZo.Core.Params
 
 
         /// <summary>
-        /// Always returns true, so no rule list, including a null one, is ever rejected here.
+        /// Checks what the base checks, the result output file.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool CheckParam(Action<string> initError)
         {
-            return true;
+            return base.CheckParam(initError);
         }
     }
 }

@@ -161,12 +161,13 @@ namespace CalraZo.Core.Providers
         /// <returns>匹配是否成功</returns>
         public static bool MatchContent(List<ContentQueryRule> queryRules, IRow row)
         {
-            // A row matches when any query rule holds, and within that rule every provider's match
-            // output must satisfy the nested match rules; a rule with no providers matches
-            // vacuously.
-            return queryRules.Any(queryRule =>
-                queryRule.Providers.Select(s=>s.MatchContent(row))
-                    .All(s => MatchRules(queryRule.MatchRules, s)));
+            // The rules are combined in order, each by its own logic (And/Or) with the result so
+            // far; a rule holds when one of its providers matches the row. No rules match no row.
+            return queryRules.Aggregate((bool?)null, (result, queryRule) =>
+            {
+                bool matched = queryRule.Providers.Any(s => (bool)s.Match(row));
+                return result == null ? matched : queryRule.RuleLogic == QueryRuleLogic.And ? result.Value && matched : result.Value || matched;
+            }) ?? false;
         }
 
         /// <summary>

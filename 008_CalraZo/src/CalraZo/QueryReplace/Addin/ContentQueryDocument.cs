@@ -132,11 +132,11 @@ namespace CalraZo.QueryReplace.Addin
         public ContentQueryIndieParam IndieParam { get; } = new ContentQueryIndieParam();
 
         /// <summary>
-        /// 把添加文件时筛选出的Excel文件与参数交给任务。
+        /// 任务只搜索Excel文件（跳过以 SpecialFileName 结尾的结果文件），并取得参数。
         /// </summary>
         private void AssignIndieParamToTask(ContentQueryTask task)
         {
-            task.SrcFiles = IndieParam.SourceList?.ToArray() ?? task.SrcFiles;
+            task.SrcFiles = task.SrcFiles.Where(f => IOHelper.IsExcelSaveFile(f) && !f.EndsWith(StringHelper.SpecialFileName, StringComparison.CurrentCultureIgnoreCase)).ToArray();
             task.Param = Param;
         }
 
