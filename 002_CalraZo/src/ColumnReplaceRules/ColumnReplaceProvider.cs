@@ -19,22 +19,28 @@ internal abstract class ColumnReplaceProvider<TRule, TData> : ContentReplacePare
     }
 
     /// <summary>
-    /// Only the overload that takes a condition rule is supported.
+    /// Without a condition rule the column is set all the same.
     /// </summary>
     public override bool ReplaceContent(IRow row, ICell cell)
     {
-        throw new NotSupportedException();
+        return ReplaceContent(row, cell, null);
     }
 
     public override bool ReplaceContent(IRow row, ICell cell, ConditionReplaceRule parentRule)
     {
         // A column that cannot be resolved becomes -1, which GetCell treats as no cell, and the
         // method returns false.
-        ICell? targetCell = GetCell(row, MatchHelper.LetterToNumber(Rule.Col));
+        var index = MatchHelper.LetterToNumber(Rule.Col);
+        ICell? targetCell = GetCell(row, index) ?? (index < 0 ? null : row.CreateCell(index));
         if (targetCell == null)
             return false;
 
-        SetCellValue(targetCell, Rule.Target);
+        var value = NewValue(row);
+        if (value == null)
+            return false;
+        if (Rule.IsAnnotations && !string.IsNullOrEmpty(targetCell.ToString()))
+            Annotate(targetCell, targetCell.ToString());
+        SetCellValue(targetCell, value);
 
         ApplyCellStyle(row, targetCell, parentRule);
         return true;
@@ -49,10 +55,27 @@ internal abstract class ColumnReplaceProvider<TRule, TData> : ContentReplacePare
     }
 
     /// <summary>
-    /// Hook for subclasses. The base class does nothing.
+    /// The value written into the column: the rule's Target, or one computed by a subclass;
+    /// null writes nothing.
+    /// </summary>
+    protected virtual object? NewValue(IRow row) => Rule.Target;
+
+    /// <summary>
+    /// Colours the replaced cell with the rule's background colour; subclasses add formats.
     /// </summary>
     protected virtual void ApplyCellStyle(IRow row, ICell cell, ConditionReplaceRule parentRule)
     {
-        // nothing
+        SetColor(row, cell, Rule.BackgroundColor);
+    }
+
+    /// <summary>
+    /// 以批注保留单元格的原始内容。
+    /// </summary>
+    private static void Annotate(ICell cell, string original)
+    {
+        var helper = cell.Sheet.Workbook.GetCreationHelper();
+        var comment = (cell.Sheet.DrawingPatriarch ?? cell.Sheet.CreateDrawingPatriarch()).CreateCellComment(helper.CreateClientAnchor());
+        comment.String = helper.CreateRichTextString("原始内容：" + original);
+        cell.CellComment = comment;
     }
 }

@@ -30,7 +30,7 @@ internal class ExactDateColReplaceProvider : ColumnReplaceProvider<ExactDateColR
         // The value is read before the format is changed and written back after, so the stored
         // date stays the same while it shows as year-month-day.
         var dateTime = cell.DateCellValue ?? Rule.Target;
-        cell.CellStyle.SetDataFormat(row.Sheet.Workbook.CreateDataFormat().GetFormat(DateTimeConst.YearMonthDay));
+        cell.CellStyle.SetDataFormat(row.Sheet.Workbook.CreateDataFormat().GetFormat(DateTimeConst.Format(Rule.TargetDateFormat)));
         cell.SetCellValue(dateTime);
     }
 

@@ -6,7 +6,7 @@ using CalraZo.Extensions;
 namespace ExactNumberChangeReplaceRules;
 
 /// <summary>
-/// Logs each rate change with its value before and after.
+/// Changes the number read from OrgCol by a percent or by a value and writes it into Col.
 /// </summary>
 internal class ExactNumberChangeColReplaceProvider : ColumnReplaceProvider<ExactNumberChangeColReplaceRule, double?>
 {
@@ -14,16 +14,13 @@ internal class ExactNumberChangeColReplaceProvider : ColumnReplaceProvider<Exact
     {
     }
 
-    public override bool ReplaceContent(IRow row, ICell cell, ConditionReplaceRule parentRule)
+    protected override object? NewValue(IRow row)
     {
-        // The value must be read before the base replacement runs.
-        var beforeValue = cell.NumericCellValue;
-        if (!base.ReplaceContent(row, cell, parentRule))
-            return false;
-
-        var afterValue = cell.NumericCellValue;
-        var msg = $"租金率，初始值={beforeValue}，修改后={afterValue} 脚本修改列为[ {Rule.Col} ] 规则关联规则为[ {parentRule} ]" + cell.ExcelCellIdentity();
-        "error.log".AddLog(msg);
-        return true;
+        var cell = row.GetCell(CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.OrgCol));
+        double? original = cell?.CellType == CellType.Numeric || cell?.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.Numeric
+            ? cell.NumericCellValue
+            : double.TryParse(cell?.ToString(), out var parsed) ? parsed : null;
+        if (original == null || Rule.Target == null) return null;
+        return Rule.ChangeMode == CalraZo.Core.NumberChangeMode.Percent ? original.Value * (1 + Rule.Target.Value / 100) : original.Value + Rule.Target.Value;
     }
 }

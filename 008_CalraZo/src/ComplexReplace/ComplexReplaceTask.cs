@@ -1,4 +1,6 @@
 using System;
+using CalraZo.Core.Providers;
+using NPOI.SS.UserModel;
 using System.Windows.Forms;
 using CalraZo.Base;
 using CalraZo.Core.Tasks;
@@ -18,21 +20,36 @@ namespace ComplexReplace
         }
 
         /// <summary>
-        /// Always returns true and never calls DoFile, so no output is written.
+        /// Replaces in each file by DoFile and saves the result in OutDir.
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
-           
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                DoFile(SrcFiles[i], System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(SrcFiles[i]), System.IO.Path.GetFileName(SrcFiles[i])));
+            }
             return true;
         }
 
         /// <summary>
-        /// Reports success for any file pair without opening either one.
+        /// In each row of the chosen sheets that matches a rule's conditions, every target rule
+        /// of that rule sets its column.
         /// </summary>
         private bool DoFile(string fileName, string outFileName)
         {
-          
+            IWorkbook book;
+            using (var stream = System.IO.File.OpenRead(fileName)) book = WorkbookFactory.Create(stream);
+            var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
+            foreach (var row in sheets.Select(book.GetSheetAt).SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null))
+            {
+                foreach (var rule in (Param.ConditionReplaceRules ?? []).Where(r => RuleMatchHelper.MatchContent(r.QueryRules ?? [], row)))
+                {
+                    foreach (var target in rule.Replaces) target.Provider?.ReplaceContent(row, null, rule);
+                }
+            }
+            WriteTargetFile(book, outFileName);
             return true;
-        }       
+        }
     }
 }

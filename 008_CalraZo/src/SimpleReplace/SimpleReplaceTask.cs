@@ -1,4 +1,6 @@
 using System;
+using CalraZo.Core.Providers;
+using NPOI.SS.UserModel;
 using System.Windows.Forms;
 using CalraZo.Base;
 using CalraZo.Core.Tasks;
@@ -19,10 +21,15 @@ namespace SimpleReplace
         }
 
         /// <summary>
-        /// Always reports success; no file is read or written and the callback goes unused.
+        /// Replaces in each file by DoFile and saves the result in OutDir.
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                DoFile(SrcFiles[i], System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(SrcFiles[i]), System.IO.Path.GetFileName(SrcFiles[i])));
+            }
             return true;
         }
 
@@ -35,10 +42,17 @@ namespace SimpleReplace
         /// <param name="outFileName">输出文件名</param>
         private bool DoFile(string fileName, string outFileName)
         {
-           
-            // Reports success for every file whatever the input and output names are.
+            // Every cell of the chosen sheets (SheetIndex, -1 for all) gets the first rule that
+            // replaces it.
+            IWorkbook book;
+            using (var stream = System.IO.File.OpenRead(fileName)) book = WorkbookFactory.Create(stream);
+            var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
+            foreach (var row in sheets.Select(book.GetSheetAt).SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null))
+            {
+                foreach (var cell in row.Cells.ToList()) RuleMatchHelper.ReplaceContent(Param.TextReplaceRules ?? [], row, cell);
+            }
+            WriteTargetFile(book, outFileName);
             return true;
-
         }
     }
 }

@@ -53,7 +53,7 @@ namespace CalraZo.Core.Providers
         /// <param name="cell">excel文件列</param>
         protected virtual void SetColor(IRow row, ICell cell)
         {
-            
+            SetColor(row, cell, Rule.BackgroundColor);
         }
         
         /// <summary>
@@ -64,7 +64,15 @@ namespace CalraZo.Core.Providers
         /// <param name="color">颜色</param>
         protected virtual void SetColor(IRow row, ICell cell, Color? color)
         {
-            
+            // Each coloured cell gets its own copy of its style, so other cells sharing the style
+            // keep their look.
+            if (color is not { } c || cell == null) return;
+            var style = row.Sheet.Workbook.CreateCellStyle();
+            style.CloneStyleFrom(cell.CellStyle);
+            style.FillPattern = FillPattern.SolidForeground;
+            if (style is NPOI.XSSF.UserModel.XSSFCellStyle xssf) xssf.SetFillForegroundColor(new NPOI.XSSF.UserModel.XSSFColor(new[] { c.R, c.G, c.B }));
+            else style.FillForegroundColor = ((NPOI.HSSF.UserModel.HSSFWorkbook)row.Sheet.Workbook).GetCustomPalette().FindSimilarColor(c.R, c.G, c.B).Indexed;
+            cell.CellStyle = style;
         }
 
         /// <summary>
@@ -98,8 +106,12 @@ namespace CalraZo.Core.Providers
                         cell.SetCellValue((DateTime)(object)value);
                         break;
 
-                    // Any other type, such as long, decimal, bool or float, falls through and
-                    // leaves the cell unchanged unless it is a rich text string.
+                    case "Boolean":
+                        cell.SetCellValue((bool)(object)value);
+                        break;
+
+                    // Any other type, such as long, decimal or float, falls through and leaves
+                    // the cell unchanged unless it is a rich text string.
                     default:
                         if (value is IRichTextString richText)
                         {
