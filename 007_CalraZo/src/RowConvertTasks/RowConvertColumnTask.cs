@@ -1,16 +1,49 @@
 using CalraZo.Base;
 using CalraZo.Core.Tasks;
+using CalraZo.Base.Model;
+using CalraZo.Core.Params;
+using CalraZo.Core.Providers;
+using NPOI.SS.UserModel;
 
 namespace RowConvertTasks
 {
     /// <summary>
-    /// The class body is empty, so all behaviour comes from OutMultiFileDataTask and the listed
-    /// interfaces.
+    /// Row data to columns: in each row that matches a conversion rule's query rules, the value
+    /// of the rule's value column is written into its fill column.
     /// </summary>
     internal class RowConvertColumnTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
     {
         public RowConvertColumnTask(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
         {
+        }
+
+        public override bool Start(Func<ReportProgress, bool> callback)
+        {
+            var param = (RowConvertColumnParam)Param;
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                IWorkbook book;
+                using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var sheet = book.GetSheetAt(param.SheetIndex);
+                for (int r = Math.Max(param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
+                {
+                    if (sheet.GetRow(r) is not { } row) continue;
+                    foreach (var rule in (param.ConvertRules ?? []).Where(rule => RuleMatchHelper.MatchContent(rule.QueryRules ?? [], row)))
+                    {
+                        var source = row.GetCell(MatchHelper.LetterToNumber(rule.GetValueColIndex));
+                        var fillIndex = MatchHelper.LetterToNumber(rule.FillColIndex);
+                        if (source == null || fillIndex < 0) continue;
+                        var fill = row.GetCell(fillIndex) ?? row.CreateCell(fillIndex);
+                        var type = source.CellType == CellType.Formula ? source.CachedFormulaResultType : source.CellType;
+                        if (type == CellType.Numeric) fill.SetCellValue(source.NumericCellValue);
+                        else if (type == CellType.Boolean) fill.SetCellValue(source.BooleanCellValue);
+                        else fill.SetCellValue(source.ToString());
+                    }
+                }
+                WriteTargetFile(book, System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(SrcFiles[i]), System.IO.Path.GetFileName(SrcFiles[i])));
+            }
+            return true;
         }
 
     }

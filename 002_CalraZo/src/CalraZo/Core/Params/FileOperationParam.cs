@@ -95,7 +95,7 @@ namespace CalraZo.Core.Params
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool CheckParam(Action<string> messageCallback)
       {
-         return true;
+         return base.CheckParam(messageCallback);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
