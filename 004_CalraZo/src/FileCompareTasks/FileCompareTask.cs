@@ -7,6 +7,7 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
+using CalraZo.Styles;
 using System;
 using System.Collections.Generic;
 
@@ -27,7 +28,17 @@ namespace FileCompareTasks
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> reportProgress)
         {
-            return true;
+            // Each target is paired with the original of the same file name in DestFiles.
+            var results = new List<CompareResult>();
+            for (int i = 0; i < SrcFiles.Length; i++)
+            {
+                if (!reportProgress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                var name = System.IO.Path.GetFileName(SrcFiles[i]);
+                var original = (Param.DestFiles ?? []).FirstOrDefault(f => string.Equals(System.IO.Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase));
+                if (original == null) results.Add(new CompareResult { FileName = name, Remark = "未找到同名的原始文件" });
+                else results.AddRange(CompareFiles(SrcFiles[i], original));
+            }
+            return WriteFile(PrepareResultData(results), GetTableFields(), true, System.IO.Path.Combine(OutDir, "比较结果.xlsx"), reportProgress);
         }
 
         /// <summary>
@@ -38,8 +49,41 @@ namespace FileCompareTasks
         /// <returns></returns>
         private List<CompareResult> CompareFiles(string file1, string file2)
         {
-            return null;
+            // file1 is the target: its copy in OutDir gets the differing cells marked.
+            IWorkbook target, original;
+            using (var stream = System.IO.File.OpenRead(file1)) target = WorkbookFactory.Create(stream);
+            using (var stream = System.IO.File.OpenRead(file2)) original = WorkbookFactory.Create(stream);
+            var results = new List<CompareResult>();
+            var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, target.NumberOfSheets) : [Param.SheetIndex];
+            foreach (var sheet in sheets.Where(s => s < target.NumberOfSheets).Select(target.GetSheetAt))
+            {
+                var source = original.GetSheet(sheet.SheetName);
+                if (source == null) continue;
+                for (int r = 0; r <= Math.Max(sheet.LastRowNum, source.LastRowNum); r++)
+                {
+                    var targetRow = sheet.GetRow(r);
+                    var sourceRow = source.GetRow(r);
+                    int columns = Math.Max(targetRow?.LastCellNum ?? 0, sourceRow?.LastCellNum ?? 0);
+                    for (int c = 0; c < columns; c++)
+                    {
+                        var srcCell = sourceRow?.GetCell(c);
+                        var targetCell = targetRow?.GetCell(c);
+                        if (Text(srcCell) == Text(targetCell)) continue;
+                        targetCell ??= (targetRow ??= sheet.CreateRow(r)).CreateCell(c);
+                        results.Add(new CompareResult
+                        {
+                            FileName = System.IO.Path.GetFileName(file1), SheetName = sheet.SheetName,
+                            Cell = new NPOI.SS.Util.CellReference(r, c).FormatAsString(), OriginalValue = Text(srcCell), NewValue = Text(targetCell)
+                        });
+                        CompareCell(srcCell, targetCell);
+                    }
+                }
+            }
+            WriteTargetFile(target, System.IO.Path.Combine(OutDir, System.IO.Path.GetFileName(file1)));
+            return results;
         }
+
+        private static string Text(ICell cell) => cell?.ToString() ?? string.Empty;
 
         /// <summary>
         /// 比较 Excel文件 单个单元格，不一致则按设定的标注规则进行标记
@@ -49,7 +93,25 @@ namespace FileCompareTasks
         /// <returns></returns>
         private bool CompareCell(ICell srcCell, ICell targetCell)
         {
-            return true;
+            if (Text(srcCell) == Text(targetCell)) return true;
+            var color = Param.BackgroundColor ?? System.Drawing.Color.LightYellow;
+            var style = targetCell.Sheet.Workbook.CreateCellStyle();
+            style.CloneStyleFrom(targetCell.CellStyle);
+            style.SetDataFormat(style.DataFormat, color);
+            if (style is not NPOI.XSSF.UserModel.XSSFCellStyle)
+            {
+                style.FillPattern = FillPattern.SolidForeground;
+                style.FillForegroundColor = HSSFColorFromDrawingColor(color).Indexed;
+            }
+            targetCell.CellStyle = style;
+            if (Param.IsAnnotations)
+            {
+                var helper = targetCell.Sheet.Workbook.GetCreationHelper();
+                var comment = (targetCell.Sheet.DrawingPatriarch ?? targetCell.Sheet.CreateDrawingPatriarch()).CreateCellComment(helper.CreateClientAnchor());
+                comment.String = helper.CreateRichTextString("原始内容：" + Text(srcCell));
+                targetCell.CellComment = comment;
+            }
+            return false;
         }
 
         /// <summary>
@@ -59,7 +121,11 @@ namespace FileCompareTasks
         /// <returns></returns>
         private List<Dictionary<string, object>> PrepareResultData(List<CompareResult> results)
         {
-            return null;
+            return results.ConvertAll(r => new Dictionary<string, object>
+            {
+                ["文件名"] = r.FileName, ["工作表"] = r.SheetName, ["单元格"] = r.Cell,
+                ["原始值"] = r.OriginalValue, ["新值"] = r.NewValue, ["备注"] = r.Remark
+            });
         }
 
         /// <summary>
@@ -68,7 +134,7 @@ namespace FileCompareTasks
         /// <returns></returns>
         private List<TableFieldInfo> GetTableFields()
         {
-            return null;
+            return new[] { "文件名", "工作表", "单元格", "原始值", "新值", "备注" }.Select(name => new TableFieldInfo { Name = name }).ToList();
         }
 
     }

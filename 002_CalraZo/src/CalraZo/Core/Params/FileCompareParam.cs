@@ -71,7 +71,7 @@ namespace CalraZo.Core.Params
         /// </summary>
         public override bool CheckParam(Action<string> errorHandler)
         {
-            return true;
+            return base.CheckParam(errorHandler);
         }
 
         /// <summary>

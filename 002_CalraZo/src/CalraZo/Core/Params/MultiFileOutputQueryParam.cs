@@ -38,8 +38,10 @@ public abstract partial class MultiFileOutputQueryParam : OutputParam, IMultiFil
     /// </summary>
     public override bool CheckParam(Action<string> errorAction)
     {
-        // Validation always passes here; derived settings override it to add checks.
-        return true;
+        // The result folder must be set; derived settings override this to add checks.
+        if (!string.IsNullOrWhiteSpace(OutputDir)) return true;
+        errorAction("成果输出文件夹必须设置。");
+        return false;
     }
 
     /// <summary>
