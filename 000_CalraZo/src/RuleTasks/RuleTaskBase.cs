@@ -1,15 +1,43 @@
 using CalraZo.Base;
-using CalraZo.Core.ParamInterface;
+using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
+using CalraZo.Utils;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 
 namespace RuleTasks;
 
 /// <summary>
-/// 按规则参数输出一个结果文件的任务基类。
+/// 按规则参数合并文件、输出一个结果文件的任务基类。
 /// </summary>
-public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : ISingleFileOutputParam, new()
+public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : FileMergeParam, new()
 {
     protected RuleTaskBase(IRuleDocument ruleDocument, string[] srcFiles) : base(ruleDocument, srcFiles)
     {
+    }
+
+    /// <summary>数据起始行（从0开始）：表头结束行之前的行为表头。</summary>
+    protected int DataStart => Math.Max(Param.StartRow - 1, 0);
+
+    protected static IWorkbook OpenWorkbook(string file)
+    {
+        using var stream = File.OpenRead(file);
+        return WorkbookFactory.Create(stream);
+    }
+
+    /// <summary>按结果文件的扩展名新建工作簿。</summary>
+    protected IWorkbook NewOutputWorkbook() => FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
+
+    /// <summary>工作表位置所指的工作表，-1 为全部工作表。</summary>
+    protected IEnumerable<ISheet> ChosenSheets(IWorkbook book) =>
+        (Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex]).Where(i => i < book.NumberOfSheets).Select(book.GetSheetAt);
+
+    /// <summary>单元格的值：数值（含数值公式）为 double，其余为文本。</summary>
+    protected static object CellValue(ICell cell)
+    {
+        if (cell == null) return null;
+        var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+        return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
     }
 }

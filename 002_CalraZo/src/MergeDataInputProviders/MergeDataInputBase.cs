@@ -17,4 +17,24 @@ internal abstract class MergeDataInputBase<T>(T rule) : IExcelMergeDataInputProv
     /// whatever rule was passed in.
     /// </summary>
     public T? Rule { get; private set; } = rule;
+
+    /// <summary>
+    /// 把 from 行从开始列到结束列的单元格（值与类型）复制到 to 行；列无效时不复制并返回 false。
+    /// </summary>
+    protected static bool CopyColumns(IRow to, IRow from, string startCol, string endCol)
+    {
+        int start = CalraZo.Core.Providers.MatchHelper.LetterToNumber(startCol), end = CalraZo.Core.Providers.MatchHelper.LetterToNumber(endCol);
+        if (start < 0 || end < start) return false;
+        for (int c = start; c <= end; c++)
+        {
+            var source = from.GetCell(c);
+            var target = to.GetCell(c) ?? to.CreateCell(c);
+            var type = source == null ? CellType.Blank : source.CellType == CellType.Formula ? source.CachedFormulaResultType : source.CellType;
+            if (type == CellType.Numeric) target.SetCellValue(source.NumericCellValue);
+            else if (type == CellType.Boolean) target.SetCellValue(source.BooleanCellValue);
+            else if (type == CellType.Blank) target.SetBlank();
+            else target.SetCellValue(source.ToString());
+        }
+        return true;
+    }
 }

@@ -867,9 +867,14 @@ namespace Ledger.Merge.Columns
         {
         }
 
+        /// <summary>
+        /// 表头行（表头结束行之前）中文本为表头关键字的列在该行的值。
+        /// </summary>
         public override object ExtractValue(IRow row, int index)
         {
-            return null;
+            var header = Enumerable.Range(0, Math.Max(ReadRule.StartRow - 1, 1)).Select(row.Sheet.GetRow).Where(r => r != null)
+                .SelectMany(r => r.Cells).FirstOrDefault(c => c.ToString().Trim() == ReadRule.TableHead);
+            return header == null ? ReadRule.DefaultValue : ExtractValue(row.Sheet, row.RowNum, header.ColumnIndex);
         }
     }
 }
@@ -881,9 +886,12 @@ namespace Ledger.Merge.Locations
         {
         }
 
+        /// <summary>
+        /// 列索引所指列在该行的值。
+        /// </summary>
         public override object ExtractValue(IRow row, int index)
         {
-            return null;
+            return ExtractValue(row.Sheet, row.RowNum, CalraZo.Core.Providers.MatchHelper.LetterToNumber(ReadRule.ColIndex));
         }
     }
 }
@@ -897,11 +905,15 @@ namespace Ledger.Merge.Base
 
         /// <summary>
         /// Overload that takes an explicit sheet and coordinates. It is protected, so only merge
-        /// providers in this hierarchy can reach it.
+        /// providers in this hierarchy can reach it. Numbers come as double; an empty or missing
+        /// cell gives the rule's default value.
         /// </summary>
         protected virtual object ExtractValue(ISheet sheet, int rowIndex, int columnIndex)
         {
-            return null;
+            var cell = columnIndex < 0 ? null : sheet.GetRow(rowIndex)?.GetCell(columnIndex);
+            if (cell == null || string.IsNullOrWhiteSpace(cell.ToString())) return ReadRule.DefaultValue;
+            var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+            return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
         }
     }
 }
@@ -914,11 +926,11 @@ namespace Ledger.Merge.Inputs
         }
 
         /// <summary>
-        /// Always returns true without copying anything from oldRow.
+        /// Copies the cell of the value column from oldRow into newRow.
         /// </summary>
         public override bool InputValue(IRow newRow, IRow oldRow)
         {
-            return true;
+            return CopyColumns(newRow, oldRow, Rule.ColIndex, Rule.ColIndex);
         }
     }
 }
@@ -930,9 +942,12 @@ namespace Ledger.Merge.MultiInputs
         {
         }
 
+        /// <summary>
+        /// Copies the cells from the start to the end column of oldRow into newRow.
+        /// </summary>
         public override bool InputValue(IRow newRow, IRow oldRow)
         {
-            return true;
+            return CopyColumns(newRow, oldRow, Rule.StartColIndex, Rule.EndColIndex);
         }
     }
 }
@@ -944,9 +959,14 @@ namespace Ledger.Merge.Rows
         {
         }
 
+        /// <summary>
+        /// 取值行号与列号所指的固定单元格的值（每行相同），为空时为列默认值。
+        /// </summary>
         public override object ExtractValue(IRow row, int index)
         {
-            return null;
+            var fixedRow = ReadRule.RowIndex is { } r ? row.Sheet.GetRow(r - 1) : row;
+            var value = fixedRow == null ? string.Empty : ReadValue(fixedRow, ReadRule.ColIndex);
+            return string.IsNullOrEmpty(value as string) ? ReadRule.DefaultValue : value;
         }
     }
 }

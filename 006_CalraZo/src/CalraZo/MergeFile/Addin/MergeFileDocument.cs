@@ -12,7 +12,7 @@ public abstract class MergeFileDocument<T> : SingleFileRuleParamDocument<T> wher
     {
         get
         {
-            return null;
+            return base.OutFileFilter;
         }
     }
 
@@ -20,7 +20,7 @@ public abstract class MergeFileDocument<T> : SingleFileRuleParamDocument<T> wher
     {
         get
         {
-            return null;
+            return base.AddFileFilter;
         }
     }
 
@@ -28,7 +28,7 @@ public abstract class MergeFileDocument<T> : SingleFileRuleParamDocument<T> wher
     {
         get
         {
-            return null;
+            return base.AllowAddFileType;
         }
     }
 
