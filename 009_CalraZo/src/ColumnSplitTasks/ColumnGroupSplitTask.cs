@@ -6,6 +6,8 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules.Other;
 using NPOI.SS.UserModel;
 using CalraZo.Core.Tasks;
+using CalraZo.Core;
+using CalraZo.Core.Rules;
 
 namespace ColumnSplitTasks;
 
@@ -25,17 +27,58 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     /// </summary>
     public override bool Start(Func<ReportProgress, bool> progress)
     {
+        return Param.SplitMode == SplitMode.OneFileMultiSheet ? SplitToSheets(progress) : SplitToFiles(progress);
+    }
+
+    /// <summary>The source sheet being split and the first data row.</summary>
+    private ISheet source;
+    private int DataStart => Math.Max(Param.StartRow - 1, 0);
+
+    /// <summary>
+    /// Opens each file and hands its sheet to write (file index, workbook, extension).
+    /// </summary>
+    private bool EachFile(Func<ReportProgress, bool> progress, Action<int, IWorkbook> write)
+    {
+        for (int i = 0; i < SrcFiles.Length; i++)
+        {
+            if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+            IWorkbook book;
+            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+            source = book.GetSheetAt(Param.SheetIndex);
+            write(i, book);
+        }
         return true;
     }
 
+    private static string TableName(SplitOutputTable table, int index) => string.IsNullOrWhiteSpace(table.SheetName) ? "Sheet" + (index + 1) : table.SheetName;
+
     private bool SplitToFiles(Func<ReportProgress, bool> progress)
     {
-        return true;
+        return EachFile(progress, (i, book) =>
+        {
+            for (int t = 0; t < Param.Tables.Count; t++)
+            {
+                var (output, extension) = NewWorkbookLike(book);
+                var name = TableName(Param.Tables[t], t);
+                WriteOutputTable(output, output.CreateSheet(NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(name)), Param.Tables[t]);
+                WriteTargetFile(output, System.IO.Path.Combine(OutDir, $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{name}{extension}"));
+            }
+        });
     }
 
     private bool SplitToSheets(Func<ReportProgress, bool> progress)
     {
-        return true;
+        return EachFile(progress, (i, book) =>
+        {
+            var (output, extension) = NewWorkbookLike(book);
+            for (int t = 0; t < Param.Tables.Count; t++)
+            {
+                var name = NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(TableName(Param.Tables[t], t));
+                WriteOutputTable(output, output.CreateSheet(output.GetSheet(name) == null ? name : name + t), Param.Tables[t]);
+            }
+            if (output.NumberOfSheets == 0) output.CreateSheet();
+            WriteTargetFile(output, System.IO.Path.Combine(OutDir, System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
+        });
     }
 
     /// <summary>
@@ -43,6 +86,28 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     /// </summary>
     private void WriteOutputTable(IWorkbook workbook, ISheet sheet, SplitOutputTable table)
     {
+        // The rows of the source sheet that match the table's query rules; without output columns
+        // they are copied whole under the header rows.
+        var rows = Enumerable.Range(DataStart, Math.Max(source.LastRowNum - DataStart + 1, 0)).Select(source.GetRow)
+            .Where(row => row != null && CalraZo.Core.Providers.RuleMatchHelper.MatchContent(table.QueryRules ?? [], row)).ToList();
+        if (table.OutpuColumns?.Count > 0)
+        {
+            var fields = GetTableFields(table, source.GetRow(Math.Max(DataStart - 1, 0)));
+            var data = rows.Select(row => table.OutpuColumns.Select((c, n) => (Name: fields[n].Name, Value: c switch
+            {
+                SplitOutputColumnRule s => ColumnValue(row, s.ColIndex, s.DefaultValue),
+                CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => ColumnValue(row, o.ColIndex, o.DefaultValue),
+                _ => null
+            })).GroupBy(x => x.Name).ToDictionary(g => g.Key, g => g.First().Value)).ToList();
+            FillSheet(sheet, data, fields, true, true);
+            return;
+        }
+        int pos = 0;
+        for (int h = 0; h < DataStart; h++, pos++)
+        {
+            if (source.GetRow(h) is { } head) CopyRow(head, sheet.CreateRow(pos));
+        }
+        foreach (var row in rows) CopyRow(row, sheet.CreateRow(pos++));
     }
 
     /// <summary>
@@ -50,6 +115,14 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     /// </summary>
     private List<TableFieldInfo> GetTableFields(SplitOutputTable table, IRow headerRow)
     {
-        return null;
+        // A column without a field name is headed by the source header text of its column.
+        var fields = CreateFieldListByRuleList(table.OutpuColumns, true);
+        for (int n = 0; n < fields.Count; n++)
+        {
+            if (!string.IsNullOrEmpty(fields[n].Name)) continue;
+            var column = table.OutpuColumns[n] is SplitOutputColumnRule s ? s.ColIndex : (table.OutpuColumns[n] as CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule)?.ColIndex;
+            fields[n].Name = headerRow?.GetCell(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() ?? "列" + (n + 1);
+        }
+        return fields;
     }
 }

@@ -23,15 +23,31 @@ internal class SheetSplitTask : OutMultiFileDataTask, IExcelOutMultiFileTask, ID
     {
         get
         {
-            return null;
+            return Param as ContentSheetSplitParam;
         }
         set
         {
+            Param = value;
         }
     }
 
+    /// <summary>
+    /// Each sheet of each workbook becomes its own workbook of the same format in OutDir.
+    /// </summary>
     public override bool Start(Func<ReportProgress, bool> progress)
     {
+        for (int i = 0; i < SrcFiles.Length; i++)
+        {
+            if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+            NPOI.SS.UserModel.IWorkbook book;
+            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = NPOI.SS.UserModel.WorkbookFactory.Create(stream);
+            for (int s = 0; s < book.NumberOfSheets; s++)
+            {
+                var (output, extension) = NewWorkbookLike(book);
+                CopySheet(book.GetSheetAt(s), output.CreateSheet(book.GetSheetName(s)), SplitParam?.KeepFormulas ?? true);
+                WriteTargetFile(output, System.IO.Path.Combine(OutDir, $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{book.GetSheetName(s)}{extension}"));
+            }
+        }
         return true;
     }
 }

@@ -34,6 +34,24 @@ public abstract partial class DataAnalysisTask
 	}
 
 	/// <summary>
+	/// 与 source 同格式（.xls/.xlsx）的新工作簿及其扩展名。
+	/// </summary>
+	protected static (IWorkbook Book, string Extension) NewWorkbookLike(IWorkbook source) =>
+		source is HSSFWorkbook ? (new HSSFWorkbook(), ".xls") : (new XSSFWorkbook(), ".xlsx");
+
+	/// <summary>
+	/// 行中列号（如 "B"）所指单元格的值：数值为 double，其余为文本；为空时为默认值。
+	/// </summary>
+	protected static object ColumnValue(IRow row, string colIndex, string defaultValue)
+	{
+		var index = CalraZo.Core.Providers.MatchHelper.LetterToNumber(colIndex);
+		var cell = index < 0 ? null : row.GetCell(index);
+		if (cell == null || string.IsNullOrWhiteSpace(cell.ToString())) return defaultValue;
+		var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+		return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
+	}
+
+	/// <summary>
 	/// 复制一行的单元格值与类型、样式和行高；keepFormulas 为 false 时公式单元格取其缓存值。
 	/// </summary>
 	protected void CopyRow(IRow source, IRow target, bool keepFormulas = true)

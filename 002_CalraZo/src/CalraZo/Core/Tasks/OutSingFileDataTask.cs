@@ -94,20 +94,6 @@ public abstract partial class OutSingFileDataTask : DataAnalysisTask, IExcelOutS
 	}
 
 	/// <summary>
-	/// 由输出规则列表生成输出表格的列描述。
-	/// </summary>
-	protected List<TableFieldInfo> CreateFieldListByRuleList<T>(List<T> rules, bool attendFieldHeader) where T : OutputColumnBaseRule
-	{
-		return rules?.Select(r => new TableFieldInfo
-		{
-			Name = r.FieldName,
-			DescriptionColumn = r.FieldName,
-			ValueType = r.ValueType,
-			HorizontalAlignment = r.HAlignment
-		}).ToList() ?? [];
-	}
-
-	/// <summary>
 	/// 获得安全的目标文件路径。
 	/// </summary>
 	/// <param name="generatedFile">是否生成了新文件，如果是 <see langword="true"/>，则加上当前日期作为文件后缀。</param>

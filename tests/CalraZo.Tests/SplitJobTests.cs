@@ -1,0 +1,97 @@
+using CalraZo.Core;
+using CalraZo.Core.Rules;
+using CalraZo.Core.Rules.Other;
+using CalraZo.Core.Rules.QueryRules;
+using CalraZo.SpliteFile.Addin;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using Xunit;
+
+namespace CalraZo.Tests;
+
+public class SplitJobTests
+{
+    private static string dir;
+
+    private static string Staff(int sheets = 1)
+    {
+        dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var book = new XSSFWorkbook();
+        string[][] rows = [["姓名", "部门", "城市"], ["张三", "财务", "北京"], ["李四", "技术", "上海"], ["王五", "财务", "上海"]];
+        for (int s = 0; s < sheets; s++)
+        {
+            var sheet = book.CreateSheet(s == 0 ? "员工" : "表" + s);
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++) (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
+        }
+        var file = Path.Combine(dir, "staff.xlsx");
+        using var stream = File.Create(file);
+        book.Write(stream);
+        return file;
+    }
+
+    private static IWorkbook Open(string file)
+    {
+        using var stream = File.OpenRead(file);
+        return WorkbookFactory.Create(stream);
+    }
+
+    private static string[] Column(ISheet sheet, int c) => Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)?.GetCell(c)?.ToString() ?? "").ToArray();
+
+    [Theory]
+    [InlineData(SplitMode.MultiFileOneSheet)]
+    [InlineData(SplitMode.OneFileMultiSheet)]
+    public void RowsAreGroupedByTheKeyColumnUnderTheHeader(SplitMode mode)
+    {
+        var file = Staff();
+        var document = new SplitColumnFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.SplitColIndex = "B";
+        document.Param.SplitMode = mode;
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        ISheet Group(string key) => mode == SplitMode.MultiFileOneSheet
+            ? Open(Path.Combine(dir, "out", $"staff_{key}.xlsx")).GetSheetAt(0)
+            : Open(Path.Combine(dir, "out", "staff.xlsx")).GetSheet(key);
+        Assert.Equal(["姓名", "张三", "王五"], Column(Group("财务"), 0));
+        Assert.Equal(["姓名", "李四"], Column(Group("技术"), 0));
+    }
+
+    [Fact]
+    public void EachTableTakesTheRowsOfItsQueryAndItsColumns()
+    {
+        var file = Staff();
+        var document = new SplitColumnOutputoDcument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.Tables =
+        [
+            new SplitOutputTable { SheetName = "上海", QueryRules = [new TextValueQueryRule { Col = "C", Value = "上海", Condition = QueryRuleTextCondition.Equal }], OutpuColumns = [new SplitOutputColumnRule { ColIndex = "A" }] },
+            new SplitOutputTable { SheetName = "北京", QueryRules = [new TextValueQueryRule { Col = "C", Value = "北京", Condition = QueryRuleTextCondition.Equal }], OutpuColumns = [new SplitOutputColumnRule { ColIndex = "B", FieldName = "所属部门" }, new SplitOutputColumnRule { ColIndex = "A" }] },
+        ];
+
+        Assert.True(document.CheckParam(_ => { }));
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var book = Open(Path.Combine(dir, "out", "staff.xlsx"));
+        Assert.Equal(["姓名", "李四", "王五"], Column(book.GetSheet("上海"), 0));
+        Assert.Equal(["所属部门", "财务"], Column(book.GetSheet("北京"), 0));
+        Assert.Equal(["姓名", "张三"], Column(book.GetSheet("北京"), 1));
+    }
+
+    [Fact]
+    public void EachSheetBecomesItsOwnWorkbook()
+    {
+        var file = Staff(3);
+        var document = new SplitSheetFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        Assert.Equal(["staff_员工.xlsx", "staff_表1.xlsx", "staff_表2.xlsx"], Directory.GetFiles(Path.Combine(dir, "out")).Select(Path.GetFileName).OrderBy(n => n.Length).ThenBy(n => n));
+        Assert.Equal(["姓名", "张三", "李四", "王五"], Column(Open(Path.Combine(dir, "out", "staff_表2.xlsx")).GetSheet("表2"), 0));
+    }
+}
