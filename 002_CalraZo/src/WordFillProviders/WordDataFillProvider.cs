@@ -58,7 +58,12 @@ namespace WordFillProviders
             if(dataSheet == null || string.IsNullOrWhiteSpace(FillRule?.SrcColumnName))
                 return null;
 
-            var colNum = MatchHelper.LetterToNumber(FillRule.SrcColumnName);
+            var colNum = string.IsNullOrWhiteSpace(FillRule.ExcelColIndex)
+                ? Enumerable.Range(0, rowNum).Select(dataSheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells)
+                    .FirstOrDefault(c => c.ToString().Contains(FillRule.ColKeyWord))?.ColumnIndex ?? -1
+                : MatchHelper.LetterToNumber(FillRule.ExcelColIndex);
+            if (colNum < 0)
+                return null;
 
             // rowNum is used directly as NPOI's zero-based row index.
             var row = dataSheet.GetRow(rowNum);

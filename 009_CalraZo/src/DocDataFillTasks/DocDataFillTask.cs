@@ -5,6 +5,8 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules.Other;
 using NPOI.SS.UserModel;
 using CalraZo.Core.Tasks;
+using CalraZo.Core.Providers;
+using NPOI.XWPF.UserModel;
 
 namespace DocDataFillTasks;
 
@@ -17,8 +19,33 @@ internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAn
     {
     }
 
+    /// <summary>
+    /// For each data row of sheet SheetIndex after StartRow in each workbook, fills a copy of the
+    /// template by the fill rules and saves it in OutDir under the name built by the file-name rules
+    /// (the workbook name and row number when none are set).
+    /// </summary>
     public override bool Start(Func<ReportProgress, bool> progress)
     {
+        for (int i = 0; i < SrcFiles.Length; i++)
+        {
+            if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+            ISheet sheet;
+            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) sheet = WorkbookFactory.Create(stream).GetSheetAt(Param.SheetIndex);
+            for (int r = Math.Max(Param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
+            {
+                if (sheet.GetRow(r) is not { } row || row.Cells.All(c => string.IsNullOrWhiteSpace(c.ToString()))) continue;
+                XWPFDocument document;
+                using (var stream = System.IO.File.OpenRead(Param.TemplateFile)) document = new XWPFDocument(stream);
+                if (!RuleMatchHelper.FillWordFile(Param.ValueFileRules ?? [], sheet, r, document))
+                {
+                    if (!progress(new ReportProgress(SrcFiles.Length, i + 1, $"{SrcFiles[i]} 第{r + 1}行填充失败"))) return false;
+                    continue;
+                }
+                var name = RuleMatchHelper.OutputFileName(Param.FileNameOutputRules ?? [], sheet, r, SrcFiles[i]);
+                if (string.IsNullOrWhiteSpace(name)) name = $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{r + 1}";
+                WriteTargetFile(document, System.IO.Path.Combine(OutDir, name + ".docx"));
+            }
+        }
         return true;
     }
 }

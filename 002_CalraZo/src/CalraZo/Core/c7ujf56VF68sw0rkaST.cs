@@ -629,7 +629,7 @@ namespace CalraZo.Core.RuleInterface
     public interface IWordDataFillProvider
     {
         /// <summary>
-        /// Writes data from the Word document into the given sheet row and returns whether filling
+        /// Fills the Word document with the data of the given sheet row and returns whether filling
         /// succeeded.
         /// </summary>
         bool FillData(ISheet sheet, int row, XWPFDocument xWPFDocument);
@@ -713,20 +713,47 @@ namespace Ledger.Reports.Fill
         }
 
         /// <summary>
-        /// Always reports success; no table data is written to the sheet.
+        /// 将取值写入所选表格（表格索引小于1为所有表格）的定位单元格；有表格写入时为成功。
         /// </summary>
         public override bool FillData(ISheet sheet, int rowIndex, XWPFDocument document)
         {
-            return true;
+            var value = GetFillValue(sheet, rowIndex)?.ToString();
+            if (value == null) return false;
+            var tables = FillRule.TableIndex < 1 ? document.Tables : document.Tables.Skip(FillRule.TableIndex - 1).Take(1);
+            var filled = false;
+            foreach (var table in tables)
+            {
+                var (row, col) = LocateTable(table);
+                var cell = table.GetRow(row)?.GetCell(col);
+                if (cell == null) continue;
+                var paragraph = cell.Paragraphs[0];
+                for (int i = paragraph.Runs.Count - 1; i > 0; i--) paragraph.RemoveRun(i);
+                (paragraph.Runs.FirstOrDefault() ?? paragraph.CreateRun()).SetText(value, 0);
+                filled = true;
+            }
+            return filled;
         }
 
         /// <summary>
-        /// Returns the default tuple (0, 0), so every caller gets the first table position whatever
-        /// the document holds.
+        /// 填充单元格的位置（从0开始）：指定了行号时为该行的填充列（默认第1列）；否则为含关键字的单元格所在行的填充列，
+        /// 未指定列时为其右侧或下方的单元格；找不到时为 (-1, -1)。
         /// </summary>
-        private (int, int) LocateTable(XWPFDocument document)
+        private (int, int) LocateTable(XWPFTable table)
         {
-            return default;
+            if (FillRule.RowIndex is int rowIndex) return (rowIndex - 1, (FillRule.ColIndex ?? 1) - 1);
+            if (string.IsNullOrEmpty(FillRule.RowKeyword)) return (-1, -1);
+            var comparison = FillRule.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            for (int r = 0; r < table.Rows.Count; r++)
+            {
+                var cells = table.Rows[r].GetTableCells();
+                for (int c = 0; c < cells.Count; c++)
+                {
+                    if (cells[c].GetText().IndexOf(FillRule.RowKeyword, comparison) < 0) continue;
+                    if (FillRule.ColIndex is int colIndex) return (r, colIndex - 1);
+                    return FillRule.ValueLocation == CalraZo.Core.ValueLocation.BottomFirstCell ? (r + 1, c) : (r, c + 1);
+                }
+            }
+            return (-1, -1);
         }
     }
 }
@@ -738,9 +765,43 @@ namespace Ledger.Reports.Replace
         {
         }
 
+        /// <summary>
+        /// 将正文段落与表格（含嵌套表格）中的待替换内容替换为取值，内容被拆分到多个文本块时也能替换。
+        /// </summary>
         public override bool FillData(ISheet sheet, int rowIndex, XWPFDocument document)
         {
+            var value = GetFillValue(sheet, rowIndex)?.ToString();
+            if (value == null) return false;
+            if (!string.IsNullOrEmpty(FillRule.OrgText)) Replace(document, value);
             return true;
+        }
+
+        private void Replace(IBody body, string value)
+        {
+            foreach (var paragraph in body.Paragraphs) Replace(paragraph, value);
+            foreach (var cell in body.Tables.SelectMany(t => t.Rows).SelectMany(r => r.GetTableCells())) Replace(cell, value);
+        }
+
+        private void Replace(XWPFParagraph paragraph, string value)
+        {
+            var comparison = FillRule.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            var text = string.Concat(paragraph.Runs.Select(r => r.Text));
+            for (int start = text.IndexOf(FillRule.OrgText, comparison); start >= 0; start = text.IndexOf(FillRule.OrgText, start + value.Length, comparison))
+            {
+                int end = start + FillRule.OrgText.Length, position = 0;
+                var written = false;
+                foreach (var run in paragraph.Runs)
+                {
+                    var runText = run.Text ?? string.Empty;
+                    int runStart = position;
+                    position += runText.Length;
+                    if (position <= start || runStart >= end) continue;
+                    // 首个覆盖待替换内容的文本块写入取值，其余文本块只去掉被覆盖的部分。
+                    run.SetText(runText.Substring(0, Math.Max(start - runStart, 0)) + (written ? string.Empty : value) + runText.Substring(Math.Min(end - runStart, runText.Length)), 0);
+                    written = true;
+                }
+                text = text.Substring(0, start) + value + text.Substring(end);
+            }
         }
     }
 }

@@ -95,10 +95,18 @@ public partial class DocDataFillParam : MultiFileOutputQueryParam, IOutputParam,
     /// <returns>校验是否通过。</returns>
     public override bool CheckParam(Action<string> OnError)
     {
-        // Validation accepts everything, including an empty template path and null or empty fill
-        // and file name rule lists; a missing template is therefore only noticed when the job that
-        // reads it runs, not when the settings are checked.
-        return true;
+        // The template must exist and at least one fill rule be set, before the output folder check.
+        if (string.IsNullOrWhiteSpace(TemplateFile) || !System.IO.File.Exists(TemplateFile))
+        {
+            OnError("Word模板文件必须设置且存在。");
+            return false;
+        }
+        if (ValueFileRules is not { Count: > 0 })
+        {
+            OnError("文件内容填充规则必须设置。");
+            return false;
+        }
+        return base.CheckParam(OnError);
     }
 
     /// <summary>

@@ -603,7 +603,7 @@ namespace CalraZo.Core.Providers
                 // The provider is built by reflection with the rule as its only constructor
                 // argument, so each fill provider needs a public or reachable constructor taking
                 // that rule.
-                var provider = (IWordDataFillProvider<DocDataFillRule>)(providerType is not null
+                var provider = (IWordDataFillProvider)(providerType is not null
                     ? Activator.CreateInstance(providerType, s)
                     : null);
 

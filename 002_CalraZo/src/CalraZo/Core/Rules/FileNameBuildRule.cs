@@ -66,7 +66,7 @@ public partial class FileNameBuildRule : DataRule, IDynamicDataRule
 	private FilePathMode filePathType;
 
 	/// <summary>
-	/// 读取指定行中 <see cref="ColIndex"/> 列的值，并在其后加上分隔符号。
+	/// 组成文件名时的先后顺序。
 	/// </summary>
 	[Browsable(false)]
 	public int Order { get; set; }

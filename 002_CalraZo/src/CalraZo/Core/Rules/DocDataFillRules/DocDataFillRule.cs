@@ -41,11 +41,11 @@ namespace CalraZo.Core.Rules.DocDataFillRules
         /// The property grid and rule lists show the rule by its Description.
         /// </summary>
         /// <summary>
-        /// 取值的源列（列号）。
+        /// 取值的源列：列号，未指定列号时为表头关键字。
         /// </summary>
         [Browsable(false)]
         [JsonIgnore]
-        public string SrcColumnName => ExcelColIndex;
+        public string SrcColumnName => string.IsNullOrWhiteSpace(ExcelColIndex) ? ColKeyWord : ExcelColIndex;
 
         public override string ToString()
         {
