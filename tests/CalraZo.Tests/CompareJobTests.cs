@@ -1,39 +1,16 @@
 using CalraZo.DataValidate.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class CompareJobTests
 {
-    private static string Save(string dir, string name, params object[][] rows)
-    {
-        Directory.CreateDirectory(dir);
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet("S");
-        for (int r = 0; r < rows.Length; r++)
-            for (int c = 0; c < rows[r].Length; c++)
-            {
-                var cell = (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c);
-                if (rows[r][c] is double d) cell.SetCellValue(d); else if (rows[r][c] is string s) cell.SetCellValue(s);
-            }
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
-    private static ISheet Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream).GetSheetAt(0);
-    }
-
     [Fact]
     public void DifferingCellsAreMarkedAnnotatedAndListedAndUnpairedTargetsReported()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        var dir = NewFolder();
         string[] originals = [Save(Path.Combine(dir, "orig"), "a.xlsx", ["名称", 10.0], ["备注", "旧"]), Save(Path.Combine(dir, "orig"), "b.xlsx", ["x", 1.0])];
         string[] targets = [Save(Path.Combine(dir, "new"), "a.xlsx", ["名称", 12.0], ["备注改", null]), Save(Path.Combine(dir, "new"), "b.xlsx", ["x", 1.0]), Save(Path.Combine(dir, "new"), "c.xlsx", ["y"])];
         var document = new FileCompareDocument();
@@ -43,17 +20,17 @@ public class CompareJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(targets).Start(_ => true));
 
-        var list = Open(Path.Combine(dir, "out", "比较结果.xlsx"));
+        var list = FirstSheet(Path.Combine(dir, "out", "比较结果.xlsx"));
         string[] Row(int r) => Enumerable.Range(0, 6).Select(c => list.GetRow(r).GetCell(c)?.ToString() ?? "").ToArray();
         Assert.Equal(4, list.LastRowNum);
         Assert.Equal(["a.xlsx", "S", "B1", "10", "12", ""], Row(1));
         Assert.Equal(["a.xlsx", "S", "A2", "备注", "备注改", ""], Row(2));
         Assert.Equal(["a.xlsx", "S", "B2", "旧", "", ""], Row(3));
         Assert.Equal(["c.xlsx", "", "", "", "", "未找到同名的原始文件"], Row(4));
-        var marked = Open(Path.Combine(dir, "out", "a.xlsx"));
+        var marked = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal(FillPattern.SolidForeground, marked.GetRow(0).GetCell(1).CellStyle.FillPattern);
         Assert.Equal("原始内容：旧", marked.GetRow(1).GetCell(1).CellComment.String.String);
         Assert.NotEqual(FillPattern.SolidForeground, marked.GetRow(0).GetCell(0).CellStyle.FillPattern);
-        Assert.Null(Open(Path.Combine(dir, "out", "b.xlsx")).GetRow(0).GetCell(1).CellComment);
+        Assert.Null(FirstSheet(Path.Combine(dir, "out", "b.xlsx")).GetRow(0).GetCell(1).CellComment);
     }
 }

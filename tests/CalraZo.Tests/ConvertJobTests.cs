@@ -3,24 +3,12 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class ConvertJobTests
 {
-    private static string NewFolder()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
-    private static ISheet Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream).GetSheetAt(0);
-    }
-
     private static string[] Row(ISheet sheet, int index) => sheet.GetRow(index).Cells.Select(c => c.ToString()).ToArray();
 
     [Theory]
@@ -39,7 +27,7 @@ public class ConvertJobTests
 
         Assert.True(document.CreateTask([Path.Combine(dir, "a.csv"), Path.Combine(dir, "b.csv")]).Start(_ => true));
 
-        var sheet = Open(Path.Combine(dir, "out", "a.xlsx"));
+        var sheet = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         if (headerAndOrder)
         {
             Assert.Equal(["序号", "名称", "金额"], Row(sheet, 0));
@@ -53,7 +41,7 @@ public class ConvertJobTests
         }
         Assert.Equal(CellType.Numeric, sheet.GetRow(1).Cells.Last().CellType);
         Assert.Equal(2, sheet.LastRowNum);
-        Assert.Equal(["x", "y"], Row(Open(Path.Combine(dir, "out", "b.xlsx")), 0).Skip(headerAndOrder ? 1 : 0));
+        Assert.Equal(["x", "y"], Row(FirstSheet(Path.Combine(dir, "out", "b.xlsx")), 0).Skip(headerAndOrder ? 1 : 0));
     }
 
     [Fact]
@@ -75,8 +63,7 @@ public class ConvertJobTests
 
         Assert.True(document.CreateTask([Path.Combine(dir, "a.xls")]).Start(_ => true));
 
-        using var result = File.OpenRead(Path.Combine(dir, "out", "a.xlsx"));
-        var converted = WorkbookFactory.Create(result);
+        var converted = Open(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal(["一", "二"], Enumerable.Range(0, converted.NumberOfSheets).Select(converted.GetSheetName));
         var sheet = converted.GetSheetAt(0);
         Assert.Equal("A1*3", sheet.GetRow(0).GetCell(1).CellFormula);

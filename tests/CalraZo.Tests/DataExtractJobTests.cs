@@ -5,6 +5,7 @@ using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -27,19 +28,10 @@ public class DataExtractJobTests
         return book;
     }
 
-    private static string Save(IWorkbook book, string dir, string name)
-    {
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
     [Fact]
     public void EachWorkbookGivesOneRowWithEveryRulesValue()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        var dir = NewFolder();
         string[] files = [Save(Ledger("华东", 100, 23.456), dir, "2024_华东.xlsx"), Save(Ledger("华南", 5, 5), dir, "2024_华南.xlsx"), Save(Ledger("西北", 0, 1), dir, "2024_西北.xlsx")];
         var document = new DataExractDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
@@ -57,8 +49,7 @@ public class DataExtractJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        using var stream = File.OpenRead(document.Param.OutputFile);
-        var sheet = WorkbookFactory.Create(stream).GetSheetAt(0);
+        var sheet = FirstSheet(document.Param.OutputFile);
         Assert.Equal(["序号", "标题", "合计万元", "收入和", "地区", "表名", "公式"], sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
         var first = sheet.GetRow(1);
         Assert.Equal(["一", "华东"], new[] { first.GetCell(0).StringCellValue, first.GetCell(1).StringCellValue });

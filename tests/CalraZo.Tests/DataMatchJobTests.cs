@@ -1,36 +1,17 @@
 using CalraZo.Core.Rules.ContentMatchRules;
 using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class DataMatchJobTests
 {
-    private static string Save(string dir, string name, params object[][] rows)
-    {
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet("S");
-        for (int r = 0; r < rows.Length; r++)
-        {
-            for (int c = 0; c < rows[r].Length; c++)
-            {
-                var cell = (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c);
-                if (rows[r][c] is double d) cell.SetCellValue(d); else cell.SetCellValue((string)rows[r][c]);
-            }
-        }
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
     [Fact]
     public void SourceRowsGetTheColumnsOfTheirLookupRowOrEmptyOnes()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        var dir = NewFolder();
         var lookup = Save(dir, "lookup.xlsx", ["编码", "名称", "单价"], ["A1", "苹果", 3.5], ["B2", "香蕉", 2.0]);
         string[] files = [Save(dir, "s1.xlsx", ["编码", "数量"], ["B2", 4.0]), Save(dir, "s2.xlsx", ["编码", "数量"], ["A1", 1.0], ["Z9", 7.0])];
         var document = new DataMatchDocument();
@@ -52,8 +33,7 @@ public class DataMatchJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        using var result = File.OpenRead(document.Param.OutputFile);
-        var sheet = WorkbookFactory.Create(result).GetSheet("匹配");
+        var sheet = Open(document.Param.OutputFile).GetSheet("匹配");
         string[] Row(int r) => Enumerable.Range(0, 4).Select(c => sheet.GetRow(r).GetCell(c)?.ToString() ?? "").ToArray();
         Assert.Equal(["编码", "数量", "名称", "单价"], Row(0));
         Assert.Equal(["B2", "4", "香蕉", "2"], Row(1));

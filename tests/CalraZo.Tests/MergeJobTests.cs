@@ -2,8 +2,8 @@ using CalraZo.Core.Rules.MergeReadRules;
 using CalraZo.Core.Rules.Other;
 using CalraZo.MergeFile.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -11,42 +11,15 @@ public class MergeJobTests
 {
     private static string dir;
 
-    private static string Save(string name, Dictionary<string, object[][]> sheets)
-    {
-        var book = new XSSFWorkbook();
-        foreach (var pair in sheets)
-        {
-            var rows = pair.Value;
-            var sheet = book.CreateSheet(pair.Key);
-            for (int r = 0; r < rows.Length; r++)
-                for (int c = 0; c < rows[r].Length; c++)
-                {
-                    var cell = (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c);
-                    if (rows[r][c] is double d) cell.SetCellValue(d); else cell.SetCellValue((string)rows[r][c]);
-                }
-        }
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
     /// <summary>Three months of sales, 销售 and 费用 sheets; the March 销售 sheet has an extra 备注 column.</summary>
     private static string[] Months()
     {
-        dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return new[] { 1, 2, 3 }.Select(m => Save($"{m}月.xlsx", new()
+        dir = NewFolder();
+        return new[] { 1, 2, 3 }.Select(m => SaveSheets(dir, $"{m}月.xlsx", new()
         {
             ["销售"] = m == 3 ? [["产品", "数量", "备注"], ["苹果", 3.0 * m, "新"], ["梨", 1.0 * m, ""], ["合计", 4.0 * m, ""]] : [["产品", "数量"], ["苹果", 3.0 * m], ["梨", 1.0 * m], ["合计", 4.0 * m]],
             ["费用"] = [["项目", "金额"], ["房租", 100.0 * m]],
         })).ToArray();
-    }
-
-    private static IWorkbook Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream);
     }
 
     private static string[] Row(ISheet sheet, int r) => Enumerable.Range(0, sheet.GetRow(r).LastCellNum).Select(c => sheet.GetRow(r).GetCell(c)?.ToString() ?? "").ToArray();
@@ -129,10 +102,9 @@ public class MergeJobTests
     [Fact]
     public void SourceRowsAreFilledBackIntoTheRowsOfTheirKeyAndUnknownKeysLeftAlone()
     {
-        dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var input = Save("input.xlsx", new() { ["汇总"] = [["编码", "名称", "数量", "单价"], ["A", "苹果", "", ""], ["B", "梨", "", ""]] });
-        string[] files = [Save("s1.xlsx", new() { ["S"] = [["编码", "名称", "数量", "单价"], ["B", "梨", 5.0, 2.0]] }), Save("s2.xlsx", new() { ["S"] = [["编码", "名称", "数量", "单价"], ["Z", "无", 9.0, 9.0]] })];
+        dir = NewFolder();
+        var input = SaveSheets(dir, "input.xlsx", new() { ["汇总"] = [["编码", "名称", "数量", "单价"], ["A", "苹果", "", ""], ["B", "梨", "", ""]] });
+        string[] files = [SaveSheets(dir, "s1.xlsx", new() { ["S"] = [["编码", "名称", "数量", "单价"], ["B", "梨", 5.0, 2.0]] }), SaveSheets(dir, "s2.xlsx", new() { ["S"] = [["编码", "名称", "数量", "单价"], ["Z", "无", 9.0, 9.0]] })];
         var document = new FileMergeInputDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
         document.Param.InputFile = input;

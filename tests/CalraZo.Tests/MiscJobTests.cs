@@ -5,37 +5,13 @@ using CalraZo.Core.Rules.QueryRules;
 using CalraZo.DataExtraction.Addin;
 using CalraZo.Misc.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class MiscJobTests
 {
-    private static string NewFolder()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
-    private static string Save(string file, params string[][] rows)
-    {
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet("S");
-        for (int r = 0; r < rows.Length; r++)
-            for (int c = 0; c < rows[r].Length; c++) (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
-    private static ISheet Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream).GetSheetAt(0);
-    }
-
     [Fact]
     public void FileNamesBecomeOneRowEachWithTheChosenParts()
     {
@@ -52,7 +28,7 @@ public class MiscJobTests
 
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        var sheet = Open(document.Param.OutputFile);
+        var sheet = FirstSheet(document.Param.OutputFile);
         Assert.Equal(["名称", "扩展名", "目录"], sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
         Assert.Equal(["b", ".docx", dir], sheet.GetRow(2).Cells.Select(c => c.StringCellValue));
         Assert.Equal(3, sheet.LastRowNum);
@@ -65,7 +41,7 @@ public class MiscJobTests
     {
         var dir = NewFolder();
         File.WriteAllText(Path.Combine(dir, "one.txt"), "1");
-        var list = Save(Path.Combine(dir, "list.xlsx"), ["源", "目标", "扩展名"], [dir, Path.Combine(dir, "new"), "one.txt"], [dir, Path.Combine(dir, "new"), "gone.txt"]);
+        var list = Save(dir, "list.xlsx", ["源", "目标", "扩展名"], [dir, Path.Combine(dir, "new"), "one.txt"], [dir, Path.Combine(dir, "new"), "gone.txt"]);
         var document = new FileOperationDocument();
         document.Param.OutputFile = Path.Combine(dir, "report.xlsx");
         document.Param.OperationMode = mode;
@@ -77,7 +53,7 @@ public class MiscJobTests
 
         Assert.Equal("1", File.ReadAllText(Path.Combine(dir, "new", "one.txt")));
         Assert.Equal(mode == FileProcessMode.Copy, File.Exists(Path.Combine(dir, "one.txt")));
-        var report = Open(document.Param.OutputFile);
+        var report = FirstSheet(document.Param.OutputFile);
         Assert.Equal(["成功", "源文件不存在"], new[] { report.GetRow(1).GetCell(2).StringCellValue, report.GetRow(2).GetCell(2).StringCellValue });
     }
 
@@ -85,7 +61,7 @@ public class MiscJobTests
     public void RowsMatchingARuleGetTheirValueCopiedIntoTheFillColumn()
     {
         var dir = NewFolder();
-        var file = Save(Path.Combine(dir, "a.xlsx"), ["类型", "值", "电话"], ["电话", "123", ""], ["地址", "北京", ""], ["电话", "456", "旧"]);
+        var file = Save(dir, "a.xlsx", ["类型", "值", "电话"], ["电话", "123", ""], ["地址", "北京", ""], ["电话", "456", "旧"]);
         var document = new RowConvertColumnDocument();
         document.Param.OutputDir = Path.Combine(dir, "out");
         document.Param.StartRow = 2;
@@ -93,7 +69,7 @@ public class MiscJobTests
 
         Assert.True(document.CreateTask([file]).Start(_ => true));
 
-        var sheet = Open(Path.Combine(dir, "out", "a.xlsx"));
+        var sheet = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal(["123", "", "456"], Enumerable.Range(1, 3).Select(r => sheet.GetRow(r).GetCell(2)?.ToString() ?? ""));
     }
 }

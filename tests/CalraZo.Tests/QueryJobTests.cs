@@ -5,31 +5,14 @@ using CalraZo.QueryReplace.Addin;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class QueryJobTests
 {
-    private static string Orders(string dir, string name, params object[][] rows)
-    {
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet("订单");
-        object[][] all = [["客户", "城市", "金额", "日期"], .. rows];
-        for (int r = 0; r < all.Length; r++)
-        {
-            var row = sheet.CreateRow(r);
-            for (int c = 0; c < all[r].Length; c++)
-            {
-                if (all[r][c] is double d) row.CreateCell(c).SetCellValue(d);
-                else if (all[r][c] is DateTime t) row.CreateCell(c).SetCellValue(t);
-                else row.CreateCell(c).SetCellValue((string)all[r][c]);
-            }
-        }
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
+    private static string Orders(string dir, string name, params object[][] rows) =>
+        SaveSheets(dir, name, new Dictionary<string, object[][]> { ["订单"] = [["客户", "城市", "金额", "日期"], .. rows] });
 
     private static string[] Files(string dir) =>
     [
@@ -49,8 +32,7 @@ public class QueryJobTests
     [Fact]
     public void SearchCopiesExactlyTheMatchingRowsWithHeaderAndFileNameRows()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        var dir = NewFolder();
         var document = new ContentQueryDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
         document.Param.StartRow = 2;
@@ -62,8 +44,7 @@ public class QueryJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(Files(dir)).Start(_ => true));
 
-        using var result = File.OpenRead(document.Param.OutputFile);
-        var sheet = WorkbookFactory.Create(result).GetSheetAt(0);
+        var sheet = FirstSheet(document.Param.OutputFile);
         Assert.Equal(["a[订单]", "客户", "甲", "乙", "b[订单]", "戊"], Column(sheet, 0));
         Assert.Equal(FillPattern.SolidForeground, sheet.GetRow(2).GetCell(1).CellStyle.FillPattern);
         Assert.NotEqual(FillPattern.SolidForeground, sheet.GetRow(2).GetCell(0).CellStyle.FillPattern);
@@ -74,8 +55,7 @@ public class QueryJobTests
     [InlineData("无此城", new[] { "客户", "甲", "丙" }, new[] { "客户", "丁", "戊" })]
     public void DeleteRemovesExactlyTheMatchingRowsAndKeepsTheRestInOrder(string city, string[] leftA, string[] leftB)
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        var dir = NewFolder();
         var document = new DataDeleteDcument();
         document.Param.OutputDir = Path.Combine(dir, "out");
         document.Param.StartRow = 2;
@@ -83,13 +63,8 @@ public class QueryJobTests
 
         Assert.True(document.CreateTask(Files(dir)).Start(_ => true));
 
-        ISheet Open(string name)
-        {
-            using var stream = File.OpenRead(Path.Combine(dir, "out", name));
-            return WorkbookFactory.Create(stream).GetSheetAt(0);
-        }
-        Assert.Equal(leftA, Column(Open("a.xlsx"), 0));
-        Assert.Equal(leftB, Column(Open("b.xlsx"), 0));
+        Assert.Equal(leftA, Column(FirstSheet(Path.Combine(dir, "out", "a.xlsx")), 0));
+        Assert.Equal(leftB, Column(FirstSheet(Path.Combine(dir, "out", "b.xlsx")), 0));
     }
 
     private static IRow Row(params object[] values)

@@ -7,44 +7,12 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Drawing;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class ReplaceJobTests
 {
-    private static string Save(string dir, string name, params object[][] rows)
-    {
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet("S");
-        for (int r = 0; r < rows.Length; r++)
-        {
-            var row = sheet.CreateRow(r);
-            for (int c = 0; c < rows[r].Length; c++)
-            {
-                if (rows[r][c] is double d) row.CreateCell(c).SetCellValue(d);
-                else if (rows[r][c] is DateTime t) row.CreateCell(c).SetCellValue(t);
-                else row.CreateCell(c).SetCellValue((string)rows[r][c]);
-            }
-        }
-        var file = Path.Combine(dir, name);
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
-    private static ISheet Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream).GetSheetAt(0);
-    }
-
-    private static string NewFolder()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
     [Fact]
     public void SimpleRulesReplaceExactlyTheCellsThatHoldTheirText()
     {
@@ -63,13 +31,13 @@ public class ReplaceJobTests
 
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        var a = Open(Path.Combine(dir, "out", "a.xlsx"));
+        var a = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal(["上海", "北京市", "200"], a.GetRow(0).Cells.Select(c => c.ToString()));
         Assert.Equal(["无", "南京"], a.GetRow(1).Cells.Take(2).Select(c => c.ToString()));
         Assert.Equal(new DateTime(2025, 2, 6), a.GetRow(1).GetCell(2).DateCellValue);
         Assert.Equal(FillPattern.SolidForeground, a.GetRow(0).GetCell(0).CellStyle.FillPattern);
         Assert.NotEqual(FillPattern.SolidForeground, a.GetRow(0).GetCell(1).CellStyle.FillPattern);
-        Assert.Equal(["x", "上海"], Open(Path.Combine(dir, "out", "b.xlsx")).GetRow(0).Cells.Select(c => c.ToString()));
+        Assert.Equal(["x", "上海"], FirstSheet(Path.Combine(dir, "out", "b.xlsx")).GetRow(0).Cells.Select(c => c.ToString()));
     }
 
     [Theory]
@@ -110,7 +78,7 @@ public class ReplaceJobTests
 
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        var sheet = Open(Path.Combine(dir, "out", "a.xlsx"));
+        var sheet = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         string[] Row(int r) => sheet.GetRow(r).Cells.Select(c => c.ToString()).ToArray();
         Assert.Equal(["上海", "已调整", "110"], Row(1));
         Assert.Equal(["北京", "旧", "50"], Row(2));

@@ -4,8 +4,8 @@ using CalraZo.Core.Rules.ContentReadRules;
 using CalraZo.Core.Rules.ReadDataRules;
 using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -14,19 +14,9 @@ public class RuleTextJobTests
     [Fact]
     public void ReadRulesExtractPiecesOfEveryDataRowOfAllFilesIntoOneSheet()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        string[][] texts = [["说明"], ["2024-03-05 张三 电话13812345678 邮箱 zs@example.com 金额:120元"], ["2024-04-01 李四 电话13900001111 邮箱 ls@example.com 金额:8元"]];
-        var files = new[] { "a.xlsx", "b.xlsx" }.Select(name =>
-        {
-            var book = new XSSFWorkbook();
-            var sheet = book.CreateSheet("S");
-            for (int r = 0; r < texts.Length; r++) sheet.CreateRow(r).CreateCell(0).SetCellValue(texts[r][0]);
-            var file = Path.Combine(dir, name);
-            using var stream = File.Create(file);
-            book.Write(stream);
-            return file;
-        }).ToArray();
+        var dir = NewFolder();
+        object[][] texts = [["说明"], ["2024-03-05 张三 电话13812345678 邮箱 zs@example.com 金额:120元"], ["2024-04-01 李四 电话13900001111 邮箱 ls@example.com 金额:8元"]];
+        var files = new[] { "a.xlsx", "b.xlsx" }.Select(name => Save(dir, name, texts)).ToArray();
         var document = new RuleTextDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
         document.Param.StartRow = 2;
@@ -41,8 +31,7 @@ public class RuleTextJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        using var result = File.OpenRead(document.Param.OutputFile);
-        var output = WorkbookFactory.Create(result).GetSheetAt(0);
+        var output = FirstSheet(document.Param.OutputFile);
         Assert.Equal(4, output.LastRowNum);
         Assert.Equal(["日期", "金额", "姓名", "邮箱"], output.GetRow(0).Cells.Select(c => c.StringCellValue));
         Assert.Equal(["2024-03-05", "120", "张三", "zs"], output.GetRow(1).Cells.Select(c => c.StringCellValue));

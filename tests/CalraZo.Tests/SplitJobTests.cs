@@ -4,8 +4,8 @@ using CalraZo.Core.Rules.Other;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.SpliteFile.Addin;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -15,26 +15,9 @@ public class SplitJobTests
 
     private static string Staff(int sheets = 1)
     {
-        dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var book = new XSSFWorkbook();
-        string[][] rows = [["姓名", "部门", "城市"], ["张三", "财务", "北京"], ["李四", "技术", "上海"], ["王五", "财务", "上海"]];
-        for (int s = 0; s < sheets; s++)
-        {
-            var sheet = book.CreateSheet(s == 0 ? "员工" : "表" + s);
-            for (int r = 0; r < rows.Length; r++)
-                for (int c = 0; c < rows[r].Length; c++) (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
-        }
-        var file = Path.Combine(dir, "staff.xlsx");
-        using var stream = File.Create(file);
-        book.Write(stream);
-        return file;
-    }
-
-    private static IWorkbook Open(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream);
+        dir = NewFolder();
+        object[][] rows = [["姓名", "部门", "城市"], ["张三", "财务", "北京"], ["李四", "技术", "上海"], ["王五", "财务", "上海"]];
+        return SaveSheets(dir, "staff.xlsx", Enumerable.Range(0, sheets).ToDictionary(s => s == 0 ? "员工" : "表" + s, _ => rows));
     }
 
     private static string[] Column(ISheet sheet, int c) => Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)?.GetCell(c)?.ToString() ?? "").ToArray();

@@ -4,6 +4,7 @@ using CalraZo.Core.Tasks;
 using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -18,13 +19,6 @@ public class TaskOutputTests
             WriteFile(data, fields, true, file, _ => true);
     }
 
-    private static string NewFolder()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
     [Fact]
     public void WriteFileWritesTheHeaderAndOneTypedRowPerItemInFieldOrder()
     {
@@ -34,8 +28,7 @@ public class TaskOutputTests
 
         Assert.True(probe.Write([new() { ["金额"] = 12.5, ["名称"] = "甲" }, new() { ["名称"] = "乙" }], fields, file));
 
-        using var stream = File.OpenRead(file);
-        var sheet = WorkbookFactory.Create(stream).GetSheetAt(0);
+        var sheet = FirstSheet(file);
         Assert.Equal(["名称", "金额"], sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
         Assert.Equal("甲", sheet.GetRow(1).GetCell(0).StringCellValue);
         Assert.Equal(12.5, sheet.GetRow(1).GetCell(1).NumericCellValue);

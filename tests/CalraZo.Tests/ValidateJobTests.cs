@@ -5,6 +5,7 @@ using CalraZo.DataValidate.Addin;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -29,15 +30,8 @@ public class ValidateJobTests
     [Fact]
     public void EachFaultyWorkbookGetsOneResultRowPerFaultAndTheGoodOneNone()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var files = new[] { ("good.xlsx", Ledger()), ("nodict.xlsx", Ledger(dictionary: false)), ("bad.xlsx", Ledger(manager: "", code: "C9")) }.Select(x =>
-        {
-            var file = Path.Combine(dir, x.Item1);
-            using var stream = File.Create(file);
-            x.Item2.Write(stream);
-            return file;
-        }).ToArray();
+        var dir = NewFolder();
+        string[] files = [Save(Ledger(), dir, "good.xlsx"), Save(Ledger(dictionary: false), dir, "nodict.xlsx"), Save(Ledger(manager: "", code: "C9"), dir, "bad.xlsx")];
         var document = new FileValidateDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
         document.Param.ValidateRules =
@@ -50,8 +44,7 @@ public class ValidateJobTests
         Assert.True(document.CheckParam(_ => { }));
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        using var result = File.OpenRead(document.Param.OutputFile);
-        var sheet = WorkbookFactory.Create(result).GetSheetAt(0);
+        var sheet = FirstSheet(document.Param.OutputFile);
         string[] Row(int r) => Enumerable.Range(0, 6).Select(c => sheet.GetRow(r).GetCell(c)?.ToString() ?? "").ToArray();
         Assert.Equal(3, sheet.LastRowNum);
         Assert.Equal(["nodict.xlsx", "工作表名称验证(&N)", "字典", "", "", "缺少工作表字典"], Row(1));

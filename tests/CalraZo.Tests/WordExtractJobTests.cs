@@ -4,6 +4,7 @@ using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
 using NPOI.XWPF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
@@ -23,8 +24,7 @@ public class WordExtractJobTests
     [Fact]
     public void EachDocxGivesOneRowByIndexAndByKeyword()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        var dir = NewFolder();
         var files = new[] { ("a.docx", "甲 公司", "1,200.5"), ("b.docx", "乙公司", "30") }.Select(x =>
         {
             var file = Path.Combine(dir, x.Item1);
@@ -42,8 +42,7 @@ public class WordExtractJobTests
 
         Assert.True(document.CreateTask(files).Start(_ => true));
 
-        using var result = File.OpenRead(document.Param.OutputFile);
-        var sheet = WorkbookFactory.Create(result).GetSheetAt(0);
+        var sheet = FirstSheet(document.Param.OutputFile);
         Assert.Equal(["名称", "金额"], sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
         Assert.Equal(("甲公司", 2401.0), (sheet.GetRow(1).GetCell(0).StringCellValue, sheet.GetRow(1).GetCell(1).NumericCellValue));
         Assert.Equal(("乙公司", 60.0), (sheet.GetRow(2).GetCell(0).StringCellValue, sheet.GetRow(2).GetCell(1).NumericCellValue));

@@ -5,12 +5,13 @@ using CalraZo.SpliteFile.Addin;
 using NPOI.XSSF.UserModel;
 using NPOI.XWPF.UserModel;
 using Xunit;
+using static CalraZo.Tests.TestFiles;
 
 namespace CalraZo.Tests;
 
 public class WordFillJobTests
 {
-    private static readonly string[][] People = [["姓名", "部门", "工资"], ["张三", "财务", "5000"], ["李四", "技术", "6000"], ["王五", "财务", "5500"]];
+    private static readonly object[][] People = [["姓名", "部门", "工资"], ["张三", "财务", "5000"], ["李四", "技术", "6000"], ["王五", "财务", "5500"]];
 
     /// <summary>A template whose {姓名} placeholder is split over two runs, with a table: 工资 and an empty cell, and {部门}.</summary>
     private static XWPFDocument Template()
@@ -34,14 +35,8 @@ public class WordFillJobTests
     [Fact]
     public void EachRowFillsItsOwnCopyOfTheTemplateNamedAfterThePerson()
     {
-        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var book = new XSSFWorkbook();
-        var sheet = book.CreateSheet();
-        for (int r = 0; r < People.Length; r++)
-            for (int c = 0; c < 3; c++) (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(People[r][c]);
-        var file = Path.Combine(dir, "people.xlsx");
-        using (var stream = File.Create(file)) book.Write(stream);
+        var dir = NewFolder();
+        var file = Save(dir, "people.xlsx", People);
         var document = new DocDataFillDocument();
         document.Param.TemplateFile = Path.Combine(dir, "template.docx");
         using (var stream = File.Create(document.Param.TemplateFile)) Template().Write(stream);
@@ -58,7 +53,7 @@ public class WordFillJobTests
         Assert.True(document.Param.CheckParam(_ => { }));
         Assert.True(document.CreateTask([file]).Start(_ => true));
 
-        Assert.Equal(["张三.docx", "李四.docx", "王五.docx"], Directory.GetFiles(document.Param.OutputDir).Select(Path.GetFileName).OrderBy(n => Array.FindIndex(People, p => p[0] + ".docx" == n)));
+        Assert.Equal(["张三.docx", "李四.docx", "王五.docx"], Directory.GetFiles(document.Param.OutputDir).Select(Path.GetFileName).OrderBy(n => Array.FindIndex(People, p => (string)p[0] + ".docx" == n)));
         using var result = File.OpenRead(Path.Combine(document.Param.OutputDir, "李四.docx"));
         var filled = new XWPFDocument(result);
         Assert.Equal("员工：李四，部门：技术", filled.Paragraphs[0].Text);

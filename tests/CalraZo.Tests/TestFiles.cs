@@ -1,0 +1,56 @@
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+
+namespace CalraZo.Tests;
+
+/// <summary>The files the job tests work on: a fresh folder, workbooks written from rows, results read back.</summary>
+internal static class TestFiles
+{
+    public static string NewFolder()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>Writes dir/name (.xlsx) with one sheet per entry; numbers and dates keep their types, null leaves no cell.</summary>
+    public static string SaveSheets(string dir, string name, Dictionary<string, object[][]> sheets)
+    {
+        Directory.CreateDirectory(dir);
+        var book = new XSSFWorkbook();
+        foreach (var pair in sheets)
+        {
+            var sheet = book.CreateSheet(pair.Key);
+            for (int r = 0; r < pair.Value.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                for (int c = 0; c < pair.Value[r].Length; c++)
+                {
+                    if (pair.Value[r][c] is double d) row.CreateCell(c).SetCellValue(d);
+                    else if (pair.Value[r][c] is DateTime t) row.CreateCell(c).SetCellValue(t);
+                    else if (pair.Value[r][c] is string s) row.CreateCell(c).SetCellValue(s);
+                }
+            }
+        }
+        return Save(book, dir, name);
+    }
+
+    /// <summary>Writes dir/name (.xlsx) with the rows in one sheet named S.</summary>
+    public static string Save(string dir, string name, params object[][] rows) => SaveSheets(dir, name, new Dictionary<string, object[][]> { ["S"] = rows });
+
+    public static string Save(IWorkbook book, string dir, string name)
+    {
+        var file = Path.Combine(dir, name);
+        using var stream = File.Create(file);
+        book.Write(stream);
+        return file;
+    }
+
+    public static IWorkbook Open(string file)
+    {
+        using var stream = File.OpenRead(file);
+        return WorkbookFactory.Create(stream);
+    }
+
+    public static ISheet FirstSheet(string file) => Open(file).GetSheetAt(0);
+}
