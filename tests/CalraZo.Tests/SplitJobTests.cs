@@ -44,6 +44,27 @@ public class SplitJobTests
     }
 
     [Fact]
+    public void WithOutputColumnsOnlyThoseAreWrittenInTheTitleAndContentColours()
+    {
+        var file = Staff();
+        var document = new SplitColumnFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.SplitColIndex = "B|C";
+        document.Param.ValueReadDataRules = [new SplitOutputColumnRule { ColIndex = "A", FieldName = "姓名" }];
+        document.Param.TitleBackgroundColor = System.Drawing.Color.Yellow;
+        document.Param.ContentBackgroundColor = System.Drawing.Color.Red;
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var sheet = Open(Path.Combine(dir, "out", "staff.xlsx")).GetSheet("财务_上海");
+        Assert.Equal(["姓名", "王五"], Column(sheet, 0));
+        Assert.Equal(1, sheet.GetRow(1).LastCellNum);
+        Assert.Equal([255, 255, 0], ((NPOI.XSSF.UserModel.XSSFColor)sheet.GetRow(0).GetCell(0).CellStyle.FillForegroundColorColor).RGB.Select(b => (int)b));
+        Assert.Equal([255, 0, 0], ((NPOI.XSSF.UserModel.XSSFColor)sheet.GetRow(1).GetCell(0).CellStyle.FillForegroundColorColor).RGB.Select(b => (int)b));
+    }
+
+    [Fact]
     public void EachTableTakesTheRowsOfItsQueryAndItsColumns()
     {
         var file = Staff();

@@ -71,7 +71,7 @@ public partial class ContentSplitParam : MultiFileOutputQueryParam
     [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: Category("输出样式"), Browsable(true), DisplayName("标题背景颜色"), Description("输出表格的标题文字背景颜色。")]
     [property: PropertyOrder(9)]
-    Color? titltBackgroundColor;
+    Color? titleBackgroundColor;
 
     /// <summary>
     /// 内容背景色。
@@ -83,7 +83,7 @@ public partial class ContentSplitParam : MultiFileOutputQueryParam
     [property: Editor("System.Drawing.Design.ColorEditor, System.Windows.Forms.Design, PublicKeyToken=b77a5c561934e089", "System.Drawing.Design.UITypeEditor, System.Drawing, PublicKeyToken=b03f5f7f11d50a3a")]
     [property: Category("输出样式"), Browsable(true), DisplayName("内容背景颜色"), Description("输出表格的内容文字背景颜色。")]
     [property: PropertyOrder(10)]
-    Color? conttenBackgroundColor;
+    Color? contentBackgroundColor;
 
     /// <summary>
     /// 处理规则描述文本，主要用于界面展示。
