@@ -29,9 +29,7 @@ public abstract class SheetReadValueProvider<T> : DataExtractProvider<T> where T
                 .Take(ReadRule.AllowForValue ? int.MaxValue : 1);
         return rows.Where(r => r != null).Select(r => r.GetCell(MatchHelper.LetterToNumber(ReadRule.ColIndex)))
             .Where(c => c != null && !string.IsNullOrWhiteSpace(c.ToString()))
-            .Select(c => c.CellType == CellType.Numeric || c.CellType == CellType.Formula && c.CachedFormulaResultType == CellType.Numeric
-                ? (object)c.NumericCellValue
-                : c.CellType == CellType.Formula ? c.StringCellValue : c.ToString())
+            .Select(FieldReadHelper.CellValue)
             .ToList();
     }
 

@@ -20,11 +20,7 @@ public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : FileMe
     /// <summary>数据起始行（从0开始）：表头结束行之前的行为表头。</summary>
     protected int DataStart => Math.Max(Param.StartRow - 1, 0);
 
-    protected static IWorkbook OpenWorkbook(string file)
-    {
-        using var stream = File.OpenRead(file);
-        return WorkbookFactory.Create(stream);
-    }
+
 
     /// <summary>按结果文件的扩展名新建工作簿。</summary>
     protected IWorkbook NewOutputWorkbook() => FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
@@ -33,11 +29,5 @@ public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : FileMe
     protected IEnumerable<ISheet> ChosenSheets(IWorkbook book) =>
         (Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex]).Where(i => i < book.NumberOfSheets).Select(book.GetSheetAt);
 
-    /// <summary>单元格的值：数值（含数值公式）为 double，其余为文本。</summary>
-    protected static object CellValue(ICell cell)
-    {
-        if (cell == null) return null;
-        var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
-        return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
-    }
+
 }

@@ -8,6 +8,7 @@ using CalraZo.Core.Tasks;
 using CalraZo.Utils;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using CalraZo.Utils.IO;
 
 namespace ExcelOutputTasks;
 
@@ -28,8 +29,7 @@ internal class ExcelOutputTask : OutMultiFileDataTask, IExcelOutMultiFileTask, I
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!reportProgressEvent(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            IWorkbook source;
-            using (var stream = File.OpenRead(SrcFiles[i])) source = WorkbookFactory.Create(stream);
+            var source = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
             IWorkbook target = new XSSFWorkbook();
             for (int s = 0; s < source.NumberOfSheets; s++)
             {

@@ -30,7 +30,7 @@ internal abstract class SheetValidateProvider<T> : ContentValidateProvider<T>
     /// </summary>
     protected IEnumerable<ISheet> GetSheets(IWorkbook workbook)
     {
-        return Enumerable.Range(0, workbook.NumberOfSheets).Select(workbook.GetSheetAt)
+        return CalraZo.Utils.IO.ExcelReaderHelper.GetSheetIter(workbook)
             .Where(s => Rule.SheetNames is not { Length: > 0 } || Rule.SheetNames.Contains(s.SheetName));
     }
 

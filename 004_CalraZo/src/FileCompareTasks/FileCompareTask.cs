@@ -7,6 +7,7 @@ using CalraZo.Core.Params;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
+using CalraZo.Utils.IO;
 using CalraZo.Styles;
 using System;
 using System.Collections.Generic;
@@ -50,9 +51,7 @@ namespace FileCompareTasks
         private List<CompareResult> CompareFiles(string file1, string file2)
         {
             // file1 is the target: its copy in OutDir gets the differing cells marked.
-            IWorkbook target, original;
-            using (var stream = System.IO.File.OpenRead(file1)) target = WorkbookFactory.Create(stream);
-            using (var stream = System.IO.File.OpenRead(file2)) original = WorkbookFactory.Create(stream);
+            IWorkbook target = ExcelReaderHelper.OpenExcel(file1), original = ExcelReaderHelper.OpenExcel(file2);
             var results = new List<CompareResult>();
             var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, target.NumberOfSheets) : [Param.SheetIndex];
             foreach (var sheet in sheets.Where(s => s < target.NumberOfSheets).Select(target.GetSheetAt))

@@ -9,6 +9,7 @@ using CalraZo.Styles;
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using CalraZo.Utils.IO;
 
 namespace FileValidateTasks
 {
@@ -31,8 +32,7 @@ namespace FileValidateTasks
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!reportProgress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                IWorkbook book;
-                using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 foreach (var rule in Param.ValidateRules ?? [])
                 {
                     var failures = CalraZo.Core.Providers.RuleMatchHelper.ValidateContent([rule], book, SrcFiles[i]);

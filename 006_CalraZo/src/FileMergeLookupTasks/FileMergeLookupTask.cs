@@ -1,5 +1,6 @@
 using CalraZo.Base;
 using System;
+using CalraZo.Utils.IO;
 
 namespace FileMergeLookupTasks;
 
@@ -26,7 +27,7 @@ internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.
 	/// </summary>
 	private bool Merge(Func<CalraZo.Base.Model.ReportProgress, bool> progress)
 	{
-		var input = OpenWorkbook(Param.InputFile);
+		var input = ExcelReaderHelper.OpenExcel(Param.InputFile);
 		var column = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Param.ConditionColIndex);
 		var targets = (Param.InputSheetIndex < 0 ? Enumerable.Range(0, input.NumberOfSheets) : [Param.InputSheetIndex]).Select(input.GetSheetAt)
 			.SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r?.GetCell(column) != null)
@@ -34,7 +35,7 @@ internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.
 		for (int i = 0; i < SrcFiles.Length; i++)
 		{
 			if (!progress(new CalraZo.Base.Model.ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-			foreach (var sheet in ChosenSheets(OpenWorkbook(SrcFiles[i])))
+			foreach (var sheet in ChosenSheets(ExcelReaderHelper.OpenExcel(SrcFiles[i])))
 			{
 				for (int r = DataStart; r <= sheet.LastRowNum; r++)
 				{

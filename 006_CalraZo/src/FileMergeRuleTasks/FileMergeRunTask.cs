@@ -1,5 +1,6 @@
 using CalraZo.Base;
 using System;
+using CalraZo.Utils.IO;
 
 namespace FileMergeRuleTasks;
 
@@ -35,7 +36,7 @@ internal class FileMergeRunTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.Fil
 		for (int i = 0; i < SrcFiles.Length; i++)
 		{
 			if (!progress(new CalraZo.Base.Model.ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-			var source = OpenWorkbook(SrcFiles[i]);
+			var source = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
 			foreach (var sheet in ChosenSheets(source))
 			{
 				var name = System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + (Param.SheetIndex < 0 ? "-" + sheet.SheetName : "");
@@ -53,7 +54,7 @@ internal class FileMergeRunTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.Fil
 				{
 					if (sheet.GetRow(r) is not { } row) continue;
 					rows.Add(row.Cells.Where(c => names.TryGetValue(c.ColumnIndex, out var n) && n.Length > 0)
-						.GroupBy(c => names[c.ColumnIndex]).ToDictionary(g => g.Key, g => CellValue(g.First())));
+						.GroupBy(c => names[c.ColumnIndex]).ToDictionary(g => g.Key, g => CalraZo.Core.Providers.FieldReadHelper.CellValue(g.First())));
 				}
 			}
 		}

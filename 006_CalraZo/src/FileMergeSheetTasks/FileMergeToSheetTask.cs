@@ -1,6 +1,7 @@
 using CalraZo.Base;
 using System;
 using System.Collections.Generic;
+using CalraZo.Utils.IO;
 
 namespace FileMergeSheetTasks;
 
@@ -32,7 +33,7 @@ internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params
 		for (int i = 0; i < SrcFiles.Length; i++)
 		{
 			if (!progress(new CalraZo.Base.Model.ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return null;
-			sheets.AddRange(ChosenSheets(OpenWorkbook(SrcFiles[i])));
+			sheets.AddRange(ChosenSheets(ExcelReaderHelper.OpenExcel(SrcFiles[i])));
 		}
 		return sheets;
 	}

@@ -5,6 +5,7 @@ using CalraZo.Base.Model;
 using CalraZo.Core;
 using CalraZo.Core.Rules.Files;
 using NPOI.SS.UserModel;
+using CalraZo.Utils.IO;
 
 namespace FileOperationTasks
 {
@@ -23,8 +24,7 @@ namespace FileOperationTasks
             for (int f = 0; f < SrcFiles.Length; f++)
             {
                 if (!callback(new ReportProgress(SrcFiles.Length, f + 1, SrcFiles[f]))) return false;
-                using var stream = File.OpenRead(SrcFiles[f]);
-                var sheet = WorkbookFactory.Create(stream).GetSheetAt(Param.SheetIndex);
+                var sheet = ExcelReaderHelper.OpenExcel(SrcFiles[f]).GetSheetAt(Param.SheetIndex);
                 for (int i = Math.Max(Param.StartRow - 1, 0); i <= sheet.LastRowNum; i++)
                 {
                     if (sheet.GetRow(i) is not { } row) continue;

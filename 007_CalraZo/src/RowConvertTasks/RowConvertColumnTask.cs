@@ -4,6 +4,7 @@ using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Providers;
 using NPOI.SS.UserModel;
+using CalraZo.Utils.IO;
 
 namespace RowConvertTasks
 {
@@ -23,8 +24,7 @@ namespace RowConvertTasks
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                IWorkbook book;
-                using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var sheet = book.GetSheetAt(param.SheetIndex);
                 for (int r = Math.Max(param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
                 {

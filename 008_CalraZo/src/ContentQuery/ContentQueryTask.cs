@@ -48,8 +48,7 @@ namespace ContentQuery
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!action(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                IWorkbook book;
-                using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var name = System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]);
                 var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
                 foreach (var sheet in sheets.Where(s => s < book.NumberOfSheets).Select(book.GetSheetAt))

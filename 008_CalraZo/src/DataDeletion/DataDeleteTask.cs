@@ -7,6 +7,7 @@ using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Utils;
+using CalraZo.Utils.IO;
 
 namespace DataDeletion
 {
@@ -30,8 +31,7 @@ namespace DataDeletion
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                IWorkbook book;
-                using (var stream = File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var sheet = book.GetSheetAt(Param.SheetIndex);
                 for (int r = sheet.LastRowNum; r >= Math.Max(Param.StartRow - 1, 0); r--)
                 {

@@ -7,6 +7,7 @@ using CalraZo.Core.Tasks;
 using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Utils;
+using CalraZo.Utils.IO;
 
 
 namespace SimpleReplace
@@ -44,8 +45,7 @@ namespace SimpleReplace
         {
             // Every cell of the chosen sheets (SheetIndex, -1 for all) gets the first rule that
             // replaces it.
-            IWorkbook book;
-            using (var stream = System.IO.File.OpenRead(fileName)) book = WorkbookFactory.Create(stream);
+            var book = ExcelReaderHelper.OpenExcel(fileName);
             var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
             foreach (var row in sheets.Select(book.GetSheetAt).SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null))
             {

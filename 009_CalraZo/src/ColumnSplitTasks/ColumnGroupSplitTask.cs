@@ -8,6 +8,7 @@ using NPOI.SS.UserModel;
 using CalraZo.Core.Tasks;
 using CalraZo.Core;
 using CalraZo.Core.Rules;
+using CalraZo.Utils.IO;
 
 namespace ColumnSplitTasks;
 
@@ -42,8 +43,7 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            IWorkbook book;
-            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+            var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
             source = book.GetSheetAt(Param.SheetIndex);
             write(i, book);
         }

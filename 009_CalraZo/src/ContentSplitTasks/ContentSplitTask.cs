@@ -8,6 +8,7 @@ using CalraZo.Core.Rules.Other;
 using CalraZo.Core.Tasks;
 using CalraZo.Core;
 using CalraZo.Core.Rules;
+using CalraZo.Utils.IO;
 
 namespace ContentSplitTasks;
 
@@ -66,8 +67,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            IWorkbook source;
-            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) source = WorkbookFactory.Create(stream);
+            var source = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
             foreach (var group in Groups(source))
             {
                 var (book, extension) = NewWorkbookLike(source);
@@ -83,8 +83,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            IWorkbook source;
-            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) source = WorkbookFactory.Create(stream);
+            var source = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
             var (book, extension) = NewWorkbookLike(source);
             foreach (var group in Groups(source)) WriteGroup(book, group);
             if (book.NumberOfSheets == 0) book.CreateSheet();

@@ -7,6 +7,7 @@ using NPOI.SS.UserModel;
 using CalraZo.Core.Tasks;
 using CalraZo.Core.Providers;
 using NPOI.XWPF.UserModel;
+using CalraZo.Utils.IO;
 
 namespace DocDataFillTasks;
 
@@ -29,8 +30,7 @@ internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAn
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            ISheet sheet;
-            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) sheet = WorkbookFactory.Create(stream).GetSheetAt(Param.SheetIndex);
+            var sheet = ExcelReaderHelper.OpenExcel(SrcFiles[i]).GetSheetAt(Param.SheetIndex);
             for (int r = Math.Max(Param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
             {
                 if (sheet.GetRow(r) is not { } row || row.Cells.All(c => string.IsNullOrWhiteSpace(c.ToString()))) continue;

@@ -4,6 +4,7 @@ using CalraZo.Base.Model;
 using CalraZo.Core.Params;
 using CalraZo.Core.Tasks;
 using NPOI.SS.UserModel;
+using CalraZo.Utils.IO;
 
 namespace SheetSplitTasks;
 
@@ -39,8 +40,7 @@ internal class SheetSplitTask : OutMultiFileDataTask, IExcelOutMultiFileTask, ID
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-            NPOI.SS.UserModel.IWorkbook book;
-            using (var stream = System.IO.File.OpenRead(SrcFiles[i])) book = NPOI.SS.UserModel.WorkbookFactory.Create(stream);
+            var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
             for (int s = 0; s < book.NumberOfSheets; s++)
             {
                 var (output, extension) = NewWorkbookLike(book);

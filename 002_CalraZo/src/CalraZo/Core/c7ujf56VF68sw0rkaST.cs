@@ -972,9 +972,7 @@ namespace Ledger.Merge.Base
         protected virtual object ExtractValue(ISheet sheet, int rowIndex, int columnIndex)
         {
             var cell = columnIndex < 0 ? null : sheet.GetRow(rowIndex)?.GetCell(columnIndex);
-            if (cell == null || string.IsNullOrWhiteSpace(cell.ToString())) return ReadRule.DefaultValue;
-            var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
-            return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
+            return cell == null || string.IsNullOrWhiteSpace(cell.ToString()) ? ReadRule.DefaultValue : FieldReadHelper.CellValue(cell);
         }
     }
 }
@@ -1062,7 +1060,7 @@ namespace Ledger.Validate.Fields
         private bool ValidateRelation(IWorkbook workbook, object validateValue)
         {
             var sheets = string.IsNullOrWhiteSpace(Rule.RelationSheetName)
-                ? Enumerable.Range(0, workbook.NumberOfSheets).Select(workbook.GetSheetAt)
+                ? CalraZo.Utils.IO.ExcelReaderHelper.GetSheetIter(workbook)
                     .Where(s => FindFields(s, Rule.RelationKeyWord, string.Empty, string.Empty, Rule.IsObscure).Any())
                 : new[] { workbook.GetSheet(Rule.RelationSheetName) }.Where(s => s != null);
             var col = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.RelationColIndex);

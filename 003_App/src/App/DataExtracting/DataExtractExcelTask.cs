@@ -5,6 +5,7 @@ using System;
 using CalraZo.Core.Rules;
 using CalraZo.Core.Rules.DataExtractRules;
 using NPOI.SS.UserModel;
+using CalraZo.Utils.IO;
 
 namespace App.DataExtracting
 {
@@ -28,8 +29,7 @@ namespace App.DataExtracting
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                IWorkbook book;
-                using (var stream = File.OpenRead(SrcFiles[i])) book = WorkbookFactory.Create(stream);
+                var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 rows.Add(rules.ToDictionary(r => r.FieldName ?? string.Empty, r => new FieldValue { Value = ExtractValue(r, book, SrcFiles[i], i) }));
             }
             return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, o);

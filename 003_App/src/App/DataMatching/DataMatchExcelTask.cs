@@ -10,6 +10,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Collections.Generic;
+using CalraZo.Utils.IO;
 
 namespace App.DataMatching
 {
@@ -28,14 +29,12 @@ namespace App.DataMatching
         /// </summary>
         public override bool Start(Func<ReportProgress, bool> o)
         {
-            IWorkbook lookup;
-            using (var stream = File.OpenRead(Param.InputFile)) lookup = WorkbookFactory.Create(stream);
+            var lookup = ExcelReaderHelper.OpenExcel(Param.InputFile);
             var sources = new List<IWorkbook>();
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                using var stream = File.OpenRead(SrcFiles[i]);
-                sources.Add(WorkbookFactory.Create(stream));
+                sources.Add(ExcelReaderHelper.OpenExcel(SrcFiles[i]));
             }
             IWorkbook book = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
             foreach (var rule in Param.OutputRules ?? [])

@@ -9,6 +9,7 @@ using CalraZo.Core.Providers;
 using CalraZo.Core.Rules.ReadDataRules;
 using NPOI.SS.UserModel;
 using System.Collections.Generic;
+using CalraZo.Utils.IO;
 
 namespace App.RuleText;
 
@@ -46,8 +47,7 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
         // Each dictionary in the list stands for one extracted row, keyed by field name, so a
         // single file can yield several rows: one for each data row of the chosen sheets
         // (SheetIndex, -1 for all) where some read rule finds text.
-        IWorkbook book;
-        using (var stream = File.OpenRead(tableFileds)) book = WorkbookFactory.Create(stream);
+        var book = ExcelReaderHelper.OpenExcel(tableFileds);
         var rules = (Param.ReadTexts ?? []).OfType<ReadTextRule>().ToList();
         var rows = new List<Dictionary<string, FieldValue>>();
         var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];

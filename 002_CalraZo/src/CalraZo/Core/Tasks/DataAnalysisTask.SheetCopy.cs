@@ -46,9 +46,7 @@ public abstract partial class DataAnalysisTask
 	{
 		var index = CalraZo.Core.Providers.MatchHelper.LetterToNumber(colIndex);
 		var cell = index < 0 ? null : row.GetCell(index);
-		if (cell == null || string.IsNullOrWhiteSpace(cell.ToString())) return defaultValue;
-		var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
-		return type == CellType.Numeric ? cell.NumericCellValue : type == CellType.Formula ? cell.StringCellValue : cell.ToString();
+		return cell == null || string.IsNullOrWhiteSpace(cell.ToString()) ? defaultValue : CalraZo.Core.Providers.FieldReadHelper.CellValue(cell);
 	}
 
 	/// <summary>

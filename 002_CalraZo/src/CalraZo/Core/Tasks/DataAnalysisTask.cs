@@ -178,6 +178,20 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	}
 
 	/// <summary>
+	/// 由输出规则列表生成输出表格的列描述。
+	/// </summary>
+	protected List<TableFieldInfo> CreateFieldListByRuleList<T>(List<T> rules, bool attendFieldHeader) where T : CalraZo.Core.Rules.OutputColumnBaseRule
+	{
+		return rules?.Select(r => new TableFieldInfo
+		{
+			Name = r.FieldName,
+			DescriptionColumn = r.FieldName,
+			ValueType = r.ValueType,
+			HorizontalAlignment = r.HAlignment
+		}).ToList() ?? [];
+	}
+
+	/// <summary>
 	/// 向指定的表格写入数据。
 	/// </summary>
 	/// <remarks>
@@ -194,20 +208,6 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <param name="fieldList">描述数据列表的列信息。</param>
 	/// <param name="attendFieldHeader">是否包含标题列。</param>
 	/// <param name="autoFitWidth">是否适应内容宽度。</param>
-	/// <summary>
-	/// 由输出规则列表生成输出表格的列描述。
-	/// </summary>
-	protected List<TableFieldInfo> CreateFieldListByRuleList<T>(List<T> rules, bool attendFieldHeader) where T : CalraZo.Core.Rules.OutputColumnBaseRule
-	{
-		return rules?.Select(r => new TableFieldInfo
-		{
-			Name = r.FieldName,
-			DescriptionColumn = r.FieldName,
-			ValueType = r.ValueType,
-			HorizontalAlignment = r.HAlignment
-		}).ToList() ?? [];
-	}
-
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth)
 	{
