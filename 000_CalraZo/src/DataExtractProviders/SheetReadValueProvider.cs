@@ -1,6 +1,7 @@
 using CalraZo.Core.Providers;
 using CalraZo.Core.Rules.DataExtractRules;
 using NPOI.SS.UserModel;
+using CalraZo.Utils.IO;
 
 namespace DataExtractProviders;
 
@@ -23,9 +24,8 @@ public abstract class SheetReadValueProvider<T> : DataExtractProvider<T> where T
         if (sheet == null) return [];
         var rows = ReadRule.Row is { } row
             ? [sheet.GetRow(row - 1)]
-            : Enumerable.Range(Math.Max(ReadRule.StartRow - 1, 0), Math.Max(sheet.LastRowNum - Math.Max(ReadRule.StartRow - 1, 0) + 1, 0))
-                .Select(sheet.GetRow)
-                .Where(r => r != null && (string.IsNullOrWhiteSpace(ReadRule.RowKeyword) || r.Cells.Any(c => IsKeyword(c.ToString()))))
+            : sheet.GetRowIter(Math.Max(ReadRule.StartRow - 1, 0))
+                .Where(r => string.IsNullOrWhiteSpace(ReadRule.RowKeyword) || r.Cells.Any(c => IsKeyword(c.ToString())))
                 .Take(ReadRule.AllowForValue ? int.MaxValue : 1);
         return rows.Where(r => r != null).Select(r => r.GetCell(MatchHelper.LetterToNumber(ReadRule.ColIndex)))
             .Where(c => c != null && !string.IsNullOrWhiteSpace(c.ToString()))

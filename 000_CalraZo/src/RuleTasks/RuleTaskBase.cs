@@ -26,8 +26,7 @@ public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : FileMe
     protected IWorkbook NewOutputWorkbook() => FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
 
     /// <summary>工作表位置所指的工作表，-1 为全部工作表。</summary>
-    protected IEnumerable<ISheet> ChosenSheets(IWorkbook book) =>
-        (Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex]).Where(i => i < book.NumberOfSheets).Select(book.GetSheetAt);
+    protected IEnumerable<ISheet> ChosenSheets(IWorkbook book) => ChosenSheets(book, Param.SheetIndex);
 
 
 }

@@ -73,7 +73,7 @@ internal class CsvToXlsxTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDa
             }
             if (header) foreach (var cell in row.Cells) cell.CellStyle = titleStyle;
         }
-        WriteTargetFile(book, Path.Combine(OutDir ?? Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath) + extName));
+        WriteTargetFile(book, OutputPath(filePath, Path.GetFileNameWithoutExtension(filePath) + extName));
         return true;
     }
 

@@ -35,7 +35,7 @@ internal class ExcelOutputTask : OutMultiFileDataTask, IExcelOutMultiFileTask, I
             {
                 CopySheet(source.GetSheetAt(s), target.CreateSheet(source.GetSheetName(s)));
             }
-            WriteTargetFile(target, Path.Combine(OutDir ?? Path.GetDirectoryName(SrcFiles[i]), Path.GetFileNameWithoutExtension(SrcFiles[i]) + ".xlsx"));
+            WriteTargetFile(target, OutputPath(SrcFiles[i], Path.GetFileNameWithoutExtension(SrcFiles[i]) + ".xlsx"));
         }
         return true;
     }

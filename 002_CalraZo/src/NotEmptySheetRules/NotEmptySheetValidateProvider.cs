@@ -2,6 +2,7 @@ using NPOI.SS.UserModel;
 using CalraZo.Base;
 using CalraZo.Core.Rules.ContentValidateRule;
 using SheetRules;
+using CalraZo.Utils.IO;
 
 namespace NotEmptySheetRules;
 
@@ -23,8 +24,7 @@ internal class NotEmptySheetValidateProvider : SheetValidateProvider<NotEmptyShe
         foreach (var sheet in GetSheets(workbook))
         {
             // 表头在第一行时表头结束行为2，内容从第2行（下标1）开始。
-            var hasContent = Enumerable.Range(Math.Max(Rule.StartRow - 1, 0), Math.Max(sheet.LastRowNum - Math.Max(Rule.StartRow - 1, 0) + 1, 0))
-                .Select(sheet.GetRow).Any(row => row != null && ValidateEmptyRow(row));
+            var hasContent = sheet.GetRowIter(Math.Max(Rule.StartRow - 1, 0)).Any(ValidateEmptyRow);
             if (!hasContent)
                 AddResult(sheet.SheetName, null, $"工作表{sheet.SheetName}内容为空");
         }

@@ -1,6 +1,7 @@
 using NPOI.SS.UserModel;
 using CalraZo.Core.Providers;
 using CalraZo.Core.Rules.ContentValidateRule;
+using CalraZo.Utils.IO;
 
 namespace SheetRules;
 
@@ -30,7 +31,7 @@ internal abstract class SheetValidateProvider<T> : ContentValidateProvider<T>
     /// </summary>
     protected IEnumerable<ISheet> GetSheets(IWorkbook workbook)
     {
-        return CalraZo.Utils.IO.ExcelReaderHelper.GetSheetIter(workbook)
+        return workbook.GetSheetIter()
             .Where(s => Rule.SheetNames is not { Length: > 0 } || Rule.SheetNames.Contains(s.SheetName));
     }
 

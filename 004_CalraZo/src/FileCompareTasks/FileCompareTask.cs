@@ -53,8 +53,7 @@ namespace FileCompareTasks
             // file1 is the target: its copy in OutDir gets the differing cells marked.
             IWorkbook target = ExcelReaderHelper.OpenExcel(file1), original = ExcelReaderHelper.OpenExcel(file2);
             var results = new List<CompareResult>();
-            var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, target.NumberOfSheets) : [Param.SheetIndex];
-            foreach (var sheet in sheets.Where(s => s < target.NumberOfSheets).Select(target.GetSheetAt))
+            foreach (var sheet in ChosenSheets(target, Param.SheetIndex))
             {
                 var source = original.GetSheet(sheet.SheetName);
                 if (source == null) continue;

@@ -30,7 +30,7 @@ internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.
 		var input = ExcelReaderHelper.OpenExcel(Param.InputFile);
 		var column = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Param.ConditionColIndex);
 		var targets = (Param.InputSheetIndex < 0 ? Enumerable.Range(0, input.NumberOfSheets) : [Param.InputSheetIndex]).Select(input.GetSheetAt)
-			.SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r?.GetCell(column) != null)
+			.SelectMany(s => s.GetRowIter()).Where(r => r.GetCell(column) != null)
 			.GroupBy(r => r.GetCell(column).ToString().Trim()).Where(g => g.Key.Length > 0).ToDictionary(g => g.Key, g => g.First());
 		for (int i = 0; i < SrcFiles.Length; i++)
 		{

@@ -62,9 +62,8 @@ internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params
 			for (int c = 0; sources.Count > 0 && c < (sources[0].GetRow(Math.Max(DataStart - 1, 0))?.LastCellNum ?? 0); c++) target.SetColumnWidth(c, sources[0].GetColumnWidth(c));
 			return;
 		}
-		var rows = sources.SelectMany(source => Enumerable.Range(DataStart, Math.Max(source.LastRowNum - DataStart + 1, 0)).Select(source.GetRow)
-				.TakeWhile(row => string.IsNullOrEmpty(table.RowEndStr) || row == null || !row.Cells.Any(c => c.ToString().Contains(table.RowEndStr))))
-			.Where(row => row != null)
+		var rows = sources.SelectMany(source => source.GetRowIter(DataStart)
+				.TakeWhile(row => string.IsNullOrEmpty(table.RowEndStr) || !row.Cells.Any(c => c.ToString().Contains(table.RowEndStr))))
 			.Select(row => table.ValueReadDataRules.ToDictionary(rule => rule.FieldName ?? string.Empty, rule => (object)rule.Provider?.ExtractValue(row, row.RowNum)))
 			.ToList();
 		FillSheet(target, rows, GetOutputFields(table), true, true);

@@ -41,7 +41,7 @@ namespace RowConvertTasks
                         else fill.SetCellValue(source.ToString());
                     }
                 }
-                WriteTargetFile(book, System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(SrcFiles[i]), System.IO.Path.GetFileName(SrcFiles[i])));
+                WriteTargetFile(book, OutputPath(SrcFiles[i], System.IO.Path.GetFileName(SrcFiles[i])));
             }
             return true;
         }

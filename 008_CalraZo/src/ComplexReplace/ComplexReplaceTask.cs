@@ -28,7 +28,7 @@ namespace ComplexReplace
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                DoFile(SrcFiles[i], System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(SrcFiles[i]), System.IO.Path.GetFileName(SrcFiles[i])));
+                DoFile(SrcFiles[i], OutputPath(SrcFiles[i], System.IO.Path.GetFileName(SrcFiles[i])));
             }
             return true;
         }
@@ -41,7 +41,7 @@ namespace ComplexReplace
         {
             var book = ExcelReaderHelper.OpenExcel(fileName);
             var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
-            foreach (var row in sheets.Select(book.GetSheetAt).SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null))
+            foreach (var row in sheets.Select(book.GetSheetAt).SelectMany(s => s.GetRowIter()))
             {
                 foreach (var rule in (Param.ConditionReplaceRules ?? []).Where(r => RuleMatchHelper.MatchContent(r.QueryRules ?? [], row)))
                 {

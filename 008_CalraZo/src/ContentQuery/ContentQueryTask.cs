@@ -50,8 +50,7 @@ namespace ContentQuery
                 if (!action(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var name = System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]);
-                var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
-                foreach (var sheet in sheets.Where(s => s < book.NumberOfSheets).Select(book.GetSheetAt))
+                foreach (var sheet in ChosenSheets(book, Param.SheetIndex))
                 {
                     currentSheet = sheet;
                     var rows = GetSearchFileRows(sheet);
@@ -94,9 +93,8 @@ namespace ContentQuery
         /// </summary>
         private List<IRow> GetSearchFileRows(ISheet workSheet)
         {
-            var start = DataStart(workSheet);
-            return Enumerable.Range(start, Math.Max(workSheet.LastRowNum - start + 1, 0)).Select(workSheet.GetRow)
-                .Where(row => row != null && CalraZo.Core.Providers.RuleMatchHelper.MatchContent(Param.QueryRules, row)).ToList();
+            return workSheet.GetRowIter(DataStart(workSheet))
+                .Where(row => CalraZo.Core.Providers.RuleMatchHelper.MatchContent(Param.QueryRules, row)).ToList();
         }
 
         /// <summary>
@@ -108,7 +106,7 @@ namespace ContentQuery
             // holding EndHeadKeyword.
             if (string.IsNullOrWhiteSpace(Param.EndHeadKeyword) || currentSheet == null) return null;
             var column = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Param.EndHeadColIndex);
-            var cell = Enumerable.Range(0, currentSheet.LastRowNum + 1).Select(currentSheet.GetRow).Where(r => r != null)
+            var cell = currentSheet.GetRowIter()
                 .SelectMany(r => r.Cells).FirstOrDefault(c => (column < 0 || c.ColumnIndex == column) && c.ToString().Contains(Param.EndHeadKeyword));
             return cell == null ? null : new ExcelAddress(cell.RowIndex, cell.ColumnIndex);
         }

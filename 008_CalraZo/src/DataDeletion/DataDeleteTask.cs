@@ -39,7 +39,7 @@ namespace DataDeletion
                     sheet.RemoveRow(row);
                     if (r < sheet.LastRowNum) sheet.ShiftRows(r + 1, sheet.LastRowNum, -1);
                 }
-                WriteTargetFile(book, Path.Combine(OutDir ?? Path.GetDirectoryName(SrcFiles[i]), Path.GetFileName(SrcFiles[i])));
+                WriteTargetFile(book, OutputPath(SrcFiles[i], Path.GetFileName(SrcFiles[i])));
             }
             return true;
         }

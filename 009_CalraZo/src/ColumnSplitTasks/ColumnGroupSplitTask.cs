@@ -88,8 +88,8 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     {
         // The rows of the source sheet that match the table's query rules; without output columns
         // they are copied whole under the header rows.
-        var rows = Enumerable.Range(DataStart, Math.Max(source.LastRowNum - DataStart + 1, 0)).Select(source.GetRow)
-            .Where(row => row != null && CalraZo.Core.Providers.RuleMatchHelper.MatchContent(table.QueryRules ?? [], row)).ToList();
+        var rows = source.GetRowIter(DataStart)
+            .Where(row => CalraZo.Core.Providers.RuleMatchHelper.MatchContent(table.QueryRules ?? [], row)).ToList();
         if (table.OutpuColumns?.Count > 0)
         {
             var fields = GetTableFields(table, source.GetRow(Math.Max(DataStart - 1, 0)));

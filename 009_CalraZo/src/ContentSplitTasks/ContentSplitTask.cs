@@ -35,7 +35,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
     {
         var sheet = book.GetSheetAt(Param.SheetIndex);
         var columns = (Param.SplitColIndex ?? string.Empty).Split('|').Select(c => CalraZo.Core.Providers.MatchHelper.LetterToNumber(c.Trim())).Where(c => c >= 0).ToList();
-        return Enumerable.Range(DataStart, Math.Max(sheet.LastRowNum - DataStart + 1, 0)).Select(sheet.GetRow).Where(r => r != null)
+        return sheet.GetRowIter(DataStart)
             .GroupBy(r => string.Join("_", columns.Select(c => r.GetCell(c)?.ToString().Trim() ?? string.Empty)))
             .Select(g => (sheet, g.Key, g.ToList()));
     }

@@ -17,6 +17,7 @@ using CalraZo.Core.Rules.DocDataFillRules;
 using CalraZo.Core.Rules.MergeReadRules;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Core.Providers;
+using CalraZo.Utils.IO;
 namespace CalraZo.Core
 {
     /// <summary>
@@ -1060,11 +1061,11 @@ namespace Ledger.Validate.Fields
         private bool ValidateRelation(IWorkbook workbook, object validateValue)
         {
             var sheets = string.IsNullOrWhiteSpace(Rule.RelationSheetName)
-                ? CalraZo.Utils.IO.ExcelReaderHelper.GetSheetIter(workbook)
+                ? workbook.GetSheetIter()
                     .Where(s => FindFields(s, Rule.RelationKeyWord, string.Empty, string.Empty, Rule.IsObscure).Any())
                 : new[] { workbook.GetSheet(Rule.RelationSheetName) }.Where(s => s != null);
             var col = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.RelationColIndex);
-            return sheets.SelectMany(s => Enumerable.Range(0, s.LastRowNum + 1).Select(s.GetRow)).Where(r => r != null)
+            return sheets.SelectMany(s => s.GetRowIter())
                 .SelectMany(r => col < 0 ? r.Cells : new List<ICell> { r.GetCell(col) })
                 .Any(c => c?.ToString()?.Trim() == validateValue?.ToString());
         }

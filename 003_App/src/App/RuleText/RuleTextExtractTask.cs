@@ -50,8 +50,7 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
         var book = ExcelReaderHelper.OpenExcel(tableFileds);
         var rules = (Param.ReadTexts ?? []).OfType<ReadTextRule>().ToList();
         var rows = new List<Dictionary<string, FieldValue>>();
-        var sheets = Param.SheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [Param.SheetIndex];
-        foreach (var sheet in sheets.Where(s => s < book.NumberOfSheets).Select(book.GetSheetAt))
+        foreach (var sheet in ChosenSheets(book, Param.SheetIndex))
         {
             for (int r = Math.Max(Param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
             {

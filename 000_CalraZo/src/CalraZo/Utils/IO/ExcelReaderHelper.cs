@@ -41,6 +41,10 @@ public static IWorkbook OpenExcel(string path, string password = null)
 
     /// <summary>工作簿中的全部工作表。</summary>
     public static IEnumerable<ISheet> GetSheetIter(this IWorkbook workbook) => Enumerable.Range(0, workbook.NumberOfSheets).Select(workbook.GetSheetAt);
+
+    /// <summary>工作表中从 firstRow 行（从0开始）起的非空行。</summary>
+    public static IEnumerable<IRow> GetRowIter(this ISheet sheet, int firstRow = 0) =>
+        Enumerable.Range(firstRow, Math.Max(sheet.LastRowNum - firstRow + 1, 0)).Select(sheet.GetRow).Where(r => r != null);
 }
 
 /// <summary>

@@ -34,6 +34,12 @@ public abstract partial class DataAnalysisTask
 	}
 
 	/// <summary>
+	/// 工作表位置所指的工作表，小于0为全部工作表；位置超出时没有工作表。
+	/// </summary>
+	protected static IEnumerable<ISheet> ChosenSheets(IWorkbook book, int sheetIndex) =>
+		(sheetIndex < 0 ? Enumerable.Range(0, book.NumberOfSheets) : [sheetIndex]).Where(i => i < book.NumberOfSheets).Select(book.GetSheetAt);
+
+	/// <summary>
 	/// 与 source 同格式（.xls/.xlsx）的新工作簿及其扩展名。
 	/// </summary>
 	protected static (IWorkbook Book, string Extension) NewWorkbookLike(IWorkbook source) =>

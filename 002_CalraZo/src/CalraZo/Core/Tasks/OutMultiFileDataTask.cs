@@ -39,6 +39,11 @@ public abstract class OutMultiFileDataTask : DataAnalysisTask, IExcelOutMultiFil
 
 	/// <inheridoc/>
 	public override bool Start(Func<ReportProgress, bool> callback) => true;
+
+	/// <summary>
+	/// 成果文件路径：成果输出文件夹（未设置时为源文件所在文件夹）中的 fileName。
+	/// </summary>
+	protected string OutputPath(string srcFile, string fileName) => System.IO.Path.Combine(OutDir ?? System.IO.Path.GetDirectoryName(srcFile), fileName);
 }
 
 /// <inheridoc cref="OutMultiFileDataTask{T}"/>
