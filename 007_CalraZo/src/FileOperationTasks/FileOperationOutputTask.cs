@@ -25,9 +25,8 @@ namespace FileOperationTasks
             {
                 if (!callback(new ReportProgress(SrcFiles.Length, f + 1, SrcFiles[f]))) return false;
                 var sheet = ExcelReaderHelper.OpenExcel(SrcFiles[f]).GetSheetAt(Param.SheetIndex);
-                for (int i = Math.Max(Param.StartRow - 1, 0); i <= sheet.LastRowNum; i++)
+                foreach (var row in sheet.GetRowIter(Math.Max(Param.StartRow - 1, 0)))
                 {
-                    if (sheet.GetRow(i) is not { } row) continue;
                     var source = ReadPath(Param.SrcFileReadRules, row);
                     var target = ReadPath(Param.TargetFileReadRules, row);
                     if (string.IsNullOrWhiteSpace(source) && string.IsNullOrWhiteSpace(target)) continue;

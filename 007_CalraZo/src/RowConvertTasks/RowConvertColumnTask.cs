@@ -26,9 +26,8 @@ namespace RowConvertTasks
                 if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var sheet = book.GetSheetAt(param.SheetIndex);
-                for (int r = Math.Max(param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
+                foreach (var row in sheet.GetRowIter(Math.Max(param.StartRow - 1, 0)))
                 {
-                    if (sheet.GetRow(r) is not { } row) continue;
                     foreach (var rule in (param.ConvertRules ?? []).Where(rule => RuleMatchHelper.MatchContent(rule.QueryRules ?? [], row)))
                     {
                         var source = row.GetCell(MatchHelper.LetterToNumber(rule.GetValueColIndex));

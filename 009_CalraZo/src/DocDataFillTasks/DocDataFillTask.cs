@@ -27,15 +27,15 @@ internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAn
     /// </summary>
     public override bool Start(Func<ReportProgress, bool> progress)
     {
+        var template = System.IO.File.ReadAllBytes(Param.TemplateFile);
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
             var sheet = ExcelReaderHelper.OpenExcel(SrcFiles[i]).GetSheetAt(Param.SheetIndex);
-            for (int r = Math.Max(Param.StartRow - 1, 0); r <= sheet.LastRowNum; r++)
+            foreach (var row in sheet.GetRowIter(Math.Max(Param.StartRow - 1, 0)).Where(row => row.Cells.Any(c => !string.IsNullOrWhiteSpace(c.ToString()))))
             {
-                if (sheet.GetRow(r) is not { } row || row.Cells.All(c => string.IsNullOrWhiteSpace(c.ToString()))) continue;
-                XWPFDocument document;
-                using (var stream = System.IO.File.OpenRead(Param.TemplateFile)) document = new XWPFDocument(stream);
+                var r = row.RowNum;
+                var document = new XWPFDocument(new System.IO.MemoryStream(template));
                 if (!RuleMatchHelper.FillWordFile(Param.ValueFileRules ?? [], sheet, r, document))
                 {
                     if (!progress(new ReportProgress(SrcFiles.Length, i + 1, $"{SrcFiles[i]} 第{r + 1}行填充失败"))) return false;
