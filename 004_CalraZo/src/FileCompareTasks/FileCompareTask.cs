@@ -95,13 +95,7 @@ namespace FileCompareTasks
             var color = Param.BackgroundColor ?? System.Drawing.Color.LightYellow;
             var style = targetCell.Sheet.Workbook.CreateCellStyle();
             style.CloneStyleFrom(targetCell.CellStyle);
-            style.SetDataFormat(style.DataFormat, color);
-            if (style is not NPOI.XSSF.UserModel.XSSFCellStyle)
-            {
-                style.FillPattern = FillPattern.SolidForeground;
-                style.FillForegroundColor = HSSFColorFromDrawingColor(color).Indexed;
-            }
-            targetCell.CellStyle = style;
+            targetCell.CellStyle = style.SetFillColor(color, targetCell.Sheet.Workbook);
             if (Param.IsAnnotations)
             {
                 var helper = targetCell.Sheet.Workbook.GetCreationHelper();

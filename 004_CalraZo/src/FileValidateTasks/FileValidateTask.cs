@@ -51,8 +51,7 @@ namespace FileValidateTasks
                 {
                     var style = output.CreateCellStyle();
                     style.CloneStyleFrom(cell.CellStyle);
-                    style.SetDataFormat(style.DataFormat, color);
-                    cell.CellStyle = style;
+                    cell.CellStyle = style.SetFillColor(color, output);
                 }
             }
             WriteTargetFile(output, TargetFile);

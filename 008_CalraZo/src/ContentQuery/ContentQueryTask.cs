@@ -11,6 +11,7 @@ using CalraZo.Utils;
 using CalraZo.Utils.IO;
 using NPOI.XSSF.UserModel;
 using CalraZo.Core;
+using CalraZo.Styles;
 
 namespace ContentQuery
 {
@@ -136,12 +137,7 @@ namespace ContentQuery
 
         private ICellStyle CreateCellStyle(IWorkbook workbook)
         {
-            var style = workbook.CreateCellStyle();
-            style.FillPattern = FillPattern.SolidForeground;
-            var color = Param.BackgroundColor ?? System.Drawing.Color.LightYellow;
-            if (style is XSSFCellStyle xssf) xssf.SetFillForegroundColor(new XSSFColor(new[] { color.R, color.G, color.B }));
-            else style.FillForegroundColor = HSSFColorFromDrawingColor(color).Indexed;
-            return style;
+            return workbook.CreateCellStyle().SetFillColor(Param.BackgroundColor ?? System.Drawing.Color.LightYellow, workbook);
         }
 
         /// <summary>

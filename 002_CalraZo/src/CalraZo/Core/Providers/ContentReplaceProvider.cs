@@ -3,6 +3,7 @@ using System.Drawing;
 using NPOI.SS.UserModel;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.ContentReplaceRules;
+using CalraZo.Styles;
 
 namespace CalraZo.Core.Providers
 {
@@ -69,10 +70,7 @@ namespace CalraZo.Core.Providers
             if (color is not { } c || cell == null) return;
             var style = row.Sheet.Workbook.CreateCellStyle();
             style.CloneStyleFrom(cell.CellStyle);
-            style.FillPattern = FillPattern.SolidForeground;
-            if (style is NPOI.XSSF.UserModel.XSSFCellStyle xssf) xssf.SetFillForegroundColor(new NPOI.XSSF.UserModel.XSSFColor(new[] { c.R, c.G, c.B }));
-            else style.FillForegroundColor = ((NPOI.HSSF.UserModel.HSSFWorkbook)row.Sheet.Workbook).GetCustomPalette().FindSimilarColor(c.R, c.G, c.B).Indexed;
-            cell.CellStyle = style;
+            cell.CellStyle = style.SetFillColor(c, row.Sheet.Workbook);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace CalraZo.Core.Providers
             style.CloneStyleFrom(cell.CellStyle);
             style.FillForegroundColor = IndexedColors.Yellow.Index;
             style.FillPattern = FillPattern.SolidForeground;
-            if (Rule.BackgroundColor is { } color) style.SetDataFormat(style.DataFormat, color);
+            if (Rule.BackgroundColor is { } color) style.SetFillColor(color, cell.Sheet.Workbook);
             cell.CellStyle = style;
         }
 

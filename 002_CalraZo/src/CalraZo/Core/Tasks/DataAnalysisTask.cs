@@ -16,6 +16,7 @@ using NPOI.XWPF.UserModel;
 using NPOI.HPSF;
 using NPOI.OpenXmlFormats.Dml;
 using System.Buffers;
+using CalraZo.Styles;
 
 namespace CalraZo.Core.Tasks;
 
@@ -309,8 +310,13 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// </summary>
 	protected static NPOI.HSSF.Util.HSSFColor HSSFColorFromDrawingColor(Color color)
 	{
-		return new HSSFWorkbook().GetCustomPalette().FindSimilarColor(color.R, color.G, color.B);
+		return DefaultPalette.FindSimilarColor(color.R, color.G, color.B);
 	}
+
+	/// <summary>
+	/// .xls 的默认调色板。
+	/// </summary>
+	private static readonly NPOI.HSSF.UserModel.HSSFPalette DefaultPalette = new HSSFWorkbook().GetCustomPalette();
 
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Performance", "CA1859:尽可能使用具体类型以提高性能", Justification = "<挂起>")]
 	private List<ICellStyle> styleCache { get; } = [];
@@ -377,7 +383,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 		// reuse the result, since .xls files cap the number of cell styles.
 		var style = TitleStyleFromCache(book, null);
 		SetCellBorder(book, style, SharedConfig.TitleBorderColor);
-		SetBackground(style, ParamColor("TitleBackgroundColor"));
+		if (ParamColor("TitleBackgroundColor") is { } color) style.SetFillColor(color, book);
 		return style;
 	}
 
@@ -409,7 +415,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	{
 		var style = ContentStyleFromCache(book, null);
 		SetCellBorder(book, style, SharedConfig.ContentBorderColor);
-		SetBackground(style, ParamColor("ContentBackgroundColor"));
+		if (ParamColor("ContentBackgroundColor") is { } color) style.SetFillColor(color, book);
 		return style;
 	}
 
@@ -417,17 +423,6 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// 文档参数中设置的颜色（如标题或内容背景颜色），参数没有该设置时为 null。
 	/// </summary>
 	private Color? ParamColor(string name) => Document?.Param?.GetType().GetProperty(name)?.GetValue(Document.Param) as Color?;
-
-	/// <summary>
-	/// 以 color 为样式的实心填充色（未设置时不变）。
-	/// </summary>
-	private static void SetBackground(ICellStyle style, Color? color)
-	{
-		if (color is not { } c) return;
-		style.FillPattern = FillPattern.SolidForeground;
-		if (style is XSSFCellStyle xssf) xssf.SetFillForegroundColor(new XSSFColor(new[] { c.R, c.G, c.B }));
-		else style.FillForegroundColor = HSSFColorFromDrawingColor(c).Indexed;
-	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private ICellStyle ContentStyleFromCache(IWorkbook book, Color? borderColor)
