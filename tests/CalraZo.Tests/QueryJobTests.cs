@@ -26,9 +26,6 @@ public class QueryJobTests
         new NumberContentQueryRule { Col = "C", Value = 1000, Condition = QueryRuleValueCondition.GreaterThan, RuleLogic = QueryRuleLogic.Or },
     ];
 
-    private static string[] Column(ISheet sheet, int column) =>
-        Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)?.GetCell(column)?.ToString() ?? "").ToArray();
-
     [Fact]
     public void SearchCopiesExactlyTheMatchingRowsWithHeaderAndFileNameRows()
     {

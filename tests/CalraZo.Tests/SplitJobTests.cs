@@ -20,8 +20,6 @@ public class SplitJobTests
         return SaveSheets(dir, "staff.xlsx", Enumerable.Range(0, sheets).ToDictionary(s => s == 0 ? "员工" : "表" + s, _ => rows));
     }
 
-    private static string[] Column(ISheet sheet, int c) => Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)?.GetCell(c)?.ToString() ?? "").ToArray();
-
     [Theory]
     [InlineData(SplitMode.MultiFileOneSheet)]
     [InlineData(SplitMode.OneFileMultiSheet)]

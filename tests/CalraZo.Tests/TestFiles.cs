@@ -53,4 +53,8 @@ internal static class TestFiles
     }
 
     public static ISheet FirstSheet(string file) => Open(file).GetSheetAt(0);
+
+    /// <summary>The text of a column, row by row, with "" for a missing cell.</summary>
+    public static string[] Column(ISheet sheet, int column) =>
+        Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)?.GetCell(column)?.ToString() ?? "").ToArray();
 }
