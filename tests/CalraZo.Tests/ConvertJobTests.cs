@@ -71,4 +71,17 @@ public class ConvertJobTests
         Assert.Equal(5000, sheet.GetColumnWidth(0));
         Assert.Equal("乙", converted.GetSheetAt(1).GetRow(0).GetCell(0).StringCellValue);
     }
+
+    [Fact]
+    public void ACsvNamedWithBracketsGetsASafeSheetName()
+    {
+        var dir = NewFolder();
+        File.WriteAllText(Path.Combine(dir, "明细[1].csv"), "x,y\n");
+        var document = new CsvConvertDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+
+        Assert.True(document.CreateTask([Path.Combine(dir, "明细[1].csv")]).Start(_ => true));
+
+        Assert.Equal("y", FirstSheet(Path.Combine(dir, "out", "明细[1].xlsx")).GetRow(0).Cells.Last().StringCellValue);
+    }
 }

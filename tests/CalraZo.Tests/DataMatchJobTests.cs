@@ -40,4 +40,24 @@ public class DataMatchJobTests
         Assert.Equal(["A1", "1", "苹果", "3.5"], Row(2));
         Assert.Equal(["Z9", "7", "", ""], Row(3));
     }
+
+    [Fact]
+    public void AFormulaKeyIsMatchedAndWrittenByItsResult()
+    {
+        var dir = NewFolder();
+        var lookup = Save(dir, "lookup.xlsx", ["编码", "名称"], ["A1", "苹果"]);
+        var document = new DataMatchDocument();
+        document.Param.InputFile = lookup;
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.OutputRules = [new TableMatchOutputRule
+        {
+            SheetName = "匹配", OrgStartRow = 2, TargetStartRow = 2,
+            OutputColumns = [new OuputOrgColumnRule { FieldName = "编码", ColIndex = "A" }, new MatchOuputColumnRule { FieldName = "名称", ColIndex = "B" }]
+        }];
+
+        Assert.True(document.CreateTask([Save(dir, "s.xlsx", ["编码"], ["=\"A\"&\"1\""])]).Start(_ => true));
+
+        var row = Open(document.Param.OutputFile).GetSheet("匹配").GetRow(1);
+        Assert.Equal(["A1", "苹果"], row.Cells.Select(c => c.ToString()));
+    }
 }

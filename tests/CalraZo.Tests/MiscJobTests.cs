@@ -4,6 +4,7 @@ using CalraZo.Core.Rules.Files;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.DataExtraction.Addin;
 using CalraZo.Misc.Addin;
+using CalraZo.Utils.IO;
 using NPOI.SS.UserModel;
 using Xunit;
 using static CalraZo.Tests.TestFiles;
@@ -71,5 +72,25 @@ public class MiscJobTests
 
         var sheet = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal(["123", "", "456"], Enumerable.Range(1, 3).Select(r => sheet.GetRow(r).GetCell(2)?.ToString() ?? ""));
+    }
+
+    [Fact]
+    public void FormulaAndDateValuesAreFilledAsShownInEverySheetForIndexMinusOne()
+    {
+        var dir = NewFolder();
+        object[][] rows = [["孙八", "=A1&\"缺考\"", ""], ["日期", new DateTime(2024, 6, 1), ""]];
+        var file = SaveSheets(dir, "a.xlsx", new() { ["S1"] = rows, ["S2"] = rows });
+        var document = new RowConvertColumnDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.SheetIndex = -1;
+        document.Param.ConvertRules = [new RowDataConvertRule { GetValueColIndex = "B", FillColIndex = "C", QueryRules = [new TextValueQueryRule { Col = "A", Value = "", Condition = QueryRuleTextCondition.NotEqual }] }];
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        foreach (var sheet in Open(Path.Combine(dir, "out", "a.xlsx")).GetSheetIter())
+        {
+            Assert.Equal("孙八缺考", sheet.GetRow(0).GetCell(2).StringCellValue);
+            Assert.True(DateUtil.IsCellDateFormatted(sheet.GetRow(1).GetCell(2)));
+        }
     }
 }

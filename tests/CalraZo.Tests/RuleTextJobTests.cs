@@ -73,4 +73,18 @@ public class RuleTextJobTests
         letters.MatchRule = MatchRuleLogic.AllowCurrent;
         Assert.Equal("12", RuleMatchHelper.MatchContent([digits, letters], "a12"));
     }
+
+    [Fact]
+    public void AFormulaCellIsReadAsItsResult()
+    {
+        var dir = NewFolder();
+        var file = Save(dir, "a.xlsx", ["=\"孙八 \"&(13800000000+5678)"]);
+        var document = new RuleTextDocument();
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.ReadTexts = [new ReadTextRule { FieldName = "手机", ColIndex = "A", ContentReadRules = [new MobilePhoneNumberRule()] }];
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        Assert.Equal("13800005678", FirstSheet(document.Param.OutputFile).GetRow(1).GetCell(0).StringCellValue);
+    }
 }

@@ -13,11 +13,14 @@ internal static class TestFiles
         return dir;
     }
 
-    /// <summary>Writes dir/name (.xlsx) with one sheet per entry; numbers and dates keep their types, null leaves no cell.</summary>
+    /// <summary>Writes dir/name (.xlsx) with one sheet per entry; numbers and dates (as yyyy-mm-dd) keep their types, "=..." is a formula
+    /// with its result cached, null leaves no cell.</summary>
     public static string SaveSheets(string dir, string name, Dictionary<string, object[][]> sheets)
     {
         Directory.CreateDirectory(dir);
         var book = new XSSFWorkbook();
+        var dateStyle = book.CreateCellStyle();
+        dateStyle.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd");
         foreach (var pair in sheets)
         {
             var sheet = book.CreateSheet(pair.Key);
@@ -27,11 +30,17 @@ internal static class TestFiles
                 for (int c = 0; c < pair.Value[r].Length; c++)
                 {
                     if (pair.Value[r][c] is double d) row.CreateCell(c).SetCellValue(d);
-                    else if (pair.Value[r][c] is DateTime t) row.CreateCell(c).SetCellValue(t);
+                    else if (pair.Value[r][c] is DateTime t)
+                    {
+                        row.CreateCell(c).SetCellValue(t);
+                        row.GetCell(c).CellStyle = dateStyle;
+                    }
+                    else if (pair.Value[r][c] is string f && f.StartsWith("=")) row.CreateCell(c).SetCellFormula(f.Substring(1));
                     else if (pair.Value[r][c] is string s) row.CreateCell(c).SetCellValue(s);
                 }
             }
         }
+        XSSFFormulaEvaluator.EvaluateAllFormulaCells(book);
         return Save(book, dir, name);
     }
 

@@ -51,7 +51,7 @@ internal class CsvToXlsxTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDa
     {
         var rows = ReadCsv(File.ReadAllText(filePath), ConvertParam.SplitChar);
         IWorkbook book = new XSSFWorkbook();
-        var sheet = book.CreateSheet(Path.GetFileNameWithoutExtension(filePath));
+        var sheet = book.CreateSheet(NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(Path.GetFileNameWithoutExtension(filePath)));
         var titleStyle = DefaultTitleCellStyle(book);
         int offset = ConvertParam.AddOrderColumn ? 1 : 0;
         for (int r = 0; r < rows.Count; r++)

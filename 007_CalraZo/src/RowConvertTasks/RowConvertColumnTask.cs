@@ -25,8 +25,7 @@ namespace RowConvertTasks
             {
                 if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
-                var sheet = book.GetSheetAt(param.SheetIndex);
-                foreach (var row in sheet.GetRowIter(Math.Max(param.StartRow - 1, 0)))
+                foreach (var row in ChosenSheets(book, param.SheetIndex).SelectMany(sheet => sheet.GetRowIter(Math.Max(param.StartRow - 1, 0))))
                 {
                     foreach (var rule in (param.ConvertRules ?? []).Where(rule => RuleMatchHelper.MatchContent(rule.QueryRules ?? [], row)))
                     {
@@ -36,8 +35,9 @@ namespace RowConvertTasks
                         var fill = row.GetCell(fillIndex) ?? row.CreateCell(fillIndex);
                         var type = source.CellType == CellType.Formula ? source.CachedFormulaResultType : source.CellType;
                         if (type == CellType.Numeric) fill.SetCellValue(source.NumericCellValue);
+                        if (type == CellType.Numeric && DateUtil.IsCellDateFormatted(source)) fill.CellStyle = source.CellStyle;
                         else if (type == CellType.Boolean) fill.SetCellValue(source.BooleanCellValue);
-                        else fill.SetCellValue(source.ToString());
+                        else fill.SetCellValue(FieldReadHelper.CellText(source));
                     }
                 }
                 WriteTargetFile(book, OutputPath(SrcFiles[i], System.IO.Path.GetFileName(SrcFiles[i])));

@@ -56,7 +56,7 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
             {
                 var row = rules.ToDictionary(rule => rule.FieldName ?? string.Empty, rule =>
                 {
-                    var text = sheet.GetRow(r)?.GetCell(MatchHelper.LetterToNumber(rule.ColIndex))?.ToString() ?? string.Empty;
+                    var text = FieldReadHelper.CellText(sheet.GetRow(r)?.GetCell(MatchHelper.LetterToNumber(rule.ColIndex))) ?? string.Empty;
                     return new FieldValue { Value = rule.ContentReadRules.Count == 0 ? text : RuleMatchHelper.MatchContent(rule.ContentReadRules, text) };
                 });
                 if (row.Values.Any(v => !string.IsNullOrEmpty(v.Value as string))) rows.Add(row);

@@ -165,7 +165,7 @@ public partial class TableMatchOutputRule : OutputTable {
 
    public Dictionary<string, object?> MatchData(NPOI.SS.UserModel.IRow row, int rowNum, NPOI.SS.UserModel.ISheet sheet)
    {
-      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => r?.GetCell(Core.Providers.MatchHelper.LetterToNumber(col))?.ToString()?.Trim();
+      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => Core.Providers.FieldReadHelper.CellText(r?.GetCell(Core.Providers.MatchHelper.LetterToNumber(col)))?.Trim();
       var key = Text(row, OrgColIndex);
       NPOI.SS.UserModel.IRow? matched = null;
       for (int i = Math.Max(TargetStartRow - 1, 0); !string.IsNullOrEmpty(key) && matched == null && i <= sheet.LastRowNum; i++)
