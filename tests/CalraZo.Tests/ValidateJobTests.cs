@@ -72,4 +72,19 @@ public class ValidateJobTests
         Assert.Empty(RuleMatchHelper.ValidateContent([rule], rule is FieldValueEqualValidateRule ? Ledger(manager: "甲项目") : Ledger(), file));
         Assert.NotEmpty(RuleMatchHelper.ValidateContent([rule], faulty(), file));
     }
+
+    [Fact]
+    public void ALocatedBlankCellThatWasNeverStoredIsReportedWithItsRowAndColumn()
+    {
+        var neverStored = RuleMatchHelper.ValidateContent([new FieldValueLocationValidateRule { SheetNames = ["基本信息"], RowIndex = 2, ColIndex = "C" }], Ledger(), "a.xlsx");
+        Assert.Equal(("2", "C"), (neverStored.Single().RowIndex, neverStored.Single().ColIndex));
+    }
+
+    [Fact]
+    public void AnEmptyColumnChecksEveryCellOfTheRow()
+    {
+        var wholeRow = new FieldValueLocationValidateRule { SheetNames = ["基本信息"], RowIndex = 2, ColIndex = "" };
+        Assert.Empty(RuleMatchHelper.ValidateContent([wholeRow], Ledger(), "a.xlsx"));
+        Assert.Equal("B", RuleMatchHelper.ValidateContent([wholeRow], Ledger(manager: ""), "a.xlsx").Single().ColIndex);
+    }
 }

@@ -71,11 +71,5 @@ internal abstract class ColumnReplaceProvider<TRule, TData> : ContentReplacePare
     /// <summary>
     /// 以批注保留单元格的原始内容。
     /// </summary>
-    private static void Annotate(ICell cell, string original)
-    {
-        var helper = cell.Sheet.Workbook.GetCreationHelper();
-        var comment = (cell.Sheet.DrawingPatriarch ?? cell.Sheet.CreateDrawingPatriarch()).CreateCellComment(helper.CreateClientAnchor());
-        comment.String = helper.CreateRichTextString("原始内容：" + original);
-        cell.CellComment = comment;
-    }
+    private static void Annotate(ICell cell, string original) => cell.SetNote("原始内容：" + original);
 }

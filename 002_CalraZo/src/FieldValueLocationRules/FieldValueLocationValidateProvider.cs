@@ -21,6 +21,8 @@ internal class FieldValueLocationValidateProvider : FieldValueProvider<FieldValu
             var row = sheet.GetRow(Rule.RowIndex - 1);
             if (row == null)
                 AddResult(sheet.SheetName, null, $"第{Rule.RowIndex}行不存在");
+            else if (string.IsNullOrWhiteSpace(Rule.ColIndex))
+                for (int c = 0; c < row.LastCellNum; c++) MatchRow(row, c.ToString(), Rule.ConstValue);
             else
                 MatchRow(row, MatchHelper.LetterToNumber(Rule.ColIndex).ToString(), Rule.ConstValue);
         }

@@ -34,7 +34,7 @@ internal abstract class FieldValueProvider<T> : SheetValidateProvider<T>
         {
             // 单元格
             if(int.TryParse(cell, out var result))
-                return sheetRow.GetCell(result);
+                return sheetRow.GetCell(result, MissingCellPolicy.CREATE_NULL_AS_BLANK);
 
             // 转换为列名
             var cellIndex = cell.ChineseAphabet();
@@ -44,7 +44,7 @@ internal abstract class FieldValueProvider<T> : SheetValidateProvider<T>
             if(cellNameIndex == null)
                 return null;
 
-            return sheetRow.GetCell(cellNameIndex.Value);
+            return sheetRow.GetCell(cellNameIndex.Value, MissingCellPolicy.CREATE_NULL_AS_BLANK);
         }
     }
 }

@@ -8,6 +8,7 @@ using CalraZo.Core.Rules;
 using CalraZo.Core.Tasks;
 using CalraZo.Utils;
 using CalraZo.Utils.IO;
+using CalraZo.Utils.Utils;
 using CalraZo.Styles;
 using System;
 using System.Collections.Generic;
@@ -96,13 +97,7 @@ namespace FileCompareTasks
             var style = targetCell.Sheet.Workbook.CreateCellStyle();
             style.CloneStyleFrom(targetCell.CellStyle);
             targetCell.CellStyle = style.SetFillColor(color, targetCell.Sheet.Workbook);
-            if (Param.IsAnnotations)
-            {
-                var helper = targetCell.Sheet.Workbook.GetCreationHelper();
-                var comment = (targetCell.Sheet.DrawingPatriarch ?? targetCell.Sheet.CreateDrawingPatriarch()).CreateCellComment(helper.CreateClientAnchor());
-                comment.String = helper.CreateRichTextString("原始内容：" + Text(srcCell));
-                targetCell.CellComment = comment;
-            }
+            if (Param.IsAnnotations) targetCell.SetNote("原始内容：" + Text(srcCell));
             return false;
         }
 

@@ -49,6 +49,21 @@ public static class ExcelExtensions
     /// <summary>单元格的文本值，不存在时为 null。</summary>
     public static string GetCellValue(this IRow row, int index) => row.GetCellOrDefaultValue(index)?.ToString();
 
+    /// <summary>给单元格加上批注（替换已有的批注），批注框从该单元格起向右下展开。</summary>
+    public static void SetNote(this ICell cell, string text)
+    {
+        var helper = cell.Sheet.Workbook.GetCreationHelper();
+        var anchor = helper.CreateClientAnchor();
+        anchor.Col1 = cell.ColumnIndex;
+        anchor.Row1 = cell.RowIndex;
+        anchor.Col2 = cell.ColumnIndex + 3;
+        anchor.Row2 = cell.RowIndex + 4;
+        cell.RemoveCellComment();
+        var comment = (cell.Sheet.DrawingPatriarch ?? cell.Sheet.CreateDrawingPatriarch()).CreateCellComment(anchor);
+        comment.String = helper.CreateRichTextString(text);
+        cell.CellComment = comment;
+    }
+
     /// <summary>删除 keep 不保留的工作表。</summary>
     public static void FilterSheet(this IWorkbook workbook, Func<ISheet, bool> keep)
     {
