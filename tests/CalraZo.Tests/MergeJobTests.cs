@@ -119,4 +119,38 @@ public class MergeJobTests
         Assert.Equal(["B", "梨", "5", "2"], Row(sheet, 2));
         Assert.Equal(2, sheet.LastRowNum);
     }
+
+    [Fact]
+    public void UntitledTableColumnsTakeTheSourceTitles()
+    {
+        var files = Months();
+        var document = new FileMergeToSheetDocument();
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.StartRow = 2;
+        document.Param.Tables = [new MergeOutputTable { ValueReadDataRules = [new ColumnLocationReadRule { ColIndex = "A" }, new ColumnLocationReadRule { ColIndex = "B" }] }];
+
+        Assert.True(document.CreateTask(files).Start(_ => true));
+
+        var sheet = Open(document.Param.OutputFile).GetSheetAt(0);
+        Assert.Equal(["产品", "数量"], Row(sheet, 0));
+        Assert.Equal(["苹果", "3"], Row(sheet, 1));
+    }
+
+    [Fact]
+    public void AnXlsFillBackFileGivesAnXlsxResultForAnXlsxName()
+    {
+        dir = NewFolder();
+        var document = new FileMergeInputDocument();
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.InputFile = SaveSheets(dir, "input.xls", new() { ["汇总"] = [["编码", "数量"], ["B", ""]] });
+        document.Param.ConditionColIndex = "A";
+        document.Param.StartRow = 2;
+        document.Param.InputRules = [new InputMultiColumnReadRule { StartColIndex = "B", EndColIndex = "B" }];
+
+        Assert.True(document.CreateTask([Save(dir, "s.xlsx", ["编码", "数量"], ["B", 5.0])]).Start(_ => true));
+
+        var book = Open(document.Param.OutputFile);
+        Assert.IsType<NPOI.XSSF.UserModel.XSSFWorkbook>(book);
+        Assert.Equal(["B", "5"], Row(book.GetSheet("汇总"), 1));
+    }
 }

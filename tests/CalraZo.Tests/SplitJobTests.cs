@@ -96,4 +96,54 @@ public class SplitJobTests
         Assert.Equal(["staff_员工.xlsx", "staff_表1.xlsx", "staff_表2.xlsx"], Directory.GetFiles(Path.Combine(dir, "out")).Select(Path.GetFileName).OrderBy(n => n.Length).ThenBy(n => n));
         Assert.Equal(["姓名", "张三", "李四", "王五"], Column(Open(Path.Combine(dir, "out", "staff_表2.xlsx")).GetSheet("表2"), 0));
     }
+
+    [Fact]
+    public void UntitledOutputColumnsTakeTheSourceTitles()
+    {
+        var file = Staff();
+        var document = new SplitColumnFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.SplitColIndex = "B";
+        document.Param.ValueReadDataRules = [new SplitOutputColumnRule { ColIndex = "A" }, new SplitOutputColumnRule { ColIndex = "C" }];
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var sheet = Open(Path.Combine(dir, "out", "staff.xlsx")).GetSheet("技术");
+        Assert.Equal(["姓名", "李四"], Column(sheet, 0));
+        Assert.Equal(["城市", "上海"], Column(sheet, 1));
+    }
+
+    [Fact]
+    public void WithoutAnOutputFolderTheSplitsLandBesideTheSource()
+    {
+        var file = Staff();
+        var byKey = new SplitColumnFileDocument();
+        byKey.Param.SplitColIndex = "B";
+        byKey.Param.SplitMode = SplitMode.MultiFileOneSheet;
+        var byTable = new SplitColumnOutputoDcument();
+        byTable.Param.SplitMode = SplitMode.MultiFileOneSheet;
+        byTable.Param.Tables = [new SplitOutputTable { SheetName = "全部" }];
+
+        Assert.True(byKey.CreateTask([file]).Start(_ => true));
+        Assert.True(byTable.CreateTask([file]).Start(_ => true));
+
+        Assert.True(File.Exists(Path.Combine(dir, "staff_财务.xlsx")));
+        Assert.True(File.Exists(Path.Combine(dir, "staff_全部.xlsx")));
+    }
+
+    [Fact]
+    public void ACopiedSheetKeepsItsBlankFirstRowSoItsFormulasStillPointRight()
+    {
+        dir = NewFolder();
+        var file = Save(dir, "a.xlsx", [], ["x", 3.0], ["y", 3.0, "=B3*2"]);
+        var document = new SplitSheetFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var book = Open(Path.Combine(dir, "out", "a_S.xlsx"));
+        var cell = book.GetSheetAt(0).GetRow(2).GetCell(2);
+        Assert.Equal(6, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue);
+    }
 }

@@ -23,7 +23,8 @@ internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.
 
 	/// <summary>
 	/// Each source row whose condition-column key is found in the fill-back sheet has the
-	/// columns of its fill-back rules copied into that row; the filled workbook is the result.
+	/// columns of its fill-back rules copied into that row; the filled workbook is the result, in the
+	/// format of the result file's extension.
 	/// </summary>
 	private bool Merge(Func<CalraZo.Base.Model.ReportProgress, bool> progress)
 	{
@@ -45,7 +46,10 @@ internal class FileMergeLookupTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params.
 				}
 			}
 		}
-		WriteTargetFile(input, TargetFile);
+		var output = NewOutputWorkbook();
+		if (output.GetType() == input.GetType()) output = input;
+		else foreach (var sheet in input.GetSheetIter()) CopySheet(sheet, output.CreateSheet(sheet.SheetName));
+		WriteTargetFile(output, TargetFile);
 		return true;
 	}
 

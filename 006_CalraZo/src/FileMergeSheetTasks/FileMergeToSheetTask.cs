@@ -62,11 +62,12 @@ internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params
 			for (int c = 0; sources.Count > 0 && c < (sources[0].GetRow(Math.Max(DataStart - 1, 0))?.LastCellNum ?? 0); c++) target.SetColumnWidth(c, sources[0].GetColumnWidth(c));
 			return;
 		}
+		var fields = GetOutputFields(table, sources.FirstOrDefault()?.GetRow(Math.Max(DataStart - 1, 0)));
 		var rows = sources.SelectMany(source => source.GetRowIter(DataStart)
 				.TakeWhile(row => string.IsNullOrEmpty(table.RowEndStr) || !row.Cells.Any(c => c.ToString().Contains(table.RowEndStr))))
-			.Select(row => table.ValueReadDataRules.ToDictionary(rule => rule.FieldName ?? string.Empty, rule => (object)rule.Provider?.ExtractValue(row, row.RowNum)))
+			.Select(row => FieldValues(fields, table.ValueReadDataRules.Select(rule => (object)rule.Provider?.ExtractValue(row, row.RowNum))))
 			.ToList();
-		FillSheet(target, rows, GetOutputFields(table), true, true);
+		FillSheet(target, rows, fields, true, true);
 	}
 
 	private bool MergeToSheet(Func<CalraZo.Base.Model.ReportProgress, bool> progress)
@@ -86,9 +87,9 @@ internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params
 	/// <summary>
 	/// Builds the output column list from the configured MergeOutputTable.
 	/// </summary>
-	private List<CalraZo.Base.TableFieldInfo> GetOutputFields(CalraZo.Core.Rules.Other.MergeOutputTable outputTable)
+	private List<CalraZo.Base.TableFieldInfo> GetOutputFields(CalraZo.Core.Rules.Other.MergeOutputTable outputTable, NPOI.SS.UserModel.IRow headerRow)
 	{
-		return CreateFieldListByRuleList(outputTable.ValueReadDataRules, true);
+		return CreateFieldListWithTitles(outputTable.ValueReadDataRules, headerRow);
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
                 var (output, extension) = NewWorkbookLike(book);
                 var name = TableName(Param.Tables[t], t);
                 WriteOutputTable(output, output.CreateSheet(NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(name)), Param.Tables[t]);
-                WriteTargetFile(output, System.IO.Path.Combine(OutDir, $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{name}{extension}"));
+                WriteTargetFile(output, OutputPath(SrcFiles[i], $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{name}{extension}"));
             }
         });
     }
@@ -77,7 +77,7 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
                 WriteOutputTable(output, output.CreateSheet(output.GetSheet(name) == null ? name : name + t), Param.Tables[t]);
             }
             if (output.NumberOfSheets == 0) output.CreateSheet();
-            WriteTargetFile(output, System.IO.Path.Combine(OutDir, System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
+            WriteTargetFile(output, OutputPath(SrcFiles[i], System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
         });
     }
 
@@ -93,12 +93,12 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
         if (table.OutpuColumns?.Count > 0)
         {
             var fields = GetTableFields(table, source.GetRow(Math.Max(DataStart - 1, 0)));
-            var data = rows.Select(row => table.OutpuColumns.Select((c, n) => (Name: fields[n].Name, Value: c switch
+            var data = rows.Select(row => FieldValues(fields, table.OutpuColumns.Select(c => c switch
             {
                 SplitOutputColumnRule s => ColumnValue(row, s.ColIndex, s.DefaultValue),
                 CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => ColumnValue(row, o.ColIndex, o.DefaultValue),
                 _ => null
-            })).GroupBy(x => x.Name).ToDictionary(g => g.Key, g => g.First().Value)).ToList();
+            }))).ToList();
             FillSheet(sheet, data, fields, true, true);
             return;
         }
@@ -115,14 +115,6 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     /// </summary>
     private List<TableFieldInfo> GetTableFields(SplitOutputTable table, IRow headerRow)
     {
-        // A column without a field name is headed by the source header text of its column.
-        var fields = CreateFieldListByRuleList(table.OutpuColumns, true);
-        for (int n = 0; n < fields.Count; n++)
-        {
-            if (!string.IsNullOrEmpty(fields[n].Name)) continue;
-            var column = table.OutpuColumns[n] is SplitOutputColumnRule s ? s.ColIndex : (table.OutpuColumns[n] as CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule)?.ColIndex;
-            fields[n].Name = headerRow?.GetCell(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() ?? "列" + (n + 1);
-        }
-        return fields;
+        return CreateFieldListWithTitles(table.OutpuColumns, headerRow);
     }
 }

@@ -53,8 +53,9 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
         var rules = Param.ValueReadDataRules ?? [];
         if (rules.Count > 0)
         {
-            var rows = group.Rows.Select(row => rules.ToDictionary(r => r.FieldName ?? string.Empty, r => r is SplitOutputColumnRule s ? ColumnValue(row, s.ColIndex, s.DefaultValue) : null)).ToList();
-            FillSheet(target, rows, GetOutputFields(), true, true);
+            var fields = GetOutputFields(group.Sheet);
+            var rows = group.Rows.Select(row => FieldValues(fields, rules.Select(r => r is SplitOutputColumnRule s ? ColumnValue(row, s.ColIndex, s.DefaultValue) : null))).ToList();
+            FillSheet(target, rows, fields, true, true);
             return;
         }
         CopyRows(group.Sheet, target, 0, DataStart - 1, group.Key);
@@ -72,7 +73,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
             {
                 var (book, extension) = NewWorkbookLike(source);
                 WriteGroup(book, group);
-                WriteTargetFile(book, System.IO.Path.Combine(OutDir, $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{group.Key}{extension}"));
+                WriteTargetFile(book, OutputPath(SrcFiles[i], $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{group.Key}{extension}"));
             }
         }
         return true;
@@ -87,7 +88,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
             var (book, extension) = NewWorkbookLike(source);
             foreach (var group in Groups(source)) WriteGroup(book, group);
             if (book.NumberOfSheets == 0) book.CreateSheet();
-            WriteTargetFile(book, System.IO.Path.Combine(OutDir, System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
+            WriteTargetFile(book, OutputPath(SrcFiles[i], System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
         }
         return true;
     }
@@ -109,9 +110,9 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
     /// <summary>
     /// Output fields shared by every split target, so each output keeps the same columns.
     /// </summary>
-    private List<TableFieldInfo> GetOutputFields()
+    private List<TableFieldInfo> GetOutputFields(ISheet sheet)
     {
-        return CreateFieldListByRuleList(Param.ValueReadDataRules ?? [], true);
+        return CreateFieldListWithTitles(Param.ValueReadDataRules ?? [], sheet.GetRow(Math.Max(DataStart - 1, 0)));
     }
 
     /// <summary>

@@ -13,24 +13,19 @@ public abstract partial class DataAnalysisTask
 	private readonly Dictionary<(IWorkbook, IWorkbook, short), ICellStyle> copiedStyles = new();
 
 	/// <summary>
-	/// 把 source 的全部行复制到 target（可在另一个工作簿中）的 targetRow 行起，带合并区域、列宽与行高；返回复制后 target 的下一个空行。
+	/// 把 source 的全部行复制到 target（可在另一个工作簿中）的同一行号，带合并区域、列宽与行高。
 	/// </summary>
-	protected int CopySheet(ISheet source, ISheet target, bool keepFormulas = true, int targetRow = 0)
+	protected void CopySheet(ISheet source, ISheet target, bool keepFormulas = true)
 	{
 		int maxColumn = 0;
 		for (int i = source.FirstRowNum; i <= source.LastRowNum; i++)
 		{
 			if (source.GetRow(i) is not { } row) continue;
-			CopyRow(row, target.CreateRow(targetRow + i - source.FirstRowNum), keepFormulas);
+			CopyRow(row, target.CreateRow(i), keepFormulas);
 			maxColumn = Math.Max(maxColumn, row.LastCellNum);
 		}
-		foreach (var region in source.MergedRegions)
-		{
-			var offset = targetRow - source.FirstRowNum;
-			target.AddMergedRegion(new CellRangeAddress(region.FirstRow + offset, region.LastRow + offset, region.FirstColumn, region.LastColumn));
-		}
+		foreach (var region in source.MergedRegions) target.AddMergedRegion(region.Copy());
 		for (int i = 0; i < maxColumn; i++) target.SetColumnWidth(i, source.GetColumnWidth(i));
-		return targetRow + source.LastRowNum - source.FirstRowNum + 1;
 	}
 
 	/// <summary>

@@ -10,6 +10,7 @@ using NPOI.XSSF.UserModel;
 using CalraZo.Base.Model;
 using NPOI.SS.Util;
 using CalraZo.Utils;
+using CalraZo.Utils.Utils;
 using CalraZo.Core.ReportExtractorModel;
 using System.Drawing;
 using NPOI.XWPF.UserModel;
@@ -191,6 +192,34 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 			HorizontalAlignment = r.HAlignment
 		}).ToList() ?? [];
 	}
+
+	/// <summary>
+	/// 由输出规则列表生成列描述；未设置表格列名的列取源表标题行 headerRow 中其列的标题（无标题时为"列n"）。
+	/// </summary>
+	protected List<TableFieldInfo> CreateFieldListWithTitles<T>(List<T> rules, IRow headerRow) where T : CalraZo.Core.Rules.OutputColumnBaseRule
+	{
+		var fields = CreateFieldListByRuleList(rules, true);
+		for (int n = 0; n < fields.Count; n++)
+		{
+			if (!string.IsNullOrEmpty(fields[n].Name)) continue;
+			var column = rules[n] switch
+			{
+				CalraZo.Core.Rules.SplitOutputColumnRule s => s.ColIndex,
+				CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => o.ColIndex,
+				CalraZo.Core.Rules.MergeReadRules.ColumnLocationReadRule l => l.ColIndex,
+				CalraZo.Core.Rules.MergeReadRules.RowColumnReadRule c => c.ColIndex,
+				_ => null
+			};
+			fields[n].Name = headerRow.GetCellOrDefaultValue(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() is { Length: > 0 } title ? title : "列" + (n + 1);
+		}
+		return fields;
+	}
+
+	/// <summary>
+	/// 一行输出数据：各列的值以其列描述的名称为键，同名的列取第一列的值。
+	/// </summary>
+	protected static Dictionary<string, object> FieldValues(List<TableFieldInfo> fields, IEnumerable<object> values) =>
+		fields.Zip(values, (field, value) => (field.Name, Value: value)).GroupBy(x => x.Name).ToDictionary(g => g.Key, g => g.First().Value);
 
 	/// <summary>
 	/// 向指定的表格写入数据。
