@@ -1,3 +1,4 @@
+using CalraZo.Core;
 using CalraZo.Core.Rules.ContentMatchRules;
 using CalraZo.DataExtraction.Addin;
 using NPOI.SS.UserModel;
@@ -59,5 +60,46 @@ public class DataMatchJobTests
 
         var row = Open(document.Param.OutputFile).GetSheet("匹配").GetRow(1);
         Assert.Equal(["A1", "苹果"], row.Cells.Select(c => c.ToString()));
+    }
+
+    /// <summary>Matches keys A1 and Z9 against a lookup of A1 with price 4.2 and writes one rule with the given price column.</summary>
+    private static ISheet MatchPrices(MatchOuputColumnRule price, System.Drawing.Color? titleColour = null)
+    {
+        var dir = NewFolder();
+        var document = new DataMatchDocument();
+        document.Param.InputFile = Save(dir, "lookup.xlsx", ["编码", "单价"], ["A1", "4.2"]);
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        price.FieldName = "单价";
+        price.ColIndex = "B";
+        document.Param.OutputRules = [new TableMatchOutputRule { SheetName = "匹配", OrgStartRow = 2, TargetStartRow = 2, OutputColumns = [price], TitleBackgroundColor = titleColour }];
+
+        Assert.True(document.CreateTask([Save(dir, "s.xlsx", ["编码"], ["A1"], ["Z9"])]).Start(_ => true));
+        return Open(document.Param.OutputFile).GetSheet("匹配");
+    }
+
+    [Fact]
+    public void ANumberColumnWritesNumbers()
+    {
+        var cell = MatchPrices(new MatchOuputColumnRule { ColumnField = ColumnFieldType.Number }).GetRow(1).GetCell(0);
+        Assert.Equal((CellType.Numeric, 4.2), (cell.CellType, cell.NumericCellValue));
+    }
+
+    [Fact]
+    public void AColumnTakesItsAlignment()
+    {
+        Assert.Equal(HorizontalAlignment.Right, MatchPrices(new MatchOuputColumnRule { HAlignment = CalraZo.Base.HAlignment.Right }).GetRow(1).GetCell(0).CellStyle.Alignment);
+    }
+
+    [Fact]
+    public void AnUnmatchedKeyGetsTheColumnDefault()
+    {
+        Assert.Equal("未找到", MatchPrices(new MatchOuputColumnRule { DefaultValue = "未找到" }).GetRow(2).GetCell(0).StringCellValue);
+    }
+
+    [Fact]
+    public void TheRuleTitleColourColoursItsHeader()
+    {
+        var header = MatchPrices(new MatchOuputColumnRule(), System.Drawing.Color.Yellow).GetRow(0).GetCell(0);
+        Assert.Equal([255, 255, 0], ((NPOI.XSSF.UserModel.XSSFColor)header.CellStyle.FillForegroundColorColor).RGB.Select(b => (int)b));
     }
 }

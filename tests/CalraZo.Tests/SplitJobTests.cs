@@ -146,4 +146,19 @@ public class SplitJobTests
         var cell = book.GetSheetAt(0).GetRow(2).GetCell(2);
         Assert.Equal(6, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(cell).NumberValue);
     }
+
+    [Fact]
+    public void AnOutputTableTitleColourColoursItsHeader()
+    {
+        var file = Staff();
+        var document = new SplitColumnOutputoDcument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.Tables = [new SplitOutputTable { SheetName = "全部", OutpuColumns = [new SplitOutputColumnRule { ColIndex = "A" }], TitleBackgroundColor = System.Drawing.Color.Yellow }];
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var header = Open(Path.Combine(dir, "out", "staff.xlsx")).GetSheet("全部").GetRow(0).GetCell(0);
+        Assert.Equal([255, 255, 0], ((NPOI.XSSF.UserModel.XSSFColor)header.CellStyle.FillForegroundColorColor).RGB.Select(b => (int)b));
+    }
 }

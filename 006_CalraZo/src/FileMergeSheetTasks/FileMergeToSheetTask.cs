@@ -67,7 +67,7 @@ internal class FileMergeToSheetTask : RuleTasks.RuleTaskBase<CalraZo.Core.Params
 				.TakeWhile(row => string.IsNullOrEmpty(table.RowEndStr) || !row.Cells.Any(c => c.ToString().Contains(table.RowEndStr))))
 			.Select(row => FieldValues(fields, table.ValueReadDataRules.Select(rule => (object)rule.Provider?.ExtractValue(row, row.RowNum))))
 			.ToList();
-		FillSheet(target, rows, fields, true, true);
+		FillSheet(target, rows, fields, true, true, table);
 	}
 
 	private bool MergeToSheet(Func<CalraZo.Base.Model.ReportProgress, bool> progress)

@@ -99,7 +99,7 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
                 CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => ColumnValue(row, o.ColIndex, o.DefaultValue),
                 _ => null
             }))).ToList();
-            FillSheet(sheet, data, fields, true, true);
+            FillSheet(sheet, data, fields, true, true, table);
             return;
         }
         int pos = 0;

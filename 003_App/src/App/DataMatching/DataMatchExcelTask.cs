@@ -49,7 +49,7 @@ namespace App.DataMatching
                     .Select(x => (Dictionary<string, object>)rule.Provider.MatchData(x.Row, x.Index, target))
                     .ToList();
                 var sheetName = string.IsNullOrWhiteSpace(rule.SheetName) ? "Sheet" + (book.NumberOfSheets + 1) : rule.SheetName;
-                FillSheet(book.CreateSheet(sheetName), rows, GetOutputFields(rule), true, true);
+                FillSheet(book.CreateSheet(sheetName), rows, GetOutputFields(rule), true, true, rule);
             }
             if (book.NumberOfSheets == 0) book.CreateSheet();
             WriteTargetFile(book, TargetFile);

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using ExpandableConverters;
 using Newtonsoft.Json;
+using CalraZo.Base;
 using CalraZo.Base.Attributes;
 using System.ComponentModel;
 
@@ -44,4 +45,16 @@ public abstract partial class OutputColumnRule : OutputColumnBaseRule
     [JsonProperty(IsReference = true)]
     [Description("指定输出列的标题，如果为空，则取原表标题。")]
     public override string? FieldName { get; set; }
+
+    /// <summary>
+    /// 数据类型所对应的Excel数据类型（未设置时为文本）。
+    /// </summary>
+    [Browsable(false), JsonIgnore]
+    public override FieldValueType ValueType => ColumnField switch
+    {
+        ColumnFieldType.Number => FieldValueType.NUMERIC,
+        ColumnFieldType.Date => FieldValueType.DATE,
+        ColumnFieldType.Bool => FieldValueType.BOOLEAN,
+        _ => FieldValueType.STRING
+    };
 }

@@ -238,8 +238,9 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <param name="fieldList">描述数据列表的列信息。</param>
 	/// <param name="attendFieldHeader">是否包含标题列。</param>
 	/// <param name="autoFitWidth">是否适应内容宽度。</param>
+	/// <param name="table">所写的输出表，其标题与内容背景颜色优先于文档参数中的颜色。</param>
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth)
+	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth, CalraZo.Core.Rules.Other.OutputTable table = null)
 	{
 		var book = sheet.Workbook;
 		if(fieldList == null || fieldList.Count == 0)
@@ -253,6 +254,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 		if(attendFieldHeader)
 		{
 			var titleStyle = DefaultTitleCellStyle(book);
+			if (table?.TitleBackgroundColor is { } titleColor) titleStyle.SetFillColor(titleColor, book);
 			var header = sheet.CreateRow(rowIndex++);
 			for(int i = 0; i < fieldList.Count; i++)
 			{
@@ -263,14 +265,16 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 		}
 		if(dataList == null) return;
 		var contentStyle = DefaultContentCellStyle(book);
-		ICellStyle dateStyle = null;
+		if (table?.ContentBackgroundColor is { } contentColor) contentStyle.SetFillColor(contentColor, book);
+		var columnStyles = fieldList.Select(f => f.HorizontalAlignment == HAlignment.General ? contentStyle : CloneWithAlignment(book, contentStyle, f.HorizontalAlignment)).ToArray();
+		var dateStyles = new ICellStyle[fieldList.Count];
 		foreach(var item in dataList)
 		{
 			var row = sheet.CreateRow(rowIndex++);
 			for(int i = 0; i < fieldList.Count; i++)
 			{
 				var cell = row.CreateCell(i);
-				cell.CellStyle = contentStyle;
+				cell.CellStyle = columnStyles[i];
 				if(!item.TryGetValue(fieldList[i].Name, out var value) || value == null) continue;
 				switch(value)
 				{
@@ -281,9 +285,11 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 						cell.SetCellValue(b);
 						break;
 					case DateTime date:
-						dateStyle ??= CloneWithFormat(book, contentStyle, "yyyy-mm-dd");
 						cell.SetCellValue(date);
-						cell.CellStyle = dateStyle;
+						cell.CellStyle = dateStyles[i] ??= CloneWithFormat(book, columnStyles[i], "yyyy-mm-dd");
+						break;
+					case string text when fieldList[i].ValueType == FieldValueType.NUMERIC && double.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var number):
+						cell.SetCellValue(number);
 						break;
 					case sbyte or byte or short or ushort or int or uint or long or ulong or float or double or decimal:
 						cell.SetCellValue(Convert.ToDouble(value));
@@ -305,6 +311,14 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// 文本的显示宽度（字符数，全角字符计2）。
 	/// </summary>
 	private static int TextWidth(string text) => (text ?? string.Empty).Sum(c => c > 255 ? 2 : 1) + 2;
+
+	private static ICellStyle CloneWithAlignment(IWorkbook book, ICellStyle style, HAlignment alignment)
+	{
+		var result = book.CreateCellStyle();
+		result.CloneStyleFrom(style);
+		result.Alignment = ConvrtAligment(alignment);
+		return result;
+	}
 
 	private static ICellStyle CloneWithFormat(IWorkbook book, ICellStyle style, string format)
 	{

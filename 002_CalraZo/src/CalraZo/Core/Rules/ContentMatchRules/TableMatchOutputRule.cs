@@ -180,7 +180,7 @@ public partial class TableMatchOutputRule : OutputTable {
             OuputOrgColumnRule org => Text(row, org.ColIndex),
             MatchOuputColumnRule match => Text(matched, match.ColIndex),
             _ => null
-         };
+         } is { Length: > 0 } value ? value : column.DefaultValue;
       }
       return data;
    }
