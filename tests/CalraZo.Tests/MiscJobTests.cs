@@ -75,10 +75,10 @@ public class MiscJobTests
     }
 
     [Fact]
-    public void FormulaAndDateValuesAreFilledAsShownInEverySheetForIndexMinusOne()
+    public void FormulaDateAndNumberValuesAreFilledAsShownInEverySheetForIndexMinusOne()
     {
         var dir = NewFolder();
-        object[][] rows = [["孙八", "=A1&\"缺考\"", ""], ["日期", new DateTime(2024, 6, 1), ""]];
+        object[][] rows = [["孙八", "=A1&\"缺考\"", ""], ["日期", new DateTime(2024, 6, 1), ""], ["分数", 90.0, ""]];
         var file = SaveSheets(dir, "a.xlsx", new() { ["S1"] = rows, ["S2"] = rows });
         var document = new RowConvertColumnDocument();
         document.Param.OutputDir = Path.Combine(dir, "out");
@@ -91,6 +91,7 @@ public class MiscJobTests
         {
             Assert.Equal("孙八缺考", sheet.GetRow(0).GetCell(2).StringCellValue);
             Assert.True(DateUtil.IsCellDateFormatted(sheet.GetRow(1).GetCell(2)));
+            Assert.Equal(CellType.Numeric, sheet.GetRow(2).GetCell(2).CellType);
         }
     }
 }

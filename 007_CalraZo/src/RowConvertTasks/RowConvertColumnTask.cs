@@ -34,8 +34,11 @@ namespace RowConvertTasks
                         if (source == null || fillIndex < 0) continue;
                         var fill = row.GetCell(fillIndex) ?? row.CreateCell(fillIndex);
                         var type = source.CellType == CellType.Formula ? source.CachedFormulaResultType : source.CellType;
-                        if (type == CellType.Numeric) fill.SetCellValue(source.NumericCellValue);
-                        if (type == CellType.Numeric && DateUtil.IsCellDateFormatted(source)) fill.CellStyle = source.CellStyle;
+                        if (type == CellType.Numeric)
+                        {
+                            fill.SetCellValue(source.NumericCellValue);
+                            if (DateUtil.IsCellDateFormatted(source)) fill.CellStyle = source.CellStyle;
+                        }
                         else if (type == CellType.Boolean) fill.SetCellValue(source.BooleanCellValue);
                         else fill.SetCellValue(FieldReadHelper.CellText(source));
                     }
