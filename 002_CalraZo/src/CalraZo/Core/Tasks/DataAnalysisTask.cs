@@ -266,7 +266,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 		if(dataList == null) return;
 		var contentStyle = DefaultContentCellStyle(book);
 		if (table?.ContentBackgroundColor is { } contentColor) contentStyle.SetFillColor(contentColor, book);
-		var columnStyles = fieldList.Select(f => f.HorizontalAlignment == HAlignment.General ? contentStyle : CloneWithAlignment(book, contentStyle, f.HorizontalAlignment)).ToArray();
+		var columnStyles = fieldList.Select(f => f.HorizontalAlignment == HAlignment.General ? contentStyle : CloneStyle(book, contentStyle, s => s.Alignment = ConvrtAligment(f.HorizontalAlignment))).ToArray();
 		var dateStyles = new ICellStyle[fieldList.Count];
 		foreach(var item in dataList)
 		{
@@ -286,7 +286,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 						break;
 					case DateTime date:
 						cell.SetCellValue(date);
-						cell.CellStyle = dateStyles[i] ??= CloneWithFormat(book, columnStyles[i], "yyyy-mm-dd");
+						cell.CellStyle = dateStyles[i] ??= CloneStyle(book, columnStyles[i], s => s.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd"));
 						break;
 					case string text when fieldList[i].ValueType == FieldValueType.NUMERIC && double.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var number):
 						cell.SetCellValue(number);
@@ -312,19 +312,14 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// </summary>
 	private static int TextWidth(string text) => (text ?? string.Empty).Sum(c => c > 255 ? 2 : 1) + 2;
 
-	private static ICellStyle CloneWithAlignment(IWorkbook book, ICellStyle style, HAlignment alignment)
+	/// <summary>
+	/// style 在 book 中的副本，再按 change 修改。
+	/// </summary>
+	private static ICellStyle CloneStyle(IWorkbook book, ICellStyle style, Action<ICellStyle> change)
 	{
 		var result = book.CreateCellStyle();
 		result.CloneStyleFrom(style);
-		result.Alignment = ConvrtAligment(alignment);
-		return result;
-	}
-
-	private static ICellStyle CloneWithFormat(IWorkbook book, ICellStyle style, string format)
-	{
-		var result = book.CreateCellStyle();
-		result.CloneStyleFrom(style);
-		result.DataFormat = book.CreateDataFormat().GetFormat(format);
+		change(result);
 		return result;
 	}
 
