@@ -148,6 +148,22 @@ public class SplitJobTests
     }
 
     [Fact]
+    public void MovedRowsTakeTheirFormulasAlongAsExcelCopiesThem()
+    {
+        dir = NewFolder();
+        var file = Save(dir, "formula.xlsx", ["项目", "组", "数量", "两倍"], ["a", "X", 1.0, "=C2*2+$C$2"], ["b", "Y", 2.0, "=C3*2+$C$2"], ["c", "X", 3.0, "=C4*2+$C$2"]);
+        var document = new SplitColumnFileDocument();
+        document.Param.OutputDir = Path.Combine(dir, "out");
+        document.Param.StartRow = 2;
+        document.Param.SplitColIndex = "B";
+
+        Assert.True(document.CreateTask([file]).Start(_ => true));
+
+        var sheet = Open(Path.Combine(dir, "out", "formula.xlsx")).GetSheet("X");
+        Assert.Equal(["两倍", "C2*2+$C$2", "C3*2+$C$2"], Column(sheet, 3));
+    }
+
+    [Fact]
     public void AnOutputTableTitleColourColoursItsHeader()
     {
         var file = Staff();

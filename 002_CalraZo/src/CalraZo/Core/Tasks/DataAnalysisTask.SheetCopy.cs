@@ -1,4 +1,5 @@
 using NPOI.HSSF.UserModel;
+using NPOI.SS.Formula;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
@@ -63,13 +64,27 @@ public abstract partial class DataAnalysisTask
 			var type = cell.CellType == CellType.Formula && !keepFormulas ? cell.CachedFormulaResultType : cell.CellType;
 			switch (type)
 			{
-				case CellType.Formula: copy.SetCellFormula(cell.CellFormula); break;
+				case CellType.Formula: copy.SetCellFormula(MovedFormula(cell, target.RowNum - source.RowNum)); break;
 				case CellType.Numeric: copy.SetCellValue(cell.NumericCellValue); break;
 				case CellType.Boolean: copy.SetCellValue(cell.BooleanCellValue); break;
 				case CellType.Error: copy.SetCellErrorValue(cell.ErrorCellValue); break;
 				case CellType.String: copy.SetCellValue(cell.StringCellValue); break;
 			}
 		}
+	}
+
+	/// <summary>
+	/// 单元格公式移动 rows 行后的文本：相对行引用随之移动，绝对引用不变（同 Excel 复制单元格）。
+	/// </summary>
+	private static string MovedFormula(ICell cell, int rows)
+	{
+		if (rows == 0) return cell.CellFormula;
+		var book = cell.Sheet.Workbook;
+		var sheetIndex = book.GetSheetIndex(cell.Sheet);
+		IFormulaParsingWorkbook parsing = book is HSSFWorkbook hssf ? HSSFEvaluationWorkbook.Create(hssf) : XSSFEvaluationWorkbook.Create((XSSFWorkbook)book);
+		var ptgs = FormulaParser.Parse(cell.CellFormula, parsing, FormulaType.Cell, sheetIndex);
+		FormulaShifter.CreateForRowCopy(sheetIndex, cell.Sheet.SheetName, cell.RowIndex, cell.RowIndex, rows, book.SpreadsheetVersion).AdjustFormula(ptgs, sheetIndex);
+		return FormulaRenderer.ToFormulaString((IFormulaRenderingWorkbook)parsing, ptgs);
 	}
 
 	/// <summary>
