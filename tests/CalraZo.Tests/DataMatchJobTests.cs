@@ -43,6 +43,25 @@ public class DataMatchJobTests
     }
 
     [Fact]
+    public void UntitledColumnsTakeTheirOwnSheetsTitleAndKeepTheirOwnValues()
+    {
+        var dir = NewFolder();
+        var document = new DataMatchDocument();
+        document.Param.InputFile = Save(dir, "lookup.xlsx", ["编码", "名称", "单价"], ["B2", "香蕉", 2.0]);
+        document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.OutputRules = [new TableMatchOutputRule
+        {
+            SheetName = "匹配", OrgStartRow = 2, TargetStartRow = 2,
+            OutputColumns = [new OuputOrgColumnRule { FieldName = "编码", ColIndex = "A" }, new OuputOrgColumnRule { ColIndex = "B" }, new MatchOuputColumnRule { ColIndex = "B" }]
+        }];
+
+        Assert.True(document.CreateTask([Save(dir, "s.xlsx", ["编码", "数量"], ["B2", 4.0])]).Start(_ => true));
+
+        var sheet = Open(document.Param.OutputFile).GetSheet("匹配");
+        Assert.Equal([["编码", "数量", "名称"], ["B2", "4", "香蕉"]], Enumerable.Range(0, 2).Select(r => sheet.GetRow(r).Cells.Select(c => c.ToString())));
+    }
+
+    [Fact]
     public void AFormulaKeyIsMatchedAndWrittenByItsResult()
     {
         var dir = NewFolder();

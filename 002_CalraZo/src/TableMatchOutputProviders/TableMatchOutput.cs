@@ -24,4 +24,9 @@ internal class TableMatchOutput(TableMatchOutputRule rule) : IMatchOutputRulePro
         // constructor fails here on the first call.
         return Rule.MatchData(row, rowNum, sheet);
     }
+
+    /// <summary>
+    ///<inheritdoc/>
+    /// </summary>
+    public List<object?> MatchValues(IRow row, ISheet sheet) => Rule.MatchValues(row, sheet);
 }

@@ -583,6 +583,11 @@ namespace CalraZo.Core.RuleInterface
         /// matches can look beyond the row itself.
         /// </summary>
         Dictionary<string, object> MatchData(IRow row, int rowIndex, ISheet sheet);
+
+        /// <summary>
+        /// The values matched from one row, one for each output column in order.
+        /// </summary>
+        List<object> MatchValues(IRow row, ISheet sheet);
     }
     public interface IReadMatchProvider<T> : ITextMatchProvider where T : ContentReadRule, new()
     {

@@ -42,14 +42,15 @@ namespace App.DataMatching
                 // Every source row gives one output row: its own columns and those of the lookup row
                 // whose key column holds the same value (empty when no row matches).
                 var target = lookup.GetSheetAt(rule.TargetSheetIndex);
+                var fields = GetOutputFields(rule, sources.FirstOrDefault()?.GetSheetAt(rule.OrgSheetIndex).GetRow(Math.Max(rule.OrgStartRow - 2, 0)), target.GetRow(Math.Max(rule.TargetStartRow - 2, 0)));
                 var rows = sources.Select(s => s.GetSheetAt(rule.OrgSheetIndex))
                     .SelectMany(sheet => Enumerable.Range(Math.Max(rule.OrgStartRow - 1, 0), Math.Max(sheet.LastRowNum - Math.Max(rule.OrgStartRow - 1, 0) + 1, 0))
                         .Select(r => (Index: r, Row: sheet.GetRow(r))))
                     .Where(x => x.Row != null)
-                    .Select(x => (Dictionary<string, object>)rule.Provider.MatchData(x.Row, x.Index, target))
+                    .Select(x => FieldValues(fields, (List<object>)rule.Provider.MatchValues(x.Row, target)))
                     .ToList();
                 var sheetName = string.IsNullOrWhiteSpace(rule.SheetName) ? "Sheet" + (book.NumberOfSheets + 1) : rule.SheetName;
-                FillSheet(book.CreateSheet(sheetName), rows, GetOutputFields(rule), true, true, rule);
+                FillSheet(book.CreateSheet(sheetName), rows, fields, true, true, rule);
             }
             if (book.NumberOfSheets == 0) book.CreateSheet();
             WriteTargetFile(book, TargetFile);
@@ -57,9 +58,9 @@ namespace App.DataMatching
         }
 
 
-        private List<TableFieldInfo> GetOutputFields(TableMatchOutputRule outputRule)
+        private List<TableFieldInfo> GetOutputFields(TableMatchOutputRule outputRule, IRow headerRow, IRow matchHeaderRow)
         {
-            return CreateFieldListByRuleList(outputRule.OutputColumns, true);
+            return CreateFieldListWithTitles(outputRule.OutputColumns, headerRow, matchHeaderRow);
         }
     }
 }

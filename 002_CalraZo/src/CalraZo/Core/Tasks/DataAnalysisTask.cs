@@ -194,9 +194,9 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	}
 
 	/// <summary>
-	/// 由输出规则列表生成列描述；未设置表格列名的列取源表标题行 headerRow 中其列的标题（无标题时为"列n"）。
+	/// 由输出规则列表生成列描述；未设置表格列名的列取源表标题行 headerRow（匹配结果列取匹配表标题行 matchHeaderRow）中其列的标题（无标题时为"列n"）。
 	/// </summary>
-	protected List<TableFieldInfo> CreateFieldListWithTitles<T>(List<T> rules, IRow headerRow) where T : CalraZo.Core.Rules.OutputColumnBaseRule
+	protected List<TableFieldInfo> CreateFieldListWithTitles<T>(List<T> rules, IRow headerRow, IRow matchHeaderRow = null) where T : CalraZo.Core.Rules.OutputColumnBaseRule
 	{
 		var fields = CreateFieldListByRuleList(rules, true);
 		for (int n = 0; n < fields.Count; n++)
@@ -206,11 +206,12 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 			{
 				CalraZo.Core.Rules.SplitOutputColumnRule s => s.ColIndex,
 				CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => o.ColIndex,
+				CalraZo.Core.Rules.ContentMatchRules.MatchOuputColumnRule m => m.ColIndex,
 				CalraZo.Core.Rules.MergeReadRules.ColumnLocationReadRule l => l.ColIndex,
 				CalraZo.Core.Rules.MergeReadRules.RowColumnReadRule c => c.ColIndex,
 				_ => null
 			};
-			fields[n].Name = headerRow.GetCellOrDefaultValue(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() is { Length: > 0 } title ? title : "列" + (n + 1);
+			fields[n].Name = (rules[n] is CalraZo.Core.Rules.ContentMatchRules.MatchOuputColumnRule ? matchHeaderRow : headerRow).GetCellOrDefaultValue(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() is { Length: > 0 } title ? title : "列" + (n + 1);
 		}
 		return fields;
 	}

@@ -165,6 +165,16 @@ public partial class TableMatchOutputRule : OutputTable {
 
    public Dictionary<string, object?> MatchData(NPOI.SS.UserModel.IRow row, int rowNum, NPOI.SS.UserModel.ISheet sheet)
    {
+      var data = new Dictionary<string, object?>();
+      foreach (var (column, value) in OutputColumns.Zip(MatchValues(row, sheet), (c, v) => (c, v))) data[column.FieldName ?? string.Empty] = value;
+      return data;
+   }
+
+   /// <summary>
+   /// 源行 row 在匹配表 sheet 中的匹配结果，按输出列的顺序各一个值。
+   /// </summary>
+   public List<object?> MatchValues(NPOI.SS.UserModel.IRow row, NPOI.SS.UserModel.ISheet sheet)
+   {
       static string? Text(NPOI.SS.UserModel.IRow? r, string col) => Core.Providers.FieldReadHelper.CellText(r?.GetCell(Core.Providers.MatchHelper.LetterToNumber(col)))?.Trim();
       var key = Text(row, OrgColIndex);
       NPOI.SS.UserModel.IRow? matched = null;
@@ -172,16 +182,11 @@ public partial class TableMatchOutputRule : OutputTable {
       {
          if (Text(sheet.GetRow(i), TargetColIndex) == key) matched = sheet.GetRow(i);
       }
-      var data = new Dictionary<string, object?>();
-      foreach (var column in OutputColumns)
+      return OutputColumns.Select(column => (object?)(column switch
       {
-         data[column.FieldName ?? string.Empty] = column switch
-         {
-            OuputOrgColumnRule org => Text(row, org.ColIndex),
-            MatchOuputColumnRule match => Text(matched, match.ColIndex),
-            _ => null
-         } is { Length: > 0 } value ? value : column.DefaultValue;
-      }
-      return data;
+         OuputOrgColumnRule org => Text(row, org.ColIndex),
+         MatchOuputColumnRule match => Text(matched, match.ColIndex),
+         _ => null
+      } is { Length: > 0 } value ? value : column.DefaultValue)).ToList();
    }
 }
