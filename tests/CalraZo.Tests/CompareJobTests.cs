@@ -40,11 +40,11 @@ public class CompareJobTests
         var dir = NewFolder();
         var document = new FileCompareDocument();
         document.Param.OutputDir = Path.Combine(dir, "out");
-        document.Param.DestFiles = [Save(Path.Combine(dir, "orig"), "a.xlsx", ["名称", "x"], ["y", 1.0])];
+        document.Param.DestFiles = [SaveSheets(Path.Combine(dir, "orig"), "a.xlsx", new() { ["S"] = [["名称", "x"], ["y", 1.0]], ["T"] = [["t"]] })];
 
-        Assert.True(document.CreateTask([Save(Path.Combine(dir, "new"), "a.xlsx", ["名称改", "x"], ["y", 2.0])]).Start(_ => true));
+        Assert.True(document.CreateTask([SaveSheets(Path.Combine(dir, "new"), "a.xlsx", new() { ["S"] = [["名称改", "x"], ["y", 2.0]], ["T"] = [["t2"]] })]).Start(_ => true));
 
-        Assert.Equal(2, FirstSheet(Path.Combine(dir, "out", "比较结果.xlsx")).LastRowNum);
+        Assert.Equal(3, FirstSheet(Path.Combine(dir, "out", "比较结果.xlsx")).LastRowNum);
         var marked = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
         Assert.Equal("原始内容：名称", marked.GetRow(0).GetCell(0).CellComment.String.String);
         Assert.Equal("原始内容：1", marked.GetRow(1).GetCell(1).CellComment.String.String);

@@ -30,6 +30,7 @@ public class MergeJobTests
         var files = Months();
         var document = new FileMergeColumnDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.SheetIndex = 0;
         document.Param.StartRow = 2;
 
         Assert.True(document.CreateTask(files).Start(_ => true));
@@ -47,7 +48,6 @@ public class MergeJobTests
         var files = Months();
         var document = new FileMergeToMultiSheetDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
-        document.Param.SheetIndex = -1;
 
         Assert.True(document.CreateTask(files).Start(_ => true));
 
@@ -88,6 +88,7 @@ public class MergeJobTests
         var files = Months();
         var document = new FileMergeToSheetDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.SheetIndex = 0;
         document.Param.StartRow = 2;
 
         Assert.True(document.CreateTask(files).Start(_ => true));

@@ -90,6 +90,7 @@ public class QueryJobTests
         [new ArrayValueQueryRule { Col = "A", Values = ["B"], Condition = QueryRuleTextCondition.NotContain, IgnoreCase = true }, false],
         [new RegexQueryRule { Col = "A", RegexText = "^[a-z]+$" }, true],
         [new ChineseNumberQueryRule { Col = "E" }, true],
+        [new ChineseNumberQueryRule { Col = "A" }, false],
         [new TextValueQueryRule { Value = "海", Condition = QueryRuleTextCondition.Contain, ChildRules = [new TextValueQueryRule { Value = "北", RuleLogic = QueryRuleLogic.And }] }, false],
         [new TextValueQueryRule { Value = "无", Condition = QueryRuleTextCondition.Contain, ChildRules = [new TextValueQueryRule { Value = "上", RuleLogic = QueryRuleLogic.Or }] }, true],
     ];

@@ -32,11 +32,11 @@ public class ReplaceJobTests
         Assert.True(document.CreateTask(files).Start(_ => true));
 
         var a = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
-        Assert.Equal(["上海", "北京市", "200"], a.GetRow(0).Cells.Select(c => c.ToString()));
+        Assert.Equal(["上海", "上海市", "200"], a.GetRow(0).Cells.Select(c => c.ToString()));
         Assert.Equal(["无", "南京"], a.GetRow(1).Cells.Take(2).Select(c => c.ToString()));
         Assert.Equal(new DateTime(2025, 2, 6), a.GetRow(1).GetCell(2).DateCellValue);
         Assert.Equal(FillPattern.SolidForeground, a.GetRow(0).GetCell(0).CellStyle.FillPattern);
-        Assert.NotEqual(FillPattern.SolidForeground, a.GetRow(0).GetCell(1).CellStyle.FillPattern);
+        Assert.NotEqual(FillPattern.SolidForeground, a.GetRow(0).GetCell(2).CellStyle.FillPattern);
         Assert.Equal(["x", "上海"], FirstSheet(Path.Combine(dir, "out", "b.xlsx")).GetRow(0).Cells.Select(c => c.ToString()));
     }
 
@@ -72,6 +72,7 @@ public class ReplaceJobTests
                 [
                     new ExactStringColReplaceRule { Col = "B", Target = "已调整", IsAnnotations = true },
                     new ExactNumberChangeColReplaceRule { Col = "C", OrgCol = "C", ChangeMode = NumberChangeMode.Percent, Target = 10, IsAnnotations = false },
+                    new ExactDateColReplaceRule { Col = "D", Target = new DateTime(2025, 2, 6) },
                 ]
             }
         ];
@@ -79,7 +80,7 @@ public class ReplaceJobTests
         Assert.True(document.CreateTask(files).Start(_ => true));
 
         var sheet = FirstSheet(Path.Combine(dir, "out", "a.xlsx"));
-        string[] Row(int r) => sheet.GetRow(r).Cells.Select(c => c.ToString()).ToArray();
+        string[] Row(int r) => sheet.GetRow(r).Cells.Take(3).Select(c => c.ToString()).ToArray();
         Assert.Equal(["上海", "已调整", "110"], Row(1));
         Assert.Equal(["北京", "旧", "50"], Row(2));
         Assert.Equal(["上海", "已调整", "22"], Row(3));

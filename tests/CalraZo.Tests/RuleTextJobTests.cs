@@ -81,6 +81,7 @@ public class RuleTextJobTests
         var file = Save(dir, "a.xlsx", ["=\"孙八 \"&(13800000000+5678)"]);
         var document = new RuleTextDocument();
         document.Param.OutputFile = Path.Combine(dir, "out.xlsx");
+        document.Param.StartRow = 1;
         document.Param.ReadTexts = [new ReadTextRule { FieldName = "手机", ColIndex = "A", ContentReadRules = [new MobilePhoneNumberRule()] }];
 
         Assert.True(document.CreateTask([file]).Start(_ => true));

@@ -55,7 +55,7 @@ public class ValidateJobTests
     public static IEnumerable<object[]> Rules() =>
     [
         [new NotNullWorkbookValidateRule(), new Func<IWorkbook>(() => { var b = new XSSFWorkbook(); b.CreateSheet("空"); return b; })],
-        [new NotEmptySheetValidateRule { SheetNames = ["明细"], StartRow = 2 }, new Func<IWorkbook>(() => Ledger(details: false))],
+        [new NotEmptySheetValidateRule { SheetNames = ["明细"] }, new Func<IWorkbook>(() => Ledger(details: false))],
         [new SheetNameValidateRule { SheetNames = ["字典"] }, new Func<IWorkbook>(() => Ledger(dictionary: false))],
         [new FileNameValidateRule { KeyWord = "项目名称", FileNameSplitChar = "_", ValueSplitIndex = 1, FileNameReplaceText = "(终)" }, new Func<IWorkbook>(() => Ledger(project: "乙项目"))],
         [new FieldValueEqualValidateRule { KeyWord = "项目名称|负责人" }, new Func<IWorkbook>(() => Ledger())],

@@ -5,6 +5,7 @@ using CalraZo.Base.Extensions;
 using CalraZo.Core.Rules.ContentReplaceRules;
 using CalraZo.Utils;
 using CalraZo.Extensions;
+using CalraZo.Core.Extensions;
 using CalraZo.Styles;
 using System.Drawing;
 
@@ -28,8 +29,10 @@ internal class ExactDateColReplaceProvider : ColumnReplaceProvider<ExactDateColR
             return;
 
         // The value is read before the format is changed and written back after, so the stored
-        // date stays the same while it shows as year-month-day.
+        // date stays the same while it shows as year-month-day. The cell gets its own copy of its
+        // style, so other cells sharing the style keep their format.
         var dateTime = cell.DateCellValue ?? Rule.Target;
+        cell.CellStyle = row.Sheet.Workbook.CreateCellStyle().Add(s => s.CloneStyleFrom(cell.CellStyle));
         cell.CellStyle.SetDataFormat(row.Sheet.Workbook.CreateDataFormat().GetFormat(DateTimeConst.Format(Rule.TargetDateFormat)));
         cell.SetCellValue(dateTime);
     }

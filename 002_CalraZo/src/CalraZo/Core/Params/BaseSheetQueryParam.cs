@@ -22,7 +22,7 @@ namespace CalraZo.Core.Params
         [Browsable(true), PropertyOrderAttribute(2), DefaultValue(-1), Category("匹配规则"), JsonProperty(PropertyName = "SheetIndex")]
         [Description("设置Excel工作表位置，用于操作时精确定位表格，注意：位置从0开始计数，-1表示操作所有表格。")]
         [DisplayName("工作表位置")]
-        public virtual int SheetIndex { get; set; }
+        public virtual int SheetIndex { get; set; } = -1;
 
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace CalraZo.Core.Params
         [Description("设置Excel工作表表头结束行，用于操作时精确定位表格内容，如：表头在第一行，则表头结束行为2。")]
         [Browsable(true), PropertyOrderAttribute(3), DefaultValue(2), Category("表头(固定)参数"), JsonProperty(PropertyName = "StartRow")]
         [DisplayName("表头结束行")]
-        public virtual int StartRow { get; set; }
+        public virtual int StartRow { get; set; } = 2;
 
         /// <summary>
         /// 结果是否保留单元格的公式

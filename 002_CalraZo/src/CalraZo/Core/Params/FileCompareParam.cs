@@ -25,7 +25,7 @@ namespace CalraZo.Core.Params
         [property: Description("设置Excel工作表位置，用于比较时精确定位表格，注意：位置从0开始计数,-1为比较所有工作表。")]
         [property: Browsable(true), Category("比较范围"), PropertyOrderAttribute(2), DefaultValue(-1), DisplayName("工作表"), JsonProperty(PropertyName = "SheetIndex")]
         [ObservableProperty]
-        private int _sheetIndex;
+        private int _sheetIndex = -1;
 
         /// <summary>
         /// When true, each differing cell gets a note showing the original file's content;

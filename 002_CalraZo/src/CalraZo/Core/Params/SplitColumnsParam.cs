@@ -105,7 +105,7 @@ namespace CalraZo.Core.Params
             foreach (var item in Tables)
             {
                 sb.BuilderAppend($"\t拆分参考原始表{item.SheetName}，复制的字段：{string.Join(",", item.ExpandFields)}");
-                if (item.KeyFields.Any())
+                if (item.KeyFields?.Any() == true)
                 {
                     sb.BuilderAppend($"，拆分字段：{string.Join(",", item.KeyFields)}");
                 }

@@ -491,8 +491,7 @@ namespace CalraZo.Core.Providers
                     //只做匹配和替换
                     if (s.DataMatchRules?.Any() == true)
                     {
-                        // When match rules exist, the stripped column expression still overwrites
-                        // the matched value.
+                        // When match rules exist, the matched cell's value is kept.
                         var extractData = MatchHelper.MatchDataCell(s.ValueExpression, s.DataMatchRules, doc);
                         if (extractData != null)
                         {
@@ -501,7 +500,6 @@ namespace CalraZo.Core.Providers
                             extractData.RowIndex = rowNum;
                             extractData.ProcessColumnName = s.Mark;
                             extractData.DefaultValue = s.DefaultValue;
-                            extractData.Value = value;
                             return extractData;
                         }
                         else
@@ -877,9 +875,8 @@ namespace CalraZo.Core.Providers
         private static void FillKeyHeaders(ISheet dataSheet, List<ContentMatchRule> tableRules)
         {
             int tableStartIndex = -1;
-            // Stops before LastRowNum, so the last row of the sheet is never tested as a header
-            // row.
-            for (var i = 0; i < dataSheet.LastRowNum; i++)
+            // Every row up to LastRowNum is tested as a header row.
+            for (var i = 0; i <= dataSheet.LastRowNum; i++)
             {
                 var row = dataSheet.GetRow(i);
                 if (row == null) continue;
@@ -993,6 +990,7 @@ namespace CalraZo.Core.Providers
                             RowIndex = rowNum,
                             Value = val,
                             Column = columnName,
+                            ProcessColumnName = s.Mark,
                             SheetName = s.ExtendedClassification?.Mark ?? string.Empty
                         }.Execute(!string.IsNullOrWhiteSpace(val) ? ExecuteStatus.Success : ExecuteStatus.NoContent);
                     }
@@ -1005,6 +1003,7 @@ namespace CalraZo.Core.Providers
                             RowIndex = rowNum,
                             Value = value,
                             Column = columnName,
+                            ProcessColumnName = s.Mark,
                             SheetName = s.ExtendedClassification?.Mark ?? string.Empty
                         }.Execute(ExecuteStatus.Success);
 
@@ -1019,6 +1018,7 @@ namespace CalraZo.Core.Providers
                             RowIndex = rowNum,
                             Value = val,
                             Column = columnName,
+                            ProcessColumnName = s.Mark,
                             SheetName = s.ExtendedClassification?.Mark ?? string.Empty
                         }.Execute(!string.IsNullOrWhiteSpace(val)
                         ? ExecuteStatus.Success
@@ -1034,6 +1034,7 @@ namespace CalraZo.Core.Providers
                             RowIndex = rowNum,
                             Value = dyObject,
                             Column = columnName,
+                            ProcessColumnName = s.Mark,
                             SheetName = s.ExtendedClassification?.Mark ?? string.Empty
                         }.Execute(ExecuteStatus.Success);
                     }

@@ -47,7 +47,7 @@ public abstract partial class OutSingFileDataTask : DataAnalysisTask, IExcelOutS
 	/// <returns></returns>
 	protected bool WriteReadRuleFile<T>(List<Dictionary<string, object>> dataList, List<T> readRuleList, bool attendFieldHeader, Color? fontColor, Color? borderColor, Func<ReportProgress, bool> callback) where T : ReadRule
 	{
-		var fieldList = CreateFieldListByRuleList(readRuleList as List<OutputColumnRule>, attendFieldHeader);
+		var fieldList = readRuleList.Select(r => new TableFieldInfo { Name = r.FieldName, DescriptionColumn = r.FieldName, HorizontalAlignment = r.HAlignment }).ToList();
 		return WriteFile(dataList, fieldList, attendFieldHeader, TargetFile, callback);
 	}
 

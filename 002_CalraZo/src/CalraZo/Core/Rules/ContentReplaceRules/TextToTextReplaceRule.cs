@@ -65,7 +65,7 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         /// <summary>
         /// 是否模糊匹配。
         /// </summary>
-        private bool fuzzyMatching;
+        private bool fuzzyMatching = true;
 
         /// <summary>
         /// 获取或设置是否模糊查找内容。
@@ -80,8 +80,8 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         [TypeConverter(typeof(CoverOutputConverter))]
         public virtual bool FuzzyMatching
         {
-            // The backing field starts false on construction; the DefaultValue attribute only
-            // informs the property grid and serializer and never assigns the field.
+            // The backing field starts true on construction, as the DefaultValue attribute
+            // tells the property grid and serializer.
             get
             {
                 return fuzzyMatching;

@@ -29,6 +29,6 @@ namespace CalraZo.Core.Rules.ContentValidateRule
         [property: Description("设置Excel工作表表头结束行，用于操作时精确定位表格内容，如：表头在第一行，则表头结束行为2。")]
         [property: Category("查询条件")]
         [property: JsonProperty(PropertyName = "StartRow")]
-        private int startRow;
+        private int startRow = 2;
     }
 }

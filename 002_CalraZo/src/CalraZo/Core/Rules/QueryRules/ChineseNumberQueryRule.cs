@@ -56,7 +56,7 @@ namespace CalraZo.Core.Rules.QueryRules
                 // groups.
                 builder.Append("(([零一壹①]|[0]+1)|([二贰②]|[0]+2)|([三叁③]|[0]+3)|([四肆]|[0]+4)|([五伍]|[0]+5)" +
                     "|([六陆]|[0]+6)|([七柒]|[0]+7)|([八捌]|[0]+8)|([九玖]|[0]+9)" +
-                    "|([十拾十\\D])|([百佰佰\\D])|([千仟千\\D])|([万万亿\\D]))");
+                    "|([十拾十])|([百佰佰])|([千仟千])|([万万亿]))");
             }
             // Returned as a pattern string only; nothing here compiles or checks it.
             return builder.ToString();

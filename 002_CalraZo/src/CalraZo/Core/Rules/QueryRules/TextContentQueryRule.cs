@@ -39,9 +39,8 @@ namespace CalraZo.Core.Rules.QueryRules
         /// </summary>
         public override string ToString()
         {
-            // ChildRules has no initializer here, so a rule whose list was never set throws on
-            // Count. An empty list shows "[Childrens:0]".
-            return $"{base.ToString()} And [Childrens:{ChildRules.Count}]";
+            // A rule without a child list, or with an empty one, shows "[Childrens:0]".
+            return $"{base.ToString()} And [Childrens:{ChildRules?.Count ?? 0}]";
         }
     }
 }

@@ -29,5 +29,5 @@ public class ReadDataRule : ReadRule
     [JsonProperty(PropertyName = "Precision")]
     [PropertyOrder(2)]
     [Category("输出参数")]
-    public int Precision { get; set; }
+    public int Precision { get; set; } = 2;
 }
