@@ -41,6 +41,7 @@ namespace CalraZo.WinFormUI.Controls
                 image = value;
 
                 pictureBox.Image = image;
+                if (image == null) return;
                 pictureBox.Width = image.Width;
                 pictureBox.Height = image.Height;
             }
@@ -90,11 +91,11 @@ namespace CalraZo.WinFormUI.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPictureBoxMouseClick(object sender, MouseEventArgs o)
         {
-            // A click with no size change toggles between two sizes. If the image is at panel
-            // width it is halved, otherwise it is fitted.
+            // A click with no size change toggles between two sizes. If the image is at its
+            // fitted width (panel width minus 10) it is halved, otherwise it is fitted.
             if (clickZoom == pictureBox.Width)
             {
-                if (clickZoom == Width)
+                if (clickZoom == Width - 10)
                 {
                     pictureBox.Width /= 2;
                     pictureBox.Height /= 2;
@@ -112,6 +113,8 @@ namespace CalraZo.WinFormUI.Controls
                     pictureBox.Left = (int)(Width * 1.0 - pictureBox.Width) / 2;
                     pictureBox.Top = (int)(Height * 1.0 - pictureBox.Height) / 2;
                 }
+                // The new width is recorded so the release that follows keeps this size.
+                clickZoom = pictureBox.Width;
             }
         }
 

@@ -40,7 +40,7 @@ namespace CalraZo.WinFormUI.Controls
 
             string logText = item.Text;
 
-            SolidBrush solidBrush = new SolidBrush(item.TextColor);
+            using SolidBrush solidBrush = new SolidBrush(item.TextColor);
 
             // GenericTypographic draws the text without the extra default padding.
             o.Graphics.DrawString(logText, o.Font, solidBrush, o.Bounds, StringFormat.GenericTypographic);
