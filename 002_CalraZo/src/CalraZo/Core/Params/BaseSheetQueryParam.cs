@@ -38,7 +38,7 @@ namespace CalraZo.Core.Params
         /// </summary>
         [Description("结果是否保留单元格的公式。")]
         [DisplayName("是否保留公式"), TypeConverter(typeof(CoverOutputConverter))]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Category("输出参数")]
         [Browsable(true), PropertyOrderAttribute(2), JsonProperty(PropertyName = "KeepFormulas")]
         public virtual bool KeepFormulas { get; set; } = true;

@@ -24,7 +24,7 @@ namespace CalraZo.Core.Params
       [property: Browsable(true)]
       [property: Category("操作参数")]
       [property: Description("选择文件操作方式为复制操作或者剪切操作。")]
-      [property: DefaultValue(FilePathType.FileNameOrPath)]
+      [property: DefaultValue(FileProcessMode.Copy)]
       [property: DisplayName("文件操作模式")]
       private FileProcessMode operationMode;
 

@@ -36,7 +36,7 @@ namespace CalraZo.Core.Providers
         /// <summary>
         /// 规则类型-Handler 缓存字典
         /// </summary>
-        private static readonly Dictionary<string, Type> Mapper = new Dictionary<string, Type>();
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> Mapper = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
         
         /// <summary>
         /// 线程锁对象锁
@@ -57,7 +57,7 @@ namespace CalraZo.Core.Providers
             // still resolves its own provider; a null rule falls back to T.
             var cacheKey = (rule?.GetType() ?? typeof(T)).FullName;
             
-            // This read happens outside the lock on a plain Dictionary; only writes are serialised
+            // This read happens outside the lock on a concurrent dictionary; writes are serialised
             // by Locker.
             if (Mapper.TryGetValue(cacheKey, out var instance)) return instance;
             

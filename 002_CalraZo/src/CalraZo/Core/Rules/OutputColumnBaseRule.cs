@@ -45,8 +45,8 @@ public abstract partial class OutputColumnBaseRule : DataRule, ISortableName
     [Browsable(true)]
     public virtual string? FieldName
     {
-        // The getter returns the backing field unchanged; OutputColumnRule overrides this property
-        // with an auto-property, so reads there never reach this field.
+        // The getter returns the backing field unchanged; OutputColumnRule's override passes
+        // through to it.
         [MethodImpl(MethodImplOptions.NoInlining)]
         get
         {

@@ -44,7 +44,7 @@ public abstract partial class OutputColumnRule : OutputColumnBaseRule
     /// </summary>
     [JsonProperty(IsReference = true)]
     [Description("指定输出列的标题，如果为空，则取原表标题。")]
-    public override string? FieldName { get; set; }
+    public override string? FieldName { get => base.FieldName; set => base.FieldName = value; }
 
     /// <summary>
     /// 数据类型所对应的Excel数据类型（未设置时为文本）。

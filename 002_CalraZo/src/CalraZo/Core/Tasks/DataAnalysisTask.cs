@@ -361,9 +361,9 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	private List<ICellStyle> styleCache { get; } = [];
 	private ICellStyle GetStyle(IWorkbook book, FieldStyle fieldStyle)
 	{
-		// Styles are shared per horizontal alignment only. Once one exists for an alignment, a
-		// later FieldStyle's font name, size and bold are not applied.
-		var style = styleCache.Find(st => st.Alignment == ConvrtAligment(fieldStyle.HorizontalAlignment));
+		// Styles are shared by fields with the same alignment and the same font name, size and bold.
+		var style = styleCache.Find(st => st.Alignment == ConvrtAligment(fieldStyle.HorizontalAlignment)
+			&& st.GetFont(book) is { } f && f.FontName == fieldStyle.FontName && f.FontHeight == (short)(fieldStyle.FontSize * 20) && f.IsBold == fieldStyle.IsBold);
 		if(style == null)
 		{
 			var font = book.CreateFont();

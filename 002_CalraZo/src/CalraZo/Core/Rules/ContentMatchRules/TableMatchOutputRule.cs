@@ -89,7 +89,7 @@ public partial class TableMatchOutputRule : OutputTable {
     DisplayName("匹配目标列"),
     Category("匹配参数"),
     JsonProperty(nameof(TargetColIndex)),
-    DefaultValue("")]
+    DefaultValue("A")]
    [property: Description("设置工作表列号可用于精确匹配工作表中指定列。")]
    private string _targetColIndex = Path.CELL_NAME_A;
 

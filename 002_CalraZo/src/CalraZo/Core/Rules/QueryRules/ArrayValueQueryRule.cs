@@ -48,7 +48,7 @@ namespace CalraZo.Core.Rules.QueryRules
         [property: Description("查找内容时忽略大小写。")]
         [property: Category("查询条件")]
         [property: Browsable(true)]
-        [property: DefaultValue(false)]
+        [property: DefaultValue(true)]
         [property: JsonProperty(PropertyName = "IgnoreCase")]
         [property: TypeConverter(typeof(CoverOutputConverter))]
         private bool ignoreCase = true;

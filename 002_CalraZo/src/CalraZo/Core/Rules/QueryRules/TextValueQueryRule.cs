@@ -45,7 +45,7 @@ namespace CalraZo.Core.Rules.QueryRules
         [Description("查找内容时忽略大小写。")]
         [Category("查询条件")]
         [Browsable(true)]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [JsonProperty(PropertyName = "IgnoreCase")]
         [TypeConverter(typeof(CoverOutputConverter))]
         public virtual bool IgnoreCase { get; set; } = true;
