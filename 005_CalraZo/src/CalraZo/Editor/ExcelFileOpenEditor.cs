@@ -35,7 +35,7 @@ namespace CalraZo.Editor
             if(!File.Exists(path))
             {
                 // 如果文件不存在，则使用 OpenFileDialog 选择 Excel 文件
-                OpenFileDialog dlg = new()
+                using OpenFileDialog dlg = new()
                 {
                     Filter = "Excel Workbook|*.xlsx;*.xlsm;*.xls"
                 };

@@ -198,10 +198,13 @@ namespace CalraZo.Editor
                     // keys are for this session only.
                     string resKey = "resKey" + path.GetHashCode();
                     this.FileIcon_ImageList.Images.Add(resKey, icon.ToBitmap());
+                    icon.Dispose();
                     lvi.ImageKey = resKey;
                 }
                 else
                 {
+                    if(!this.FileIcon_ImageList.Images.ContainsKey("FileDefaultIcon"))
+                        this.FileIcon_ImageList.Images.Add("FileDefaultIcon", SystemIcons.Application);
                     lvi.ImageKey = "FileDefaultIcon";
                 }
 

@@ -29,7 +29,7 @@ namespace CalraZo.Editor
             object value)
         {
             // 使用 OpenFileDialog 选择 Word 文件
-            OpenFileDialog dlg = new()
+            using OpenFileDialog dlg = new()
             {
                 Filter = "Word 文档|*.docx;*.docm;*.doc"
             };
