@@ -66,14 +66,9 @@ namespace CalraZo.QueryReplace.Addin
                 Task.Factory.StartNew(() =>
                 {
                     int i = 0;
-                    // The first file is read once here for its top-level cell value, and again in
-                    // the loop below, sheet by sheet.
-                    var sr = ExcelReaderHelper.OpenExcel(list[0], this.IndieParam.ExcelOpenPwd);
-                    var cellValue = ExcelReaderHelper.GetCellValue(sr, this.FirstCellLabel);
-                    if (!string.IsNullOrEmpty(cellValue))
-                    {
-                        this.IndieParam.CellValueList.Add(cellValue);
-                    }
+                    // Each file, the first included, is read in the loop below, sheet by sheet.
+                    NPOI.SS.UserModel.IWorkbook sr;
+                    string cellValue;
 
                     foreach (var file in list)
                     {
@@ -100,9 +95,9 @@ namespace CalraZo.QueryReplace.Addin
 
                     if (action != null)
                     {
-                        // The final report sends the count and count + 1, so with 5 files it is 5
-                        // of 6.
-                        action(new ReportProgress(this.IndieParam.SourceList.Count + 1, this.IndieParam.SourceList.Count));
+                        // The final report is on the same scale as the others and shows it full,
+                        // so with 5 files it is 10 of 10.
+                        action(new ReportProgress(2 * this.IndieParam.SourceList.Count, 2 * this.IndieParam.SourceList.Count));
                     }
                 });
             }
