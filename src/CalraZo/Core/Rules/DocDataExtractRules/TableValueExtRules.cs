@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using CalraZo.Core.Rules.ContentReplaceRules;
+
+namespace CalraZo.Core.Rules.DocDataExtractRules;
+
+/// <summary>
+/// 按数值范围取Word表格值的字段。
+/// </summary>
+[DisplayName("数值范围取值字段")]
+public class TableNumberValueExtRule : TableDigitValueExtRule
+{
+    public Tuple<double, double> ValueRange { get; set; }
+    public string TableHeader { get; set; }
+    public ReplaceRule ReplaceCellValueRule { get; set; }
+}
+
+/// <summary>
+/// 按正则表达式取Word表格值的字段。
+/// </summary>
+[DisplayName("正则取值字段")]
+public class TableRegexValueExtRule : TableDigitValueExtRule
+{
+    public override ColumnFieldType Type => ColumnFieldType.Text;
+    public string RegexPattern { get; set; }
+    public string Exceptional { get; set; }
+    public string TableHeader { get; set; }
+    public ReplaceRule ReplaceCellValueRule { get; set; }
+}
