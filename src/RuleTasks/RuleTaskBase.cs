@@ -20,13 +20,9 @@ public abstract class RuleTaskBase<T> : ExcelOutSingFileTask<T> where T : FileMe
     /// <summary>数据起始行（从0开始）：表头结束行之前的行为表头。</summary>
     protected int DataStart => Math.Max(Param.StartRow - 1, 0);
 
-
-
     /// <summary>按结果文件的扩展名新建工作簿。</summary>
     protected IWorkbook NewOutputWorkbook() => FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
 
     /// <summary>工作表位置所指的工作表，-1 为全部工作表。</summary>
     protected IEnumerable<ISheet> ChosenSheets(IWorkbook book) => ChosenSheets(book, Param.SheetIndex);
-
-
 }

@@ -31,7 +31,7 @@ public class CollectionJsonConvert<TCollection> : JsonConverter where TCollectio
         if (reader.TokenType == JsonToken.Null) return null;
         var list = new TCollection();
         var itemType = typeof(TCollection).IsGenericType ? typeof(TCollection).GetGenericArguments()[0] : typeof(object);
-        foreach (JObject obj in JArray.Load(reader).Cast<JObject>())
+        foreach (var obj in JArray.Load(reader).Cast<JObject>())
         {
             var typeName = (string)obj[TypeKey];
             obj.Remove(TypeKey);

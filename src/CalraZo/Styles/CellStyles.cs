@@ -1,4 +1,5 @@
 using System.Drawing;
+using CalraZo.Core;
 using NPOI.SS.UserModel;
 
 namespace CalraZo.Styles;
@@ -12,11 +13,11 @@ public static class DateTimeConst
     public const string YearMonthDaySplit = "yyyy/MM/dd";
 
     /// <summary>日期格式对应的格式文本，如 YYYYMM 为 "yyyy-MM"。</summary>
-    public static string Format(CalraZo.Core.DateTimeMode mode) => mode switch
+    public static string Format(DateTimeMode mode) => mode switch
     {
-        CalraZo.Core.DateTimeMode.YYYY => "yyyy",
-        CalraZo.Core.DateTimeMode.YYYYMM => "yyyy-MM",
-        CalraZo.Core.DateTimeMode.YYYYMMDD => YearMonthDay,
+        DateTimeMode.YYYY => "yyyy",
+        DateTimeMode.YYYYMM => "yyyy-MM",
+        DateTimeMode.YYYYMMDD => YearMonthDay,
         _ => "yyyy-MM-dd HH:mm:ss"
     };
 }

@@ -127,7 +127,7 @@ public partial class RangReadRule: RegexReadBaseRule
             default:
                 // StartText is overwritten on every call, so a value set on it by hand before this
                 // call never survives.
-                this.StartText = DomXpath.FindRangRegexString(this.StartValue, this.EndValue, this.KeepMatchStartText, this.KeepMatchEndText, this.EndMode, this.MatchCase);
+                this.StartText = RangeRegex.FindRangRegexString(this.StartValue, this.EndValue, this.KeepMatchStartText, this.KeepMatchEndText, this.EndMode, this.MatchCase);
                 break;
         }
         // The returned pattern is the one just stored in StartText, so readers of StartText see

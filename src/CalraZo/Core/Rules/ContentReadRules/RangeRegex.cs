@@ -5,7 +5,7 @@ namespace CalraZo.Core.Rules.ContentReadRules;
 /// <summary>
 /// 生成文本范围读取的规则表达式。
 /// </summary>
-public static class DomXpath
+public static class RangeRegex
 {
     /// <summary>
     /// 起始文本与结束文本之间的内容，按需保留两端文本；结束方式为数字或字母时，取起始文本后连续的数字或字母。
