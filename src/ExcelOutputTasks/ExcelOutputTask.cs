@@ -13,7 +13,7 @@ using CalraZo.Utils.IO;
 namespace ExcelOutputTasks;
 
 /// <summary>
-/// CSV文件转XlSX文件类
+/// XLS文件转XLSX文件类
 /// </summary>
 internal class ExcelOutputTask : OutMultiFileDataTask, IExcelOutMultiFileTask, IDataAnalysisTask
 {

@@ -19,7 +19,7 @@ public class CsvConvertDocument : MultiFileRuleParamDocument<CsvConvertXlsxParam
 {
     #region Public 属性
 
-    /// <summary>获取  允许添加 所属类型如</summary>
+    /// <summary>允许添加的文件类型</summary>
     public override string AllowAddFileType
     {
         // Only files with the .csv extension can be added. The value includes the leading dot.

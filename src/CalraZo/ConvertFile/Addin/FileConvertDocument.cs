@@ -14,7 +14,7 @@ public class FileConvertDocument : MultiFileRuleParamDocument<FileConvertParam>
 {
     #region Public 属性
 
-    /// <summary>获取  允许添加 所属类型如</summary>
+    /// <summary>允许添加的文件类型</summary>
     public override string AllowAddFileType
     {
         // Only files with the .xls extension can be added, so .xlsx files are not accepted here.
