@@ -7,7 +7,7 @@ using CalraZo.Utils;
 using CalraZo.Utils.Utils;
 using RowQueryProviders;
 
-namespace xGvNiiTLA2FhHtXKTBi;
+namespace DateContentQueryRules;
 
 /// <summary>
 /// 单元格的日期（日期单元格或可转为日期的文本）按日期格式的精度与查询内容比较。

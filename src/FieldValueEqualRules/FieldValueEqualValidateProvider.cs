@@ -6,7 +6,7 @@ using CalraZo.Core.Rules.ContentValidateRule;
 using CalraZo.Utils.Utils;
 using SheetRules;
 
-namespace aH1aAMOPAyN1SjQmsNH;
+namespace FieldValueEqualRules;
 
 /// <summary>
 /// 字段关键字在各工作表中定位的所有字段值须一致，与第一个值不同的字段被标出。

@@ -638,7 +638,7 @@ namespace CalraZo.Core.RuleInterface
         /// Fills the Word document with the data of the given sheet row and returns whether filling
         /// succeeded.
         /// </summary>
-        bool FillData(ISheet sheet, int row, XWPFDocument xWPFDocument);
+        bool FillData(ISheet sheet, int row, XWPFDocument document);
     }
     public interface IWordDataFillProvider<T> : IWordDataFillProvider where T : DocDataFillRule
     {

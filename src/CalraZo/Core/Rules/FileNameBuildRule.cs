@@ -12,7 +12,7 @@ namespace CalraZo.Core.Rules;
 /// 文件名输出规则，使用此规则输出数据将使用取值进行命名输出文件。
 /// </summary>
 [TypeConverter(typeof(ParamExpandableConverter))]
-[RuleProvider(typeof(FileNameOutputProviders.FileNameOutput2))]
+[RuleProvider(typeof(FileNameOutputProviders.FileNameOutput))]
 [DisplayName("文件名输出规则(&F)")]
 [JsonObject]
 public partial class FileNameBuildRule : DataRule, IDynamicDataRule

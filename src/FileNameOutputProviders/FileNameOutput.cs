@@ -7,7 +7,7 @@ namespace FileNameOutputProviders;
 /// <summary>
 /// Thin adapter exposing a file name build rule as an output provider.
 /// </summary>
-internal class FileNameOutput2(FileNameBuildRule rule) : IFileNameOutputProvider
+internal class FileNameOutput(FileNameBuildRule rule) : IFileNameOutputProvider
 {
     public FileNameBuildRule Rule { get; private set; } = rule;
 
