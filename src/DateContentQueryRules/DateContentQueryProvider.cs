@@ -6,6 +6,7 @@ using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Utils;
 using CalraZo.Utils.Utils;
 using RowQueryProviders;
+using CalraZo.Styles;
 
 namespace DateContentQueryRules;
 
@@ -23,7 +24,7 @@ internal class DateContentQueryProvider : RowQueryBase<DateContentQueryRule>
         DateTime? date = value is ICell { CellType: CellType.Numeric } cell ? cell.DateCellValue
             : DateTime.TryParse(Text(value), out var parsed) ? parsed : null;
         if (date == null || Rule!.Value == null) return false;
-        var format = CalraZo.Styles.DateTimeConst.Format(Rule.DateFormat);
+        var format = DateTimeConst.Format(Rule.DateFormat);
         return Compare(string.CompareOrdinal(date.Value.ToString(format), Rule.Value.Value.ToString(format)), Rule.Condition);
     }
 }

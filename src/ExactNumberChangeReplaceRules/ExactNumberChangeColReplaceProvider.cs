@@ -2,6 +2,8 @@ using ColumnReplaceRules;
 using NPOI.SS.UserModel;
 using CalraZo.Core.Rules.ContentReplaceRules;
 using CalraZo.Extensions;
+using CalraZo.Core;
+using CalraZo.Core.Providers;
 
 namespace ExactNumberChangeReplaceRules;
 
@@ -16,11 +18,11 @@ internal class ExactNumberChangeColReplaceProvider : ColumnReplaceProvider<Exact
 
     protected override object? NewValue(IRow row)
     {
-        var cell = row.GetCell(CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.OrgCol));
+        var cell = row.GetCell(MatchHelper.LetterToNumber(Rule.OrgCol));
         double? original = cell?.CellType == CellType.Numeric || cell?.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.Numeric
             ? cell.NumericCellValue
             : double.TryParse(cell?.ToString(), out var parsed) ? parsed : null;
         if (original == null || Rule.Target == null) return null;
-        return Rule.ChangeMode == CalraZo.Core.NumberChangeMode.Percent ? original.Value * (1 + Rule.Target.Value / 100) : original.Value + Rule.Target.Value;
+        return Rule.ChangeMode == NumberChangeMode.Percent ? original.Value * (1 + Rule.Target.Value / 100) : original.Value + Rule.Target.Value;
     }
 }

@@ -1,6 +1,7 @@
 using NPOI.SS.UserModel;
 using CalraZo.Core.RuleInterface;
 using CalraZo.Core.Rules.MergeReadRules;
+using CalraZo.Core.Providers;
 
 namespace MergeDataInputProviders;
 
@@ -23,7 +24,7 @@ internal abstract class MergeDataInputBase<T>(T rule) : IExcelMergeDataInputProv
     /// </summary>
     protected static bool CopyColumns(IRow to, IRow from, string startCol, string endCol)
     {
-        int start = CalraZo.Core.Providers.MatchHelper.LetterToNumber(startCol), end = CalraZo.Core.Providers.MatchHelper.LetterToNumber(endCol);
+        int start = MatchHelper.LetterToNumber(startCol), end = MatchHelper.LetterToNumber(endCol);
         if (start < 0 || end < start) return false;
         for (int c = start; c <= end; c++)
         {

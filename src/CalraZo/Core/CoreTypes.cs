@@ -18,6 +18,8 @@ using CalraZo.Core.Rules.MergeReadRules;
 using CalraZo.Core.Rules.QueryRules;
 using CalraZo.Core.Providers;
 using CalraZo.Utils.IO;
+using System.Globalization;
+using CalraZo.Core;
 namespace CalraZo.Core
 {
     /// <summary>
@@ -756,7 +758,7 @@ namespace Ledger.Reports.Fill
                 {
                     if (cells[c].GetText().IndexOf(FillRule.RowKeyword, comparison) < 0) continue;
                     if (FillRule.ColIndex is int colIndex) return (r, colIndex - 1);
-                    return FillRule.ValueLocation == CalraZo.Core.ValueLocation.BottomFirstCell ? (r + 1, c) : (r, c + 1);
+                    return FillRule.ValueLocation == ValueLocation.BottomFirstCell ? (r + 1, c) : (r, c + 1);
                 }
             }
             return (-1, -1);
@@ -824,7 +826,7 @@ namespace Ledger.Extract.Tables
         /// </summary>
         public override object ExtractValue(XWPFDocument document)
         {
-            var numbers = ReadTableValues(document).Select(v => double.TryParse(v.ToString().Replace(",", "").Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var n) ? n : (double?)null)
+            var numbers = ReadTableValues(document).Select(v => double.TryParse(v.ToString().Replace(",", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out var n) ? n : (double?)null)
                 .Where(n => n != null).ToList();
             return numbers.Count == 0 ? null : Math.Round(numbers.Sum(n => n.Value) * ReadRule.Factor, ReadRule.Precision);
         }
@@ -888,7 +890,7 @@ namespace Ledger.Extract.Base
                     for (int c = 0; c < cells.Count; c++)
                     {
                         if (!IsKeyword(cells[c].GetText())) continue;
-                        var value = ReadRule.ValueLocation == CalraZo.Core.ValueLocation.RightFirstCell
+                        var value = ReadRule.ValueLocation == ValueLocation.RightFirstCell
                             ? cells.Skip(c + 1).Select(x => x.GetText()).FirstOrDefault(t => !string.IsNullOrWhiteSpace(t))
                             : Enumerable.Range(r + 1, table.NumberOfRows - r - 1).Select(i => table.GetRow(i).GetCell(c)?.GetText()).FirstOrDefault(t => !string.IsNullOrWhiteSpace(t));
                         if (value != null) values.Add(value);
@@ -958,7 +960,7 @@ namespace Ledger.Merge.Locations
         /// </summary>
         public override object ExtractValue(IRow row, int index)
         {
-            return ExtractValue(row.Sheet, row.RowNum, CalraZo.Core.Providers.MatchHelper.LetterToNumber(ReadRule.ColIndex));
+            return ExtractValue(row.Sheet, row.RowNum, MatchHelper.LetterToNumber(ReadRule.ColIndex));
         }
     }
 }
@@ -1069,7 +1071,7 @@ namespace Ledger.Validate.Fields
                 ? workbook.GetSheetIter()
                     .Where(s => FindFields(s, Rule.RelationKeyWord, string.Empty, string.Empty, Rule.IsObscure).Any())
                 : new[] { workbook.GetSheet(Rule.RelationSheetName) }.Where(s => s != null);
-            var col = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Rule.RelationColIndex);
+            var col = MatchHelper.LetterToNumber(Rule.RelationColIndex);
             return sheets.SelectMany(s => s.GetRowIter())
                 .SelectMany(r => col < 0 ? r.Cells : new List<ICell> { r.GetCell(col) })
                 .Any(c => c?.ToString()?.Trim() == validateValue?.ToString());

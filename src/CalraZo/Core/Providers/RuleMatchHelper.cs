@@ -22,6 +22,8 @@ using CalraZo.Core.Rules.ContentReadRules;
 using CalraZo.Core.Rules.Files;
 using CalraZo.Core.Rules.MergeReadRules;
 using CalraZo.Utils;
+using System.Collections.Concurrent;
+using System.Reflection;
 
 
 namespace CalraZo.Core.Providers
@@ -36,7 +38,7 @@ namespace CalraZo.Core.Providers
         /// <summary>
         /// 规则类型-Handler 缓存字典
         /// </summary>
-        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> Mapper = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
+        private static readonly ConcurrentDictionary<string, Type> Mapper = new ConcurrentDictionary<string, Type>();
         
         /// <summary>
         /// 线程锁对象锁
@@ -92,15 +94,15 @@ namespace CalraZo.Core.Providers
             }
         }
         
-        private static IEnumerable<System.Reflection.TypeInfo> LoadableTypes(System.Reflection.Assembly assembly)
+        private static IEnumerable<TypeInfo> LoadableTypes(Assembly assembly)
         {
             try
             {
                 return assembly.DefinedTypes;
             }
-            catch (System.Reflection.ReflectionTypeLoadException e)
+            catch (ReflectionTypeLoadException e)
             {
-                return e.Types.Where(t => t != null).Select(System.Reflection.IntrospectionExtensions.GetTypeInfo);
+                return e.Types.Where(t => t != null).Select(IntrospectionExtensions.GetTypeInfo);
             }
         }
 

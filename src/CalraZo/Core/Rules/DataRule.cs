@@ -3,6 +3,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using System.Reflection;
+using CalraZo.Core.Providers;
 
 namespace CalraZo.Core.Rules;
 
@@ -27,7 +29,7 @@ public abstract partial class DataRule : MetaDataEntity
 	/// </summary>
 	protected DataRule() : this(null)
 	{
-		_ruleName = System.Reflection.CustomAttributeExtensions.GetCustomAttribute<DisplayNameAttribute>(GetType())?.DisplayName ?? GetType().Name;
+		_ruleName = GetType().GetCustomAttribute<DisplayNameAttribute>()?.DisplayName ?? GetType().Name;
 	}
 
 	/// <summary>
@@ -47,7 +49,7 @@ public abstract partial class DataRule : MetaDataEntity
 	/// </summary>
 	[Browsable(false)]
 	[JsonIgnore]
-	public dynamic? Provider => global::CalraZo.Core.Providers.RuleMatchHelper.GetRuleProvider(this) is { } type ? Activator.CreateInstance(type, this) : null;
+	public dynamic? Provider => RuleMatchHelper.GetRuleProvider(this) is { } type ? Activator.CreateInstance(type, this) : null;
 
 	/// <summary>
 	/// 规则的Provider集合，没有Provider时为空集合。

@@ -5,6 +5,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using ExpandableConverters;
+using NPOI.SS.UserModel;
 
 namespace CalraZo.Core.Rules;
 
@@ -74,13 +75,13 @@ public partial class FileNameBuildRule : DataRule, IDynamicDataRule
 	/// <summary>
 	/// 文件名的一部分：设置了取值列时取该行该列的值，否则取源文件名（不含扩展名），再加分隔符号。
 	/// </summary>
-	public string GetValue(NPOI.SS.UserModel.ISheet sheet, int rowIndex, string srcFilePath) =>
-		string.IsNullOrWhiteSpace(ColIndex) ? System.IO.Path.GetFileNameWithoutExtension(srcFilePath) + ExtContent : GetFileFullName(sheet, rowIndex);
+	public string GetValue(ISheet sheet, int rowIndex, string srcFilePath) =>
+		string.IsNullOrWhiteSpace(ColIndex) ? Path.GetFileNameWithoutExtension(srcFilePath) + ExtContent : GetFileFullName(sheet, rowIndex);
 
-	public string GetFileFullName(NPOI.SS.UserModel.ISheet sheet, int rowIndex)
+	public string GetFileFullName(ISheet sheet, int rowIndex)
 	{
 		var value = sheet?.GetRow(rowIndex)?.GetCell(Core.Providers.MatchHelper.LetterToNumber(ColIndex))?.ToString()?.Trim() ?? string.Empty;
-		if (FilePathType == FilePathMode.FileName) value = System.IO.Path.GetFileName(value);
+		if (FilePathType == FilePathMode.FileName) value = Path.GetFileName(value);
 		return value + ExtContent;
 	}
 }

@@ -3,6 +3,7 @@ using NPOI.SS.Formula;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
+using CalraZo.Core.Providers;
 
 namespace CalraZo.Core.Tasks;
 
@@ -46,9 +47,9 @@ public abstract partial class DataAnalysisTask
 	/// </summary>
 	protected static object ColumnValue(IRow row, string colIndex, string defaultValue)
 	{
-		var index = CalraZo.Core.Providers.MatchHelper.LetterToNumber(colIndex);
+		var index = MatchHelper.LetterToNumber(colIndex);
 		var cell = index < 0 ? null : row.GetCell(index);
-		return cell == null || string.IsNullOrWhiteSpace(cell.ToString()) ? defaultValue : CalraZo.Core.Providers.FieldReadHelper.CellValue(cell);
+		return cell == null || string.IsNullOrWhiteSpace(cell.ToString()) ? defaultValue : FieldReadHelper.CellValue(cell);
 	}
 
 	/// <summary>

@@ -18,6 +18,12 @@ using NPOI.HPSF;
 using NPOI.OpenXmlFormats.Dml;
 using System.Buffers;
 using CalraZo.Styles;
+using System.Globalization;
+using CalraZo.Core.Providers;
+using CalraZo.Core.Rules;
+using CalraZo.Core.Rules.ContentMatchRules;
+using CalraZo.Core.Rules.MergeReadRules;
+using CalraZo.Core.Rules.Other;
 
 namespace CalraZo.Core.Tasks;
 
@@ -182,7 +188,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <summary>
 	/// 由输出规则列表生成输出表格的列描述。
 	/// </summary>
-	protected List<TableFieldInfo> CreateFieldListByRuleList<T>(List<T> rules, bool attendFieldHeader) where T : CalraZo.Core.Rules.OutputColumnBaseRule
+	protected List<TableFieldInfo> CreateFieldListByRuleList<T>(List<T> rules, bool attendFieldHeader) where T : OutputColumnBaseRule
 	{
 		return rules?.Select(r => new TableFieldInfo
 		{
@@ -196,7 +202,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <summary>
 	/// 由输出规则列表生成列描述；未设置表格列名的列取源表标题行 headerRow（匹配结果列取匹配表标题行 matchHeaderRow）中其列的标题（无标题时为"列n"）。
 	/// </summary>
-	protected List<TableFieldInfo> CreateFieldListWithTitles<T>(List<T> rules, IRow headerRow, IRow matchHeaderRow = null) where T : CalraZo.Core.Rules.OutputColumnBaseRule
+	protected List<TableFieldInfo> CreateFieldListWithTitles<T>(List<T> rules, IRow headerRow, IRow matchHeaderRow = null) where T : OutputColumnBaseRule
 	{
 		var fields = CreateFieldListByRuleList(rules, true);
 		for (int n = 0; n < fields.Count; n++)
@@ -204,14 +210,14 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 			if (!string.IsNullOrEmpty(fields[n].Name)) continue;
 			var column = rules[n] switch
 			{
-				CalraZo.Core.Rules.SplitOutputColumnRule s => s.ColIndex,
-				CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => o.ColIndex,
-				CalraZo.Core.Rules.ContentMatchRules.MatchOuputColumnRule m => m.ColIndex,
-				CalraZo.Core.Rules.MergeReadRules.ColumnLocationReadRule l => l.ColIndex,
-				CalraZo.Core.Rules.MergeReadRules.RowColumnReadRule c => c.ColIndex,
+				SplitOutputColumnRule s => s.ColIndex,
+				OuputOrgColumnRule o => o.ColIndex,
+				MatchOuputColumnRule m => m.ColIndex,
+				ColumnLocationReadRule l => l.ColIndex,
+				RowColumnReadRule c => c.ColIndex,
 				_ => null
 			};
-			fields[n].Name = (rules[n] is CalraZo.Core.Rules.ContentMatchRules.MatchOuputColumnRule ? matchHeaderRow : headerRow).GetCellOrDefaultValue(CalraZo.Core.Providers.MatchHelper.LetterToNumber(column))?.ToString() is { Length: > 0 } title ? title : "列" + (n + 1);
+			fields[n].Name = (rules[n] is MatchOuputColumnRule ? matchHeaderRow : headerRow).GetCellOrDefaultValue(MatchHelper.LetterToNumber(column))?.ToString() is { Length: > 0 } title ? title : "列" + (n + 1);
 		}
 		return fields;
 	}
@@ -241,7 +247,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <param name="autoFitWidth">是否适应内容宽度。</param>
 	/// <param name="table">所写的输出表，其标题与内容背景颜色优先于文档参数中的颜色。</param>
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth, CalraZo.Core.Rules.Other.OutputTable table = null)
+	protected virtual void FillSheet(ISheet sheet, List<Dictionary<string, object>> dataList, List<TableFieldInfo> fieldList, bool attendFieldHeader, bool autoFitWidth, OutputTable table = null)
 	{
 		var book = sheet.Workbook;
 		if(fieldList == null || fieldList.Count == 0)
@@ -289,7 +295,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 						cell.SetCellValue(date);
 						cell.CellStyle = dateStyles[i] ??= CloneStyle(book, columnStyles[i], s => s.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd"));
 						break;
-					case string text when fieldList[i].ValueType == FieldValueType.NUMERIC && double.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var number):
+					case string text when fieldList[i].ValueType == FieldValueType.NUMERIC && double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var number):
 						cell.SetCellValue(number);
 						break;
 					case sbyte or byte or short or ushort or int or uint or long or ulong or float or double or decimal:
@@ -355,7 +361,7 @@ public abstract partial class DataAnalysisTask : IDataAnalysisTask
 	/// <summary>
 	/// .xls 的默认调色板。
 	/// </summary>
-	private static readonly NPOI.HSSF.UserModel.HSSFPalette DefaultPalette = new HSSFWorkbook().GetCustomPalette();
+	private static readonly HSSFPalette DefaultPalette = new HSSFWorkbook().GetCustomPalette();
 
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Performance", "CA1859:尽可能使用具体类型以提高性能", Justification = "<挂起>")]
 	private List<ICellStyle> styleCache { get; } = [];

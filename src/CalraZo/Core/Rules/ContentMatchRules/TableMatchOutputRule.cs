@@ -7,6 +7,8 @@ using CalraZo.Utils.File;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Path = CalraZo.Utils.File.Path;
+using NPOI.SS.UserModel;
+using CalraZo.Core.Providers;
 
 namespace CalraZo.Core.Rules.ContentMatchRules;
 
@@ -122,7 +124,7 @@ public partial class TableMatchOutputRule : OutputTable {
    /// <summary>
    /// 源表从 OrgStartRow 起的每一行与目标表的匹配结果。
    /// </summary>
-   public List<Dictionary<string, dynamic>> ReadValues(NPOI.SS.UserModel.ISheet sheet, NPOI.SS.UserModel.ISheet matchSheet)
+   public List<Dictionary<string, dynamic>> ReadValues(ISheet sheet, ISheet matchSheet)
    {
       var rows = new List<Dictionary<string, dynamic>>();
       for (int i = Math.Max(OrgStartRow - 1, 0); i <= sheet.LastRowNum; i++)
@@ -136,8 +138,8 @@ public partial class TableMatchOutputRule : OutputTable {
    /// 读取表头行（第一行匹配 HeaderMatchRules 的行，跳过 skipRow 行）以下直到空行的数据：每个表头的值以 MarkName 为键，
    /// compareFields 的每个表头的值以其目标列为键，工作表名以 "SheetName" 为键。
    /// </summary>
-   public List<Dictionary<string, dynamic>> ReadValues(NPOI.SS.UserModel.ISheet sheet, string sheetName, int? skipRow,
-      NPOI.SS.UserModel.ISheet? matchSheet = null, Dictionary<string, string>? compareFields = null)
+   public List<Dictionary<string, dynamic>> ReadValues(ISheet sheet, string sheetName, int? skipRow,
+      ISheet? matchSheet = null, Dictionary<string, string>? compareFields = null)
    {
       var rows = new List<Dictionary<string, dynamic>>();
       int headerIndex = -1;
@@ -163,7 +165,7 @@ public partial class TableMatchOutputRule : OutputTable {
       return rows;
    }
 
-   public Dictionary<string, object?> MatchData(NPOI.SS.UserModel.IRow row, int rowNum, NPOI.SS.UserModel.ISheet sheet)
+   public Dictionary<string, object?> MatchData(IRow row, int rowNum, ISheet sheet)
    {
       var data = new Dictionary<string, object?>();
       foreach (var (column, value) in OutputColumns.Zip(MatchValues(row, sheet), (c, v) => (c, v))) data[column.FieldName ?? string.Empty] = value;
@@ -173,11 +175,11 @@ public partial class TableMatchOutputRule : OutputTable {
    /// <summary>
    /// 源行 row 在匹配表 sheet 中的匹配结果，按输出列的顺序各一个值。
    /// </summary>
-   public List<object?> MatchValues(NPOI.SS.UserModel.IRow row, NPOI.SS.UserModel.ISheet sheet)
+   public List<object?> MatchValues(IRow row, ISheet sheet)
    {
-      static string? Text(NPOI.SS.UserModel.IRow? r, string col) => Core.Providers.FieldReadHelper.CellText(r?.GetCell(Core.Providers.MatchHelper.LetterToNumber(col)))?.Trim();
+      static string? Text(IRow? r, string col) => FieldReadHelper.CellText(r?.GetCell(MatchHelper.LetterToNumber(col)))?.Trim();
       var key = Text(row, OrgColIndex);
-      NPOI.SS.UserModel.IRow? matched = null;
+      IRow? matched = null;
       for (int i = Math.Max(TargetStartRow - 1, 0); !string.IsNullOrEmpty(key) && matched == null && i <= sheet.LastRowNum; i++)
       {
          if (Text(sheet.GetRow(i), TargetColIndex) == key) matched = sheet.GetRow(i);

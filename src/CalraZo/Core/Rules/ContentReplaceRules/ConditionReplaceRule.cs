@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using CalraZo.Base.Attributes;
+using NPOI.SS.UserModel;
 
 namespace CalraZo.Core.Rules.ContentReplaceRules
 {
@@ -58,7 +59,7 @@ namespace CalraZo.Core.Rules.ContentReplaceRules
         /// </summary>
         [Browsable(false)]
         [JsonIgnore]
-        public NPOI.SS.UserModel.ICell Column { get; set; }
+        public ICell Column { get; set; }
 
         [Browsable(false)]
         [JsonIgnore]

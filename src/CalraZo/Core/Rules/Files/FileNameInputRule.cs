@@ -7,6 +7,7 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using NPOI.SS.UserModel;
 
 namespace CalraZo.Core.Rules.Files
 {
@@ -74,11 +75,11 @@ namespace CalraZo.Core.Rules.Files
         /// <summary>
         /// 读取行中 <see cref="ColIndex"/> 列（未设置时为 colNum 列）的文件名或扩展名。
         /// </summary>
-        public object Read(NPOI.SS.UserModel.IRow row, int colNum)
+        public object Read(IRow row, int colNum)
         {
             var col = string.IsNullOrWhiteSpace(ColIndex) ? colNum : Core.Providers.MatchHelper.LetterToNumber(ColIndex);
             var value = row?.GetCell(col)?.ToString()?.Trim();
-            return FilePathType == FilePathType.ExtName ? System.IO.Path.GetExtension(value) : value;
+            return FilePathType == FilePathType.ExtName ? Path.GetExtension(value) : value;
         }
 
         public override string ToString()
