@@ -22,17 +22,17 @@ namespace App.DataExtracting
         /// This is the task DataExractDocument creates. Each added workbook gives one output row
         /// with one column per rule of Param.ValueReadDataRules.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
             var rules = Param.ValueReadDataRules ?? [];
             var rows = new List<Dictionary<string, FieldValue>>();
             for (int i = 0; i < SrcFiles.Length; i++)
             {
-                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 rows.Add(rules.ToDictionary(r => r.FieldName ?? string.Empty, r => new FieldValue { Value = ExtractValue(r, book, SrcFiles[i], i) }));
             }
-            return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, o);
+            return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, callback);
         }
 
         /// <summary>

@@ -19,18 +19,18 @@ namespace App.DataExtractingDoc
         /// This is the task DataExractWordDocument creates. It is typed on DataExtractDocParam,
         /// kept separate from the Excel parameter type. Each added .docx gives one output row.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
             var rules = Param.ValueReadDataRules ?? [];
             var rows = new List<Dictionary<string, FieldValue>>();
             for (int i = 0; i < SrcFiles.Length; i++)
             {
-                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 XWPFDocument document;
                 using (var stream = File.OpenRead(SrcFiles[i])) document = new XWPFDocument(stream);
                 rows.Add(rules.ToDictionary(r => r.FieldName ?? string.Empty, r => new FieldValue { Value = (object)r.Provider?.ExtractValue(document) }));
             }
-            return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, o);
+            return WriteExtractRuleFile(rows, rules, true, Param.TitleBackgroundColor, Param.ContentBackgroundColor, callback);
         }
     }
 }

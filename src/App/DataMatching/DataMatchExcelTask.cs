@@ -27,13 +27,13 @@ namespace App.DataMatching
         /// This is the task DataMatchDocument creates, typed on DataMatchParam. It is the only task
         /// that works across files, not one file at a time.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
             var lookup = ExcelReaderHelper.OpenExcel(Param.InputFile);
             var sources = new List<IWorkbook>();
             for (int i = 0; i < SrcFiles.Length; i++)
             {
-                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 sources.Add(ExcelReaderHelper.OpenExcel(SrcFiles[i]));
             }
             IWorkbook book = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();

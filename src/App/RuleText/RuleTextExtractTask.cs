@@ -40,14 +40,14 @@ internal class RuleTextExtractTask : ConditionExcelTask<RuleTextParam>
     /// <summary>
     /// 从Excel文件内记录获取多个键值对
     /// </summary>
-    /// <param name="tableFileds"></param>
+    /// <param name="filePath">Excel文件路径</param>
     /// <returns></returns>
-    public List<Dictionary<string, FieldValue>> ExtractTextRows(string tableFileds)
+    public List<Dictionary<string, FieldValue>> ExtractTextRows(string filePath)
     {
         // Each dictionary in the list stands for one extracted row, keyed by field name, so a
         // single file can yield several rows: one for each data row of the chosen sheets
         // (SheetIndex, -1 for all) where some read rule finds text.
-        var book = ExcelReaderHelper.OpenExcel(tableFileds);
+        var book = ExcelReaderHelper.OpenExcel(filePath);
         var rules = (Param.ReadTexts ?? []).OfType<ReadTextRule>().ToList();
         var rows = new List<Dictionary<string, FieldValue>>();
         foreach (var sheet in ChosenSheets(book, Param.SheetIndex))

@@ -29,9 +29,7 @@ public class DataExractDocument : SingleFileRuleParamDocument<DataExtractParam>
     /// <returns></returns>
     public override IDataAnalysisTask CreateTask(string[] files)
     {
-        // Each run gets a new task that holds the document's current rule parameters and root
-        // directory. The files argument is not passed on, so the task must find its inputs through
-        // Param and RootDir.
+        // Each run gets a new task that holds the document's current rule parameters and the added files.
         return new DataExtractExcelTask(this, files)
         {
             Param = Param,

@@ -25,7 +25,7 @@ public class DataMatchDocument : SingleFileRuleParamDocument<DataMatchParam>
     /// <returns></returns>
     public override IDataAnalysisTask CreateTask(string[] files)
     {
-        // The match task gets the same Param reference the property panel edits, plus RootDir.
+        // The match task gets the same Param reference the property panel edits, plus the added files.
         // Param must be fully set before the task starts.
         return new DataMatchExcelTask(this, files)
         {
