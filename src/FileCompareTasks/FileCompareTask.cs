@@ -12,6 +12,7 @@ using CalraZo.Utils.Utils;
 using CalraZo.Styles;
 using System;
 using System.Collections.Generic;
+using NPOI.SS.Util;
 
 namespace FileCompareTasks
 {
@@ -35,12 +36,12 @@ namespace FileCompareTasks
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!reportProgress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                var name = System.IO.Path.GetFileName(SrcFiles[i]);
-                var original = (Param.DestFiles ?? []).FirstOrDefault(f => string.Equals(System.IO.Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase));
+                var name = Path.GetFileName(SrcFiles[i]);
+                var original = (Param.DestFiles ?? []).FirstOrDefault(f => string.Equals(Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase));
                 if (original == null) results.Add(new CompareResult { FileName = name, Remark = "未找到同名的原始文件" });
                 else results.AddRange(CompareFiles(SrcFiles[i], original));
             }
-            return WriteFile(PrepareResultData(results), GetTableFields(), true, System.IO.Path.Combine(OutDir, "比较结果.xlsx"), reportProgress);
+            return WriteFile(PrepareResultData(results), GetTableFields(), true, Path.Combine(OutDir, "比较结果.xlsx"), reportProgress);
         }
 
         /// <summary>
@@ -71,14 +72,14 @@ namespace FileCompareTasks
                         targetCell ??= (targetRow ??= sheet.CreateRow(r)).CreateCell(c);
                         results.Add(new CompareResult
                         {
-                            FileName = System.IO.Path.GetFileName(file1), SheetName = sheet.SheetName,
-                            Cell = new NPOI.SS.Util.CellReference(r, c).FormatAsString(), OriginalValue = Text(srcCell), NewValue = Text(targetCell)
+                            FileName = Path.GetFileName(file1), SheetName = sheet.SheetName,
+                            Cell = new CellReference(r, c).FormatAsString(), OriginalValue = Text(srcCell), NewValue = Text(targetCell)
                         });
                         CompareCell(srcCell, targetCell);
                     }
                 }
             }
-            WriteTargetFile(target, System.IO.Path.Combine(OutDir, System.IO.Path.GetFileName(file1)));
+            WriteTargetFile(target, Path.Combine(OutDir, Path.GetFileName(file1)));
             return results;
         }
 

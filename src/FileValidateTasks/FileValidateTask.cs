@@ -10,6 +10,9 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using CalraZo.Utils.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.XSSF.UserModel;
+using CalraZo.Core.Providers;
 
 namespace FileValidateTasks
 {
@@ -35,13 +38,13 @@ namespace FileValidateTasks
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 foreach (var rule in Param.ValidateRules ?? [])
                 {
-                    var failures = CalraZo.Core.Providers.RuleMatchHelper.ValidateContent([rule], book, SrcFiles[i]);
-                    failures.ForEach(r => r.FileName = System.IO.Path.GetFileName(SrcFiles[i]));
+                    var failures = RuleMatchHelper.ValidateContent([rule], book, SrcFiles[i]);
+                    failures.ForEach(r => r.FileName = Path.GetFileName(SrcFiles[i]));
                     results.AddRange(failures);
                     if (failures.Count > 0 && rule.IsBreak) break;
                 }
             }
-            IWorkbook output = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new NPOI.HSSF.UserModel.HSSFWorkbook() : new NPOI.XSSF.UserModel.XSSFWorkbook();
+            IWorkbook output = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
             var sheet = output.CreateSheet(SharedConfig.ResultSheetName ?? "校验结果");
             FillSheet(sheet, PrepareResultData(results), GetTableFields(), true, true);
             for (int r = 0; r < results.Count; r++)

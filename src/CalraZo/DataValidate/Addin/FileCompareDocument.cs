@@ -17,8 +17,8 @@ namespace CalraZo.DataValidate.Addin
     [DocumentUpgrade(OldTypeNames = new string[] { "CalraZo.TaskDocument.FileCompareDocument" })]
     public class FileCompareDocument : WinFormUI.MultiFileRuleParamDocument<FileCompareParam>
     {
-        // This document derives from the multi-file rule-parameter base, so it can receive several
-        // path names here, unlike the single-file validation document.
+        // This document derives from the multi-file rule-parameter base, so its results go to a
+        // folder (marked copies and the result list), unlike the single-file validation document.
         public override IDataAnalysisTask CreateTask(string[] pathNames)
         {
             return new FileCompareTasks.FileCompareTask(this, pathNames) { Param = Param };
