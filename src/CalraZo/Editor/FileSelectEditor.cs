@@ -33,7 +33,7 @@ namespace CalraZo.Editor
                 Filter = "视频文件|*.mp4;*.avi;*.mkv;*.mov;*.wmv;*.flv;*.webm;*.m4v|所有文件 (*.*)| *.*",
                 Title = "选择视频文件",
                 Multiselect = false,
-                InitialDirectory = value is string { Length: > 0 } file ? System.IO.Path.GetDirectoryName(file) : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)
+                InitialDirectory = value is string { Length: > 0 } file ? Path.GetDirectoryName(file) : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)
             };
 
             // On cancel a string value is kept. Any other value, including null, becomes an empty

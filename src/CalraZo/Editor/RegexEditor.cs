@@ -3,6 +3,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using CalraZo;
+using System.Drawing;
 
 namespace CalraZo.Editor
 {
@@ -27,8 +28,8 @@ namespace CalraZo.Editor
         {
             using var form = new Form { Text = "正则表达式", Size = new System.Drawing.Size(500, 160), StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false };
             var text = new TextBox { Text = value as string, Dock = DockStyle.Top };
-            var ok = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(300, 80) };
-            var cancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(390, 80) };
+            var ok = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(300, 80) };
+            var cancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(390, 80) };
             form.Controls.AddRange([text, ok, cancel]);
             (form.AcceptButton, form.CancelButton) = (ok, cancel);
             return form.ShowDialog() == DialogResult.OK ? text.Text : value;

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace CalraZo.Editor.ExtendCollectionEditors
 {
@@ -76,11 +77,11 @@ namespace CalraZo.Editor.ExtendCollectionEditors
         /// <summary>
         /// 新建类型的下拉框以类型的显示名称（DisplayName）列出。
         /// </summary>
-        private void ShowTypeDisplayNames(System.Windows.Forms.Control.ControlCollection controls)
+        private void ShowTypeDisplayNames(Control.ControlCollection controls)
         {
-            foreach (System.Windows.Forms.Control control in controls)
+            foreach (Control control in controls)
             {
-                if (control is System.Windows.Forms.ComboBox combo)
+                if (control is ComboBox combo)
                 {
                     combo.FormattingEnabled = true;
                     combo.Format += (_, e) =>
