@@ -25,7 +25,7 @@ namespace FileNameExtractTasks
             {
                 if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var file = SrcFiles[i];
-                rows.Add(rules.Where(r => r is FileNameOutputRule).Cast<FileNameOutputRule>().ToDictionary(r => r.FieldName ?? string.Empty, r => (object)(r.ExtractMode switch
+                rows.Add(rules.OfType<FileNameOutputRule>().ToDictionary(r => r.FieldName ?? string.Empty, r => (object)(r.ExtractMode switch
                 {
                     FileNameExtractMode.FullName => Path.GetFullPath(file),
                     FileNameExtractMode.Name or FileNameExtractMode.FileName => Path.GetFileName(file),

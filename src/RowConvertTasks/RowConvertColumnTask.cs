@@ -43,10 +43,9 @@ namespace RowConvertTasks
                         else fill.SetCellValue(FieldReadHelper.CellText(source));
                     }
                 }
-                WriteTargetFile(book, OutputPath(SrcFiles[i], System.IO.Path.GetFileName(SrcFiles[i])));
+                WriteTargetFile(book, OutputPath(SrcFiles[i], Path.GetFileName(SrcFiles[i])));
             }
             return true;
         }
-
     }
 }

@@ -37,7 +37,7 @@ namespace CalraZo.DataExtraction.Addin
 
 
         /// <summary>
-        /// The task reads Param through TaskConfig. The document and the task share one instance.
+        /// The task reads Param, and the document and the task share one instance.
         /// </summary>
         public override IDataAnalysisTask CreateTask(string[] fileNames)
         {
