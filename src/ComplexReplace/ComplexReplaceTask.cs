@@ -23,12 +23,12 @@ namespace ComplexReplace
         /// <summary>
         /// Replaces in each file by DoFile and saves the result in OutDir.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
             for (int i = 0; i < SrcFiles.Length; i++)
             {
-                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
-                DoFile(SrcFiles[i], OutputPath(SrcFiles[i], System.IO.Path.GetFileName(SrcFiles[i])));
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                DoFile(SrcFiles[i], OutputPath(SrcFiles[i], Path.GetFileName(SrcFiles[i])));
             }
             return true;
         }

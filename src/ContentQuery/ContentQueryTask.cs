@@ -12,6 +12,9 @@ using CalraZo.Utils.IO;
 using NPOI.XSSF.UserModel;
 using CalraZo.Core;
 using CalraZo.Styles;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.Util;
+using CalraZo.Core.Providers;
 
 namespace ContentQuery
 {
@@ -33,9 +36,9 @@ namespace ContentQuery
         /// <summary>
         /// Runs DoQuery over every file, then DoAfterAction writes the result sheet.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
-            return DoQuery(o) && DoAfterAction(o);
+            return DoQuery(callback) && DoAfterAction(callback);
         }
 
         /// <summary>
@@ -43,21 +46,21 @@ namespace ContentQuery
         /// </summary>
         private bool DoQuery(Func<ReportProgress, bool> action)
         {
-            result = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new NPOI.HSSF.UserModel.HSSFWorkbook() : new XSSFWorkbook();
+            result = FileHelper.GetFileNameExtension(TargetFile) == ".xls" ? new HSSFWorkbook() : new XSSFWorkbook();
             matchStyle = CreateCellStyle(result);
             bool headCopied = false;
             for (int i = 0; i < SrcFiles.Length; i++)
             {
                 if (!action(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
-                var name = System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]);
+                var name = Path.GetFileNameWithoutExtension(SrcFiles[i]);
                 foreach (var sheet in ChosenSheets(book, Param.SheetIndex))
                 {
                     currentSheet = sheet;
                     var rows = GetSearchFileRows(sheet);
                     if (rows.Count == 0) continue;
                     // One sheet holds all results, or each file gets its own sheet.
-                    var sheetName = Param.ResultMode == ResultOutputMode.OneFileOneSheet ? "搜索结果" : NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(name);
+                    var sheetName = Param.ResultMode == ResultOutputMode.OneFileOneSheet ? "搜索结果" : WorkbookUtil.CreateSafeSheetName(name);
                     var target = result.GetSheet(sheetName) ?? result.CreateSheet(sheetName);
                     var pos = GetAppendPos(target);
                     if (Param.IsFileNameRow) SetHeader(target, $"{name}[{sheet.SheetName}]", pos++);
@@ -74,7 +77,7 @@ namespace ContentQuery
                     {
                         var copy = target.CreateRow(pos++);
                         CopyRow(row, copy, Param.KeepFormulas);
-                        foreach (var cell in row.Cells.Where(c => Param.QueryRules.Any(q => (string.IsNullOrEmpty(q.Col) || q.Col == "*" || CalraZo.Core.Providers.MatchHelper.LetterToNumber(q.Col) == c.ColumnIndex)
+                        foreach (var cell in row.Cells.Where(c => Param.QueryRules.Any(q => (string.IsNullOrEmpty(q.Col) || q.Col == "*" || MatchHelper.LetterToNumber(q.Col) == c.ColumnIndex)
                                      && q.Providers.Any(p => (bool)p.MatchResult(c)))))
                             copy.GetCell(cell.ColumnIndex).CellStyle = matchStyle;
                         outCount++;
@@ -95,7 +98,7 @@ namespace ContentQuery
         private List<IRow> GetSearchFileRows(ISheet workSheet)
         {
             return workSheet.GetRowIter(DataStart(workSheet))
-                .Where(row => CalraZo.Core.Providers.RuleMatchHelper.MatchContent(Param.QueryRules, row)).ToList();
+                .Where(row => RuleMatchHelper.MatchContent(Param.QueryRules, row)).ToList();
         }
 
         /// <summary>
@@ -106,7 +109,7 @@ namespace ContentQuery
             // The header ends at the first cell of the current sheet (in EndHeadColIndex when set)
             // holding EndHeadKeyword.
             if (string.IsNullOrWhiteSpace(Param.EndHeadKeyword) || currentSheet == null) return null;
-            var column = CalraZo.Core.Providers.MatchHelper.LetterToNumber(Param.EndHeadColIndex);
+            var column = MatchHelper.LetterToNumber(Param.EndHeadColIndex);
             var cell = currentSheet.GetRowIter()
                 .SelectMany(r => r.Cells).FirstOrDefault(c => (column < 0 || c.ColumnIndex == column) && c.ToString().Contains(Param.EndHeadKeyword));
             return cell == null ? null : new ExcelAddress(cell.RowIndex, cell.ColumnIndex);

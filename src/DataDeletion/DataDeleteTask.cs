@@ -26,11 +26,11 @@ namespace DataDeletion
         /// Deletes, in each file, the rows of sheet SheetIndex after StartRow that match the
         /// query rules (the rows below move up) and saves the file in OutDir.
         /// </summary>
-        public override bool Start(Func<ReportProgress, bool> o)
+        public override bool Start(Func<ReportProgress, bool> callback)
         {
             for (int i = 0; i < SrcFiles.Length; i++)
             {
-                if (!o(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
+                if (!callback(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
                 var book = ExcelReaderHelper.OpenExcel(SrcFiles[i]);
                 var sheet = book.GetSheetAt(Param.SheetIndex);
                 for (int r = sheet.LastRowNum; r >= Math.Max(Param.StartRow - 1, 0); r--)

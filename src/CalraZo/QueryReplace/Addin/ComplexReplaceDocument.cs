@@ -18,8 +18,6 @@ namespace CalraZo.QueryReplace.Addin
 
     public class ComplexReplaceDocument : MultiFileRuleParamDocument<ContentComplexReplaceRule>
     {
-        // Always returns null, so callers must be ready for no task from this job, even though it
-        // shares a group with the simple replace.
         public override IDataAnalysisTask CreateTask(string[] files)
         {
             return new ComplexReplace.ComplexReplaceTask(this, files) { Param = Param };

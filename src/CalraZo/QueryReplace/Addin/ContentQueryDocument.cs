@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using ContentQuery;
+using System.ComponentModel;
 
 namespace CalraZo.QueryReplace.Addin
 {
@@ -67,7 +68,7 @@ namespace CalraZo.QueryReplace.Addin
                 {
                     int i = 0;
                     // Each file, the first included, is read in the loop below, sheet by sheet.
-                    NPOI.SS.UserModel.IWorkbook sr;
+                    IWorkbook sr;
                     string cellValue;
 
                     foreach (var file in list)
@@ -111,19 +112,19 @@ namespace CalraZo.QueryReplace.Addin
         /// <summary>
         /// 搜索的首个单元格地址。
         /// </summary>
-        [System.ComponentModel.Browsable(false)]
+        [Browsable(false)]
         public string FirstCellLabel { get; set; } = "A1";
 
         /// <summary>
         /// 搜索的列数。
         /// </summary>
-        [System.ComponentModel.Browsable(false)]
+        [Browsable(false)]
         public int ColumnCount { get; set; }
 
         /// <summary>
         /// 添加文件时准备的搜索数据。
         /// </summary>
-        [System.ComponentModel.Browsable(false)]
+        [Browsable(false)]
         public ContentQueryIndieParam IndieParam { get; } = new ContentQueryIndieParam();
 
         /// <summary>
@@ -135,8 +136,7 @@ namespace CalraZo.QueryReplace.Addin
             task.Param = Param;
         }
 
-        // Unlike the multi-file jobs, the file list is not passed here; the task gets it from
-        // IndieParam.SourceList, set in AddFiles.
+        // The task gets the added files, keeping the Excel files that AddFiles also keeps.
         public override IDataAnalysisTask CreateTask(string[] files)
         {
             var task = new ContentQueryTask(this, files);

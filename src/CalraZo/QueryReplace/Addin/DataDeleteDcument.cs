@@ -18,7 +18,7 @@ namespace CalraZo.QueryReplace.Addin
     {
         /// <summary>
         /// Builds the delete task: the chosen files go in as its list and the delete rules are
-        /// copied from IndieParam.
+        /// copied from Param.
         /// </summary>
         public override IDataAnalysisTask CreateTask(string[] files)
         {
@@ -26,7 +26,7 @@ namespace CalraZo.QueryReplace.Addin
             // Files are added before the parameters are copied, in the same order as the simple
             // replace job.
             task.SrcFiles = files;//文件列表
-            task.Param = Param;//复制具体参数           
+            task.Param = Param;//复制具体参数
             return task;
         }
     }

@@ -25,7 +25,7 @@ namespace CalraZo.QueryReplace.Addin
             var task = new SimpleReplaceTask(this, files);
             // Files are added before the rules are copied, so the task holds both sources and
             // settings when Start runs.
-            task.SrcFiles = files;//文件列表       
+            task.SrcFiles = files;//文件列表
             task.Param = Param;
             return task;
         }
