@@ -9,6 +9,9 @@ using CalraZo.Core.Tasks;
 using CalraZo.Core;
 using CalraZo.Core.Rules;
 using CalraZo.Utils.IO;
+using NPOI.SS.Util;
+using CalraZo.Core.Providers;
+using CalraZo.Core.Rules.ContentMatchRules;
 
 namespace ColumnSplitTasks;
 
@@ -36,7 +39,7 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
     private int DataStart => Math.Max(Param.StartRow - 1, 0);
 
     /// <summary>
-    /// Opens each file and hands its sheet to write (file index, workbook, extension).
+    /// Opens each file and hands its sheet to write (file index, workbook).
     /// </summary>
     private bool EachFile(Func<ReportProgress, bool> progress, Action<int, IWorkbook> write)
     {
@@ -60,8 +63,8 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
             {
                 var (output, extension) = NewWorkbookLike(book);
                 var name = TableName(Param.Tables[t], t);
-                WriteOutputTable(output, output.CreateSheet(NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(name)), Param.Tables[t]);
-                WriteTargetFile(output, OutputPath(SrcFiles[i], $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{name}{extension}"));
+                WriteOutputTable(output, output.CreateSheet(WorkbookUtil.CreateSafeSheetName(name)), Param.Tables[t]);
+                WriteTargetFile(output, OutputPath(SrcFiles[i], $"{Path.GetFileNameWithoutExtension(SrcFiles[i])}_{name}{extension}"));
             }
         });
     }
@@ -73,11 +76,11 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
             var (output, extension) = NewWorkbookLike(book);
             for (int t = 0; t < Param.Tables.Count; t++)
             {
-                var name = NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(TableName(Param.Tables[t], t));
+                var name = WorkbookUtil.CreateSafeSheetName(TableName(Param.Tables[t], t));
                 WriteOutputTable(output, output.CreateSheet(output.GetSheet(name) == null ? name : name + t), Param.Tables[t]);
             }
             if (output.NumberOfSheets == 0) output.CreateSheet();
-            WriteTargetFile(output, OutputPath(SrcFiles[i], System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
+            WriteTargetFile(output, OutputPath(SrcFiles[i], Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
         });
     }
 
@@ -89,14 +92,14 @@ internal class ColumnGroupSplitTask : OutMultiFileDataTask<SplitColumnsParam>, I
         // The rows of the source sheet that match the table's query rules; without output columns
         // they are copied whole under the header rows.
         var rows = source.GetRowIter(DataStart)
-            .Where(row => CalraZo.Core.Providers.RuleMatchHelper.MatchContent(table.QueryRules ?? [], row)).ToList();
+            .Where(row => RuleMatchHelper.MatchContent(table.QueryRules ?? [], row)).ToList();
         if (table.OutpuColumns?.Count > 0)
         {
             var fields = GetTableFields(table, source.GetRow(Math.Max(DataStart - 1, 0)));
             var data = rows.Select(row => FieldValues(fields, table.OutpuColumns.Select(c => c switch
             {
                 SplitOutputColumnRule s => ColumnValue(row, s.ColIndex, s.DefaultValue),
-                CalraZo.Core.Rules.ContentMatchRules.OuputOrgColumnRule o => ColumnValue(row, o.ColIndex, o.DefaultValue),
+                OuputOrgColumnRule o => ColumnValue(row, o.ColIndex, o.DefaultValue),
                 _ => null
             }))).ToList();
             FillSheet(sheet, data, fields, true, true, table);

@@ -9,6 +9,8 @@ using CalraZo.Core.Tasks;
 using CalraZo.Core;
 using CalraZo.Core.Rules;
 using CalraZo.Utils.IO;
+using NPOI.SS.Util;
+using CalraZo.Core.Providers;
 
 namespace ContentSplitTasks;
 
@@ -34,7 +36,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
     private IEnumerable<(ISheet Sheet, string Key, List<IRow> Rows)> Groups(IWorkbook book)
     {
         var sheet = book.GetSheetAt(Param.SheetIndex);
-        var columns = (Param.SplitColIndex ?? string.Empty).Split('|').Select(c => CalraZo.Core.Providers.MatchHelper.LetterToNumber(c.Trim())).Where(c => c >= 0).ToList();
+        var columns = (Param.SplitColIndex ?? string.Empty).Split('|').Select(c => MatchHelper.LetterToNumber(c.Trim())).Where(c => c >= 0).ToList();
         return sheet.GetRowIter(DataStart)
             .GroupBy(r => string.Join("_", columns.Select(c => r.GetCell(c)?.ToString().Trim() ?? string.Empty)))
             .Select(g => (sheet, g.Key, g.ToList()));
@@ -48,7 +50,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
     /// </summary>
     private void WriteGroup(IWorkbook book, (ISheet Sheet, string Key, List<IRow> Rows) group)
     {
-        var name = NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(string.IsNullOrEmpty(group.Key) ? "空" : group.Key);
+        var name = WorkbookUtil.CreateSafeSheetName(string.IsNullOrEmpty(group.Key) ? "空" : group.Key);
         var target = book.CreateSheet(book.GetSheet(name) == null ? name : name + book.NumberOfSheets);
         var rules = Param.ValueReadDataRules ?? [];
         if (rules.Count > 0)
@@ -73,7 +75,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
             {
                 var (book, extension) = NewWorkbookLike(source);
                 WriteGroup(book, group);
-                WriteTargetFile(book, OutputPath(SrcFiles[i], $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{group.Key}{extension}"));
+                WriteTargetFile(book, OutputPath(SrcFiles[i], $"{Path.GetFileNameWithoutExtension(SrcFiles[i])}_{group.Key}{extension}"));
             }
         }
         return true;
@@ -88,7 +90,7 @@ internal class ContentSplitTask : OutMultiFileDataTask<ContentSplitParam>, IData
             var (book, extension) = NewWorkbookLike(source);
             foreach (var group in Groups(source)) WriteGroup(book, group);
             if (book.NumberOfSheets == 0) book.CreateSheet();
-            WriteTargetFile(book, OutputPath(SrcFiles[i], System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
+            WriteTargetFile(book, OutputPath(SrcFiles[i], Path.GetFileNameWithoutExtension(SrcFiles[i]) + extension));
         }
         return true;
     }

@@ -27,7 +27,7 @@ internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAn
     /// </summary>
     public override bool Start(Func<ReportProgress, bool> progress)
     {
-        var template = System.IO.File.ReadAllBytes(Param.TemplateFile);
+        var template = File.ReadAllBytes(Param.TemplateFile);
         for (int i = 0; i < SrcFiles.Length; i++)
         {
             if (!progress(new ReportProgress(SrcFiles.Length, i + 1, SrcFiles[i]))) return false;
@@ -35,15 +35,15 @@ internal class DocDataFillTask : OutMultiFileDataTask<DocDataFillParam>, IDataAn
             foreach (var row in sheet.GetRowIter(Math.Max(Param.StartRow - 1, 0)).Where(row => row.Cells.Any(c => !string.IsNullOrWhiteSpace(c.ToString()))))
             {
                 var r = row.RowNum;
-                var document = new XWPFDocument(new System.IO.MemoryStream(template));
+                var document = new XWPFDocument(new MemoryStream(template));
                 if (!RuleMatchHelper.FillWordFile(Param.ValueFileRules ?? [], sheet, r, document))
                 {
                     if (!progress(new ReportProgress(SrcFiles.Length, i + 1, $"{SrcFiles[i]} 第{r + 1}行填充失败"))) return false;
                     continue;
                 }
                 var name = RuleMatchHelper.OutputFileName(Param.FileNameOutputRules ?? [], sheet, r, SrcFiles[i]);
-                if (string.IsNullOrWhiteSpace(name)) name = $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{r + 1}";
-                WriteTargetFile(document, System.IO.Path.Combine(OutDir, name + ".docx"));
+                if (string.IsNullOrWhiteSpace(name)) name = $"{Path.GetFileNameWithoutExtension(SrcFiles[i])}_{r + 1}";
+                WriteTargetFile(document, Path.Combine(OutDir, name + ".docx"));
             }
         }
         return true;

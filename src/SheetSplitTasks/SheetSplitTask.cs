@@ -45,7 +45,7 @@ internal class SheetSplitTask : OutMultiFileDataTask, IExcelOutMultiFileTask, ID
             {
                 var (output, extension) = NewWorkbookLike(book);
                 CopySheet(book.GetSheetAt(s), output.CreateSheet(book.GetSheetName(s)), SplitParam?.KeepFormulas ?? true);
-                WriteTargetFile(output, System.IO.Path.Combine(OutDir, $"{System.IO.Path.GetFileNameWithoutExtension(SrcFiles[i])}_{book.GetSheetName(s)}{extension}"));
+                WriteTargetFile(output, Path.Combine(OutDir, $"{Path.GetFileNameWithoutExtension(SrcFiles[i])}_{book.GetSheetName(s)}{extension}"));
             }
         }
         return true;

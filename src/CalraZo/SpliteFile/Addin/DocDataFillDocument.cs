@@ -15,10 +15,10 @@ namespace CalraZo.SpliteFile.Addin;
 public class DocDataFillDocument : MultiFileRuleParamDocument<DocDataFillParam>
 {
     /// <summary>
-    /// Returns the fill task that writes one Word file per row to the given output paths.
+    /// Returns the fill task that writes one Word file per row of the given workbooks.
     /// </summary>
-    public override IDataAnalysisTask CreateTask(string[] outputFilePath)
+    public override IDataAnalysisTask CreateTask(string[] files)
     {
-        return new DocDataFillTasks.DocDataFillTask(this, outputFilePath) { Param = Param };
+        return new DocDataFillTasks.DocDataFillTask(this, files) { Param = Param };
     }
 }

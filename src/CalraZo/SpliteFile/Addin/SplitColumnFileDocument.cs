@@ -16,10 +16,9 @@ namespace CalraZo.SpliteFile.Addin;
 [DocumentGroup(Group = "文件分割", GroupOrder = 4)]
 public class SplitColumnFileDocument : MultiFileRuleParamDocument<ContentSplitParam>
 {
-    // Receives the output file paths chosen for this run and returns the task that will write
-    // them.
-    public override IDataAnalysisTask CreateTask(string[] outputFilePath)
+    // Receives the workbooks chosen for this run and returns the task that splits them.
+    public override IDataAnalysisTask CreateTask(string[] files)
     {
-        return new ContentSplitTasks.ContentSplitTask(this, outputFilePath) { Param = Param };
+        return new ContentSplitTasks.ContentSplitTask(this, files) { Param = Param };
     }
 }

@@ -18,8 +18,8 @@ namespace CalraZo.SpliteFile.Addin;
 public class SplitColumnOutputoDcument : MultiFileRuleParamDocument<SplitColumnsParam>
 {
     // Creates the task that splits by a single column into files or sheets.
-    public override IDataAnalysisTask CreateTask(string[] outputFilePath)
+    public override IDataAnalysisTask CreateTask(string[] files)
     {
-        return new ColumnSplitTasks.ColumnGroupSplitTask(this, outputFilePath) { Param = Param };
+        return new ColumnSplitTasks.ColumnGroupSplitTask(this, files) { Param = Param };
     }
 }

@@ -17,9 +17,9 @@ namespace CalraZo.SpliteFile.Addin;
 [DocumentGroup(Group = "文件分割", GroupOrder = 4)]
 public class SplitSheetFileDocument : MultiFileRuleParamDocument<ContentSheetSplitParam>
 {
-    // Creates the sheet-split task for the given output paths.
-    public override IDataAnalysisTask CreateTask(string[] outputFilePath)
+    // Creates the sheet-split task for the given workbooks.
+    public override IDataAnalysisTask CreateTask(string[] files)
     {
-        return new SheetSplitTasks.SheetSplitTask(this, outputFilePath) { Param = Param };
+        return new SheetSplitTasks.SheetSplitTask(this, files) { Param = Param };
     }
 }
