@@ -55,10 +55,10 @@ namespace CalraZo.WinFormUI.Controls
         /// Each wheel notch scales by 10 percent either way, so 200 becomes 220 or 180.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPictureBoxMouseWheel(object sender, MouseEventArgs o)
+        private void OnPictureBoxMouseWheel(object sender, MouseEventArgs e)
         {
             var num = 0.0;
-            if (o.Delta > 0)
+            if (e.Delta > 0)
             {
                 num++;
             }
@@ -83,13 +83,13 @@ namespace CalraZo.WinFormUI.Controls
         /// between.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPictureBoxMouseDown(object sender, MouseEventArgs o)
+        private void OnPictureBoxMouseDown(object sender, MouseEventArgs e)
         {
             clickZoom = pictureBox.Width;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPictureBoxMouseClick(object sender, MouseEventArgs o)
+        private void OnPictureBoxMouseClick(object sender, MouseEventArgs e)
         {
             // A click with no size change toggles between two sizes. If the image is at its
             // fitted width (panel width minus 10) it is halved, otherwise it is fitted.
@@ -119,7 +119,7 @@ namespace CalraZo.WinFormUI.Controls
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPictureBoxMouseUp(object sender, MouseEventArgs o)
+        private void OnPictureBoxMouseUp(object sender, MouseEventArgs e)
         {
             // If the width changed between press and release, the image is fitted to the panel
             // again.

@@ -25,26 +25,26 @@ namespace CalraZo.WinFormUI.Controls
         #region - On Event -
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void OnDrawItem(DrawItemEventArgs o)
+        protected override void OnDrawItem(DrawItemEventArgs e)
         {
             // Indexes outside the items, such as -1 for an empty list, are left to the base
             // drawing.
-            if (o.Index < 0 || o.Index >= Items.Count)
+            if (e.Index < 0 || e.Index >= Items.Count)
             {
-                base.OnDrawItem(o);
+                base.OnDrawItem(e);
                 return;
             }
 
-            LogListBoxItem item = (LogListBoxItem)Items[o.Index];
-            o.DrawBackground();
+            LogListBoxItem item = (LogListBoxItem)Items[e.Index];
+            e.DrawBackground();
 
             string logText = item.Text;
 
             using SolidBrush solidBrush = new SolidBrush(item.TextColor);
 
             // GenericTypographic draws the text without the extra default padding.
-            o.Graphics.DrawString(logText, o.Font, solidBrush, o.Bounds, StringFormat.GenericTypographic);
-            base.OnDrawItem(o);
+            e.Graphics.DrawString(logText, e.Font, solidBrush, e.Bounds, StringFormat.GenericTypographic);
+            base.OnDrawItem(e);
         }
 
         #endregion
